@@ -1,0 +1,351 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.ComponentModel;
+using System.Windows.Forms;
+using Alvovio.UI.Forms;
+
+namespace Alvovio.VPro.VProUI
+{
+	#region class DlgAllPointsInImageSet
+
+	/// <summary>
+	/// Lists the base image and every incremental of one image set and hands back the local
+	/// timestamps of the rows the user picks.
+	/// </summary>
+	public class DlgAllPointsInImageSet : BaseDialog
+	{
+		#region Dispose
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				if (components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose(disposing);
+		}
+
+		#endregion
+
+		#region Private Member Variables: Form Controls
+
+		private System.ComponentModel.IContainer components;
+		private System.Windows.Forms.Label m_lRange;
+		private System.Windows.Forms.ListView m_li_Select;
+		private System.Windows.Forms.ColumnHeader m_colSelDate;
+		private System.Windows.Forms.ColumnHeader m_colSelType;
+		private System.Windows.Forms.Label m_lDescription;
+		private Alvovio.UI.Controls.SymButton OKButton;
+		private Alvovio.UI.Controls.SymButton MyCancelButton;
+
+		#endregion
+
+		#region Private Member Variables
+
+		/// <summary>
+		/// Filled only when OK succeeds; empty after Cancel. Repeated OK clicks append to the same
+		/// list.
+		/// </summary>
+		private ArrayList m_alSelectedTimes	= new ArrayList();
+		private ImageSet m_iSet;
+
+		#endregion
+
+		#region public Methods
+
+		public DlgAllPointsInImageSet( ImageSet iSet, string sRange )
+			:   base()
+		{
+			//
+			// Required for Windows Form Designer support
+			//
+			InitializeComponent();
+
+			m_iSet = iSet;
+			m_lRange.Text = Resources.StringTable.Format( "UIM_MSG_RANGE", sRange );
+
+			AddItemsToLists();
+		}
+
+		#endregion
+
+		#region public Overrides
+
+		public override void LocalizeText()
+		{
+			try
+			{
+				this.Text				= Resources.StringTable.GetString("TITLE_EXPLORE_RESTORE_POINT");
+				m_lDescription.Text		= Resources.StringTable.GetString("UIM_MSG_EXPLORE_WHICH_POINT");
+				m_colSelDate.Text		= Resources.StringTable.GetString("COL_EVENTS_DATE");
+				m_colSelType.Text		= Resources.StringTable.GetString("COL_TYPE");
+				this.OKButton.Text		= Resources.StringTable.GetString("BUTTON_OK");
+				this.MyCancelButton.Text = Resources.StringTable.GetString("BUTTON_CANCEL");
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		#endregion
+
+		#region public Properties
+
+		/// <summary>
+		/// Holds boxed DateTime values in selection order.
+		/// </summary>
+		public ArrayList alSelectedTimes
+		{
+			get { return m_alSelectedTimes; }
+		}
+
+		#endregion
+
+		#region Private Methods
+
+		#region Windows form designer generated code
+
+		private void InitializeComponent()
+		{
+			this.m_lRange = new System.Windows.Forms.Label();
+			this.m_colSelType = new System.Windows.Forms.ColumnHeader();
+			this.m_colSelDate = new System.Windows.Forms.ColumnHeader();
+			this.m_li_Select = new System.Windows.Forms.ListView();
+			this.m_lDescription = new System.Windows.Forms.Label();
+			this.OKButton = new Alvovio.UI.Controls.SymButton();
+			this.MyCancelButton = new Alvovio.UI.Controls.SymButton();
+			this.BaseButtonBar.SuspendLayout();
+			this.ContentArea.SuspendLayout();
+			this.SuspendLayout();
+			//
+			// BaseButtonBar
+			//
+			this.BaseButtonBar.Controls.Add(this.OKButton);
+			this.BaseButtonBar.Controls.Add(this.MyCancelButton);
+			this.BaseButtonBar.Location = new System.Drawing.Point(0, 285);
+			this.BaseButtonBar.Size = new System.Drawing.Size(402, 40);
+			//
+			// ContentArea
+			//
+			this.ContentArea.Controls.Add(this.m_lRange);
+			this.ContentArea.Controls.Add(this.m_li_Select);
+			this.ContentArea.Controls.Add(this.m_lDescription);
+			this.ContentArea.Size = new System.Drawing.Size(402, 285);
+			//
+			// m_lRange
+			//
+			this.m_lRange.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.m_lRange.AutoSize = true;
+			this.m_lRange.BackColor = System.Drawing.Color.Transparent;
+			this.m_lRange.Location = new System.Drawing.Point(14, 63);
+			this.m_lRange.Name = "m_lRange";
+			this.m_lRange.Size = new System.Drawing.Size(63, 13);
+			this.m_lRange.TabIndex = 1;
+			this.m_lRange.Text = "*Range: {0}";
+			//
+			// m_colSelType
+			//
+			this.m_colSelType.Text = "*Type";
+			this.m_colSelType.Width = 150;
+			//
+			// m_colSelDate
+			//
+			this.m_colSelDate.Text = "*Date";
+			this.m_colSelDate.Width = 190;
+			//
+			// m_li_Select
+			//
+			this.m_li_Select.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.m_li_Select.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.m_colSelDate,
+            this.m_colSelType});
+			this.m_li_Select.FullRowSelect = true;
+			this.m_li_Select.GridLines = true;
+			this.m_li_Select.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
+			this.m_li_Select.HideSelection = false;
+			this.m_li_Select.Location = new System.Drawing.Point(14, 86);
+			this.m_li_Select.Name = "m_li_Select";
+			this.m_li_Select.Size = new System.Drawing.Size(368, 184);
+			this.m_li_Select.TabIndex = 2;
+			this.m_li_Select.UseCompatibleStateImageBehavior = false;
+			this.m_li_Select.View = System.Windows.Forms.View.Details;
+			this.m_li_Select.SelectedIndexChanged += new System.EventHandler(this.m_li_Select_SelectedIndexChanged);
+			this.m_li_Select.DoubleClick += new System.EventHandler(this.m_li_Select_DoubleClick);
+			//
+			// m_lDescription
+			//
+			this.m_lDescription.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.m_lDescription.BackColor = System.Drawing.Color.Transparent;
+			this.m_lDescription.Location = new System.Drawing.Point(14, 14);
+			this.m_lDescription.Name = "m_lDescription";
+			this.m_lDescription.Size = new System.Drawing.Size(375, 48);
+			this.m_lDescription.TabIndex = 0;
+			this.m_lDescription.Text = "*The selected range of {0} contains multiple points in time that you can explore." +
+    "  Which points in time in this range would you like to explore?";
+			//
+			// OKButton
+			//
+			this.OKButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.BaseButtonBar.SetAutoResize508Button(this.OKButton, true);
+			this.OKButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.OKButton.Location = new System.Drawing.Point(239, 10);
+			this.OKButton.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+			this.OKButton.Name = "OKButton";
+			this.OKButton.Size = new System.Drawing.Size(75, 23);
+			this.OKButton.TabIndex = 0;
+			this.OKButton.Text = "*OK";
+			this.OKButton.UseVisualStyleBackColor = false;
+			this.OKButton.Click += new System.EventHandler(this.OKButton_Click);
+			//
+			// MyCancelButton
+			//
+			this.MyCancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.BaseButtonBar.SetAutoResize508Button(this.MyCancelButton, true);
+			this.MyCancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.MyCancelButton.Location = new System.Drawing.Point(320, 10);
+			this.MyCancelButton.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+			this.MyCancelButton.Name = "MyCancelButton";
+			this.MyCancelButton.Size = new System.Drawing.Size(75, 23);
+			this.MyCancelButton.TabIndex = 1;
+			this.MyCancelButton.Text = "*Cancel";
+			this.MyCancelButton.UseVisualStyleBackColor = false;
+			this.MyCancelButton.Click += new System.EventHandler(this.MyCancelButton_Click);
+			//
+			// DlgAllPointsInImageSet
+			//
+			this.AcceptButton = this.OKButton;
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+			this.CancelButton = this.MyCancelButton;
+			this.ClientSize = new System.Drawing.Size(402, 325);
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.MinimumSize = new System.Drawing.Size(410, 250);
+			this.Name = "DlgAllPointsInImageSet";
+			this.Text = "*Explore Recovery Points";
+			this.BaseButtonBar.ResumeLayout(false);
+			this.ContentArea.ResumeLayout(false);
+			this.ContentArea.PerformLayout();
+			this.ResumeLayout(false);
+
+		}
+
+		#endregion
+
+		private void AddItemsToLists()
+		{
+			Result r;
+			try
+			{
+				this.m_li_Select.BeginUpdate();
+				this.m_li_Select.Items.Clear();
+
+				if (m_iSet != null)
+				{
+					if (m_iSet.BaseImage != null)
+					{
+						// The base image, when present, is always the first row, ahead of the
+						// incrementals.
+						IncrementalItem eBaseItem = new IncrementalItem(m_iSet.BaseImage);
+						this.m_li_Select.Items.Add(eBaseItem);
+						eBaseItem.ShowProperties();
+					}
+					foreach (VProObj.Image e in m_iSet.alIncrementals)
+					{
+						IncrementalItem eItem = new IncrementalItem(e);
+						this.m_li_Select.Items.Add(eItem);
+						eItem.ShowProperties();
+					}
+				}
+
+				if (this.m_li_Select.Items.Count > 0)
+				{
+					// The first row is preselected so OK is enabled at once when the set has any
+					// images.
+					IncrementalItem eFirstItem = this.m_li_Select.Items[0] as IncrementalItem;
+					eFirstItem.Selected = true;
+					eFirstItem.Focused = true;
+				}
+			}
+			catch (Exception Exp)
+			{
+				r = new Result("ERR_INIT_IMAGE_ITEMS");
+				VProUtils.ShowErrorMessage(this.Handle, this.Text, r, Exp.Message,
+				                           VProUtils.MessageFlags.Error);
+			}
+			finally
+			{
+				this.m_li_Select.EndUpdate();
+				// Called with null arguments after EndUpdate so the OK button state matches the
+				// selection even when the list is empty or filling it threw.
+				m_li_Select_SelectedIndexChanged(null, null);
+			}
+		}
+
+		#endregion
+
+		#region Event Handlers
+
+		private void OKButton_Click(object sender, EventArgs e)
+		{
+			// validate
+			if ( m_li_Select.SelectedItems.Count == 0 )
+			{
+				AlertDialog.Show(this,
+				                 Resources.StringTable.GetString("UIM_ERR_MUST_SELECT_POINT"),
+				                 Alvovio.Resources.StringTable.GetString("TITLE_ERROR"),
+				                 MessageBoxButtons.OK,
+				                 MessageBoxIcon.Hand);
+			}
+			else
+			{
+				// return Array of times
+				foreach ( IncrementalItem eItem in m_li_Select.SelectedItems )
+				{
+					// Times are converted to local time here, so callers receive local DateTime
+					// values, not the stored timestamps.
+					m_alSelectedTimes.Add( eItem.Image.Timestamp.ToLocalTime() );
+				}
+
+				this.DialogResult = System.Windows.Forms.DialogResult.OK;
+				// The wait cursor stays until the form closes, covering the caller's work on the
+				// returned times.
+				this.Cursor = Cursors.WaitCursor;
+				this.Close();
+			}
+		}
+
+		private void MyCancelButton_Click(object sender, System.EventArgs e)
+		{
+			this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.Close();
+		}
+
+		private void m_li_Select_SelectedIndexChanged( object sender, EventArgs e )
+		{
+			if ( m_li_Select.SelectedItems.Count == 0 )
+			{
+				this.OKButton.Enabled = false;
+				return;
+			}
+
+			this.OKButton.Enabled = true;
+		}
+
+		/// <summary>
+		/// Double-clicking a row behaves exactly like pressing OK, including the empty-selection
+		/// check.
+		/// </summary>
+		private void m_li_Select_DoubleClick( object sender, EventArgs e)
+		{
+			OKButton_Click( sender, e);
+		}
+		#endregion
+	}
+
+	#endregion
+}

@@ -1,0 +1,38 @@
+using System.Windows.Forms;
+
+using Alvovio.Resources;
+using Alvovio.Win32;
+using Alvovio.UI.Forms;
+using Alvovio.Win32.UI.Dialogs;
+
+
+namespace Alvovio.VPro.VProUI
+{
+	using NotifyHandler=Alvovio.VPro.ProtectorUtils.Alvovio_VPro_Extended_Core_Modules_NotifyHandler_NotifyHandler;
+
+	/// <summary>
+	/// Combo box entry pairing display text with an SMTP authentication mechanism; ToString
+	/// supplies the text the list shows.
+	/// </summary>
+	internal class SMTPAuthenticationItem
+	{
+		public SMTPAuthenticationItem(string text, NotifyHandler.ePQ_NOTIFY_SMTP_AUTHENTICATION mechanism) 
+		{ 
+			m_sText = text;
+			m_Mechanism = mechanism;
+		}
+
+		public NotifyHandler.ePQ_NOTIFY_SMTP_AUTHENTICATION  Mechanism 
+		{ 
+			get { return m_Mechanism; }
+		}
+
+		public override string ToString() 
+		{ 
+			return m_sText; 
+		}
+
+		private string m_sText;
+		private NotifyHandler.ePQ_NOTIFY_SMTP_AUTHENTICATION  m_Mechanism;
+	}
+}

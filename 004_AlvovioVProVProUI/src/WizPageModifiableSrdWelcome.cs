@@ -1,0 +1,143 @@
+namespace Alvovio.VPro.VProUI {
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Windows.Forms;
+	using Alvovio.UI.Resources;
+	using Alvovio.UI.Themes;
+	using Alvovio.Resources;
+
+/// <summary>
+/// Welcome page of the recovery media wizard; its text depends on the mode passed to the
+/// constructor, not on LocalizeText.
+/// </summary>
+public class WizPageModifiableSrdWelcome : Alvovio.UI.Forms.RandomAccessOrWizardBasePage
+{
+	private System.ComponentModel.IContainer components = null;
+	private System.Windows.Forms.Label m_lblWelcomeTitle;
+	private System.Windows.Forms.Label m_lblWizardPurpose;
+	private System.Windows.Forms.Label m_lblImportantInformation;
+	private System.Windows.Forms.Label m_lblClickNext;
+	private System.Windows.Forms.PictureBox pictureBox1;
+	private System.Windows.Forms.Label m_lblNeedMedia;
+
+	protected override void Dispose( bool disposing )
+	{
+		if( disposing && (components != null) )
+		{
+			components.Dispose();
+		}
+		base.Dispose( disposing );
+	}
+
+	#region Component Designer generated code
+	/// <summary>
+	/// Required method for Designer support - do not modify 
+	/// the contents of this method with the code editor.
+	/// </summary>
+	private void InitializeComponent()
+	{
+		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WizPageModifiableSrdWelcome));
+        this.m_lblWelcomeTitle = new System.Windows.Forms.Label();
+        this.m_lblWizardPurpose = new System.Windows.Forms.Label();
+        this.m_lblImportantInformation = new System.Windows.Forms.Label();
+        this.m_lblClickNext = new System.Windows.Forms.Label();
+        this.pictureBox1 = new System.Windows.Forms.PictureBox();
+        this.m_lblNeedMedia = new System.Windows.Forms.Label();
+        ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+        this.SuspendLayout();
+        // 
+        // m_lblWelcomeTitle
+        // 
+        this.m_lblWelcomeTitle.FlatStyle = System.Windows.Forms.FlatStyle.System;
+        resources.ApplyResources(this.m_lblWelcomeTitle, "m_lblWelcomeTitle");
+        this.m_lblWelcomeTitle.Name = "m_lblWelcomeTitle";
+        // 
+        // m_lblWizardPurpose
+        // 
+        resources.ApplyResources(this.m_lblWizardPurpose, "m_lblWizardPurpose");
+        this.m_lblWizardPurpose.Name = "m_lblWizardPurpose";
+        // 
+        // m_lblImportantInformation
+        // 
+        resources.ApplyResources(this.m_lblImportantInformation, "m_lblImportantInformation");
+        this.m_lblImportantInformation.Name = "m_lblImportantInformation";
+        // 
+        // m_lblClickNext
+        // 
+        resources.ApplyResources(this.m_lblClickNext, "m_lblClickNext");
+        this.m_lblClickNext.Name = "m_lblClickNext";
+        // 
+        // pictureBox1
+        // 
+        this.pictureBox1.Image = global::Alvovio.VPro.VProUI.Properties.Resources.icon_Information_32;
+        resources.ApplyResources(this.pictureBox1, "pictureBox1");
+        this.pictureBox1.Name = "pictureBox1";
+        this.pictureBox1.TabStop = false;
+        // 
+        // m_lblNeedMedia
+        // 
+        resources.ApplyResources(this.m_lblNeedMedia, "m_lblNeedMedia");
+        this.m_lblNeedMedia.Name = "m_lblNeedMedia";
+        // 
+        // WizPageModifiableSrdWelcome
+        // 
+        this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+        this.Controls.Add(this.m_lblNeedMedia);
+        this.Controls.Add(this.pictureBox1);
+        this.Controls.Add(this.m_lblClickNext);
+        this.Controls.Add(this.m_lblImportantInformation);
+        this.Controls.Add(this.m_lblWizardPurpose);
+        this.Controls.Add(this.m_lblWelcomeTitle);
+        this.MinimumSize = new System.Drawing.Size(0, 367);
+        this.Name = "WizPageModifiableSrdWelcome";
+        this.ShowHeader = false;
+        resources.ApplyResources(this, "$this");
+        ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+        this.ResumeLayout(false);
+        this.PerformLayout();
+
+	}
+	#endregion
+
+	public override void LocalizeText()
+	{
+	}
+
+	/// <summary>
+	/// Fills the labels for the given mode. SetupLor hides the media notice; every other mode shows
+	/// it with the media text.
+	/// </summary>
+	private void LoadStrings(WizardModifiableSrd.ModifiableSrdMode mode)
+	{
+		m_lblWelcomeTitle.Font = Enterprise.GetEnterpriseFont( VProConsts.FONT_SIZE_WIZARD_HEADER, FontStyle.Bold );
+		
+		m_lblImportantInformation.Text = StringTable.GetString("LABEL_CUSTOM_SRD_IMPORTANT_INFO");
+		m_lblClickNext.Text = StringTable.GetString("LABEL_CLICK_NEXT");
+
+		if( mode == WizardModifiableSrd.ModifiableSrdMode.SetupLor )
+		{
+			m_lblWelcomeTitle.Text = StringTable.GetString("LABEL_CUSTOM_SRD_WELCOME_INSTALL_LOR");
+			m_lblWizardPurpose.Text = StringTable.GetString("LABEL_CUSTOM_SRD_INSTALL_LOR_PURPOSE");
+			m_lblNeedMedia.Visible = false;
+		}
+		else
+		{
+			m_lblWelcomeTitle.Text = StringTable.GetString("LABEL_CUSTOM_SRD_WELCOME_CREATE_SRD");
+			m_lblWizardPurpose.Text = StringTable.GetString("LABEL_CUSTOM_SRD_CREATE_SRD_PURPOSE");
+			m_lblNeedMedia.Visible = true;
+			m_lblNeedMedia.Text = StringTable.GetString("LABEL_CUSTOM_SRD_NEED_CD_MEDIA");
+		}
+	}
+
+
+	/// <summary>
+	/// LoadStrings must run after InitializeComponent, because it writes to the labels that method
+	/// creates.
+	/// </summary>
+	public WizPageModifiableSrdWelcome( WizardModifiableSrd.ModifiableSrdMode mode )
+	{
+		InitializeComponent();
+		LoadStrings( mode );
+	}
+}
+}
