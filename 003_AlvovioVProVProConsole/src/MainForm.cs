@@ -23,6 +23,7 @@ using Alvovio.UI.UsageAnalysis;
 using Alvovio.Resources;
 using Alvovio.VPro.VProUI;
 using VProAuto;
+using VProSvc;
 
 using VProObj;
 
@@ -2289,6 +2290,94 @@ namespace Alvovio.VPro.VProConsole
 				}
 			}
 			return commandParameterFound;
+		}
+
+		/// <summary>
+		/// Does what the parsed switches ask. Each switch that names a screen connects to the local
+		/// computer once and opens its screen through ShowForm: the first runs as the
+		/// application's main form, later ones as dialogs, and the console itself is then closed
+		/// unshown. -ScheduleTab only makes the console open on the status tile.
+		/// </summary>
+		private void RunCommandLine() {
+			if ( m_bScheduleTab ) {
+				// Added after MainForm_Load, so it runs after the saved tile has been restored.
+				Load += new EventHandler( this.ScheduleTab_Load );
+			}
+			if ( !( m_bCreateWizard || m_bCreateImageJobWizard || m_bRestoreWizard || m_bOptions || m_bAboutBox
+			     || m_bRestoreMyComputer || m_bRestoreFiles || m_bMoveBackupLocation || m_bRunBackups || m_bAbout
+			     || m_bCreateNewBackup || m_bBackUpNow || m_bViewEventLog || m_bCopyDrive || m_bProgressAndPerformance
+			     || m_bHelp || m_bAddInitialProtection || m_bEnforceQuota || m_bOneTouchConfig || m_bDialogViewer
+			     || m_bMissedBackup || m_bBackupLocationContents ) ) {
+				return;
+			}
+			if ( StartConnection() ) {
+				if ( m_bCreateWizard ) {
+					ShowForm( new WizardCreateImage( m_curVProConn, new ImageJobClass(), true ) );
+				}
+				if ( m_bCreateImageJobWizard || m_bCreateNewBackup ) {
+					ShowForm( new WizardAddProtection( m_curVProConn, null, false, true ) );
+				}
+				if ( m_bRestoreWizard ) {
+					ShowForm( new WizardRestoreVolume( m_curVProConn, new RestoreJobClass(), false ) );
+				}
+				if ( m_bOptions ) {
+					ShowForm( new RADOptions( m_curVProConn, m_curVProConn.ComputerName ) );
+				}
+				if ( m_bAboutBox || m_bAbout ) {
+					ShowForm( new SymAbout( m_curVProConn ) );
+				}
+				if ( m_bRestoreMyComputer ) {
+					ShowForm( new DlgRestorePointsDate( m_curVProConn ) );
+				}
+				if ( m_bRestoreFiles ) {
+					ShowForm( new DlgFileFolder( m_curVProConn ) );
+				}
+				if ( m_bMoveBackupLocation ) {
+					ShowForm( new DlgChangeBackupLocation( m_curVProConn, s_Drive ) );
+				}
+				if ( m_bRunBackups ) {
+					// The jobs that back up to the given drive.
+					ShowForm( new DlgBackupMyComputerNow( m_curVProConn, DlgBackupMyComputerNow.JobMode.BACKUP_NOW, UIMainUtils.GetMatchingImageJobsBackupDrive( m_curVProConn, s_Drive ) ) );
+				}
+				if ( m_bBackUpNow ) {
+					ShowForm( new DlgBackupMyComputerNow( m_curVProConn, DlgBackupMyComputerNow.JobMode.BACKUP_NOW ) );
+				}
+				if ( m_bViewEventLog ) {
+					ShowForm( new DlgViewEvents( m_Protector ) );
+				}
+				if ( m_bCopyDrive ) {
+					ShowForm( new WizardCopyVolume( m_curVProConn, new CopyJobClass() ) );
+				}
+				if ( m_bProgressAndPerformance ) {
+					ProtectorUtils.ShowProgressDlg( IntPtr.Zero, m_Protector, false, false );
+				}
+				if ( m_bHelp ) {
+					ShowForm( new DlgUserAssistance() );
+				}
+				if ( m_bAddInitialProtection ) {
+					ShowForm( new DlgAddInitialProtection( m_curVProConn, new ArrayList() ) );
+				}
+				if ( m_bEnforceQuota ) {
+					UIMainUtils.EnforceSizeQuotas( null, m_curVProConn, null, s_Drive );
+				}
+				if ( m_bOneTouchConfig ) {
+					ShowForm( new DlgPushButtonConfig( m_curVProConn ) );
+				}
+				if ( m_bDialogViewer ) {
+					ShowForm( new DlgTest( m_curVProConn ) );
+				}
+				if ( m_bMissedBackup ) {
+					LaunchMissedBackupDialog();
+				}
+				if ( m_bBackupLocationContents ) {
+					ShowForm( new DlgBackupLocationContents( m_curVProConn, s_Drive ) );
+				}
+			}
+			Close();
+		}
+
+		private void ScheduleTab_Load( object sender, EventArgs e ) {
+			m_iSelectedTab = (int)VProUIHomeTab.HT_STATUS;
 		}
 		#endregion StartConnection		
 		#endregion COMMAND LINE

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Alvovio.UI.Controls;
 using Alvovio.VPro.VProUI;
 using Alvovio.Resources;
-using Nevron.GraphicsCore;
 
 
 namespace Alvovio.VPro.VProConsole

@@ -4,12 +4,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Alvovio.CPData;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Themes;
-using Alvovio.VPro.VProData;
 using Alvovio.VPro.VProUI;
-using Alvovio.VPro.VProUI.Logging;
 using Alvovio.Resources;
 using Alvovio.VPro.VProConsole.Properties;
 

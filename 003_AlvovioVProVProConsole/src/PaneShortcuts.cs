@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
-using Alvovio.CPData;
 using Alvovio.Resources;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using Alvovio.UI.Themes;
-using Alvovio.VPro.VProData;
 using Alvovio.VPro.VProUI;
 
 
@@ -84,7 +82,7 @@ namespace Alvovio.VPro.VProConsole
 
 		public void RunBackup_LinkClicked( object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e )
 		{
-			System.Windows.Forms.Form dlg = new DlgBackupMyComputerNow( m_Connection, DlgBackupMyComputerNow.JobMode.Default );
+			System.Windows.Forms.Form dlg = new DlgBackupMyComputerNow( m_Connection, DlgBackupMyComputerNow.JobMode.BACKUP_NOW );
 			dlg.ShowDialog( this );
 		}
 

@@ -9,7 +9,6 @@ using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using Alvovio.UI.Themes;
 using Alvovio.UI.Win32;
-using Alvovio.UI.ThirdParty;
 using Alvovio.VPro;
 using Alvovio.VPro.VProUI;
 using ConnectionState=Alvovio.VPro.VProUI.VProConnection.ConnectionState;
@@ -109,7 +108,7 @@ namespace Alvovio.VPro.VProConsole
             if(ValidateConnection() == false)
                 return;
             // The wizard runs modally; this handler returns only after the dialog has closed.
-            DlgBackupMyComputerNow dlg = new DlgBackupMyComputerNow(m_Connection, DlgBackupMyComputerNow.JobMode.All);
+            DlgBackupMyComputerNow dlg = new DlgBackupMyComputerNow(m_Connection, DlgBackupMyComputerNow.JobMode.BACKUP_NOW);
             dlg.ShowDialog(this);
         }
         private void m_llRecoveryMyComputer_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

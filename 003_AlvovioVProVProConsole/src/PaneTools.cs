@@ -6,9 +6,9 @@ using Alvovio.UI;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Themes;
 using Alvovio.Resources;
-using Alvovio.VPro.VProAuto;
+using VProAuto;
 using Alvovio.VPro.VProUI;
-using Alvovio.VPro.VProObj;
+using VProObj;
 
 namespace Alvovio.VPro.VProConsole
 {

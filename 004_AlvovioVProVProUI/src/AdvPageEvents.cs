@@ -285,6 +285,14 @@ namespace Alvovio.VPro.VProUI
             m_listItems.BackColor = SystemColors.Window;
         }
 
+		/// <summary>
+		/// Reads the event log records for the first fill after the load delay.
+		/// </summary>
+		private void InitEventsAndGetItems()
+		{
+			GetItems();
+		}
+
 		private void GetItems()
 		{
 			DateTime dt = ProtectorUtils.OutputDebugInfo("AdvPageEvents GetItems start ");

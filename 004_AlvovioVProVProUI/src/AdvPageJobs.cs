@@ -9,6 +9,7 @@ using Alvovio.Resources;
 using Alvovio.UI;
 using Alvovio.UI.Controls;
 using VProObj;
+using VProSvc;
 
 namespace Alvovio.VPro.VProUI
 {

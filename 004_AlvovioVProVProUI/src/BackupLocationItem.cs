@@ -1,5 +1,6 @@
 using System;
 using VProObj;
+using VProSvc;
 using VProAuto;
 using System.Collections;
 

@@ -4,7 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using Alvovio.Resources;
-using VProAuto = Alvovio.VPro.VProObj;
+using VProAuto = VProObj;
 
 namespace Alvovio.VPro.VProUI
 {

@@ -349,12 +349,12 @@ namespace Alvovio.VPro.VProUI
                     // Every other destination gets a file image with incrementals.
                     if (flNewLocation2 is VProObj.OpticalLocation)
                     {
-                        iIJ.Type = VProObj.eIMAGE_TYPE.IMAGE_PARTITION;
+                        iIJ.Type = VProSvc.eIMAGE_TYPE.IMAGE_PARTITION;
                         iIJ.IncrementalSupport = false;
                     }
                     else
                     {
-                        iIJ.Type = VProObj.eIMAGE_TYPE.IMAGE_FILE;
+                        iIJ.Type = VProSvc.eIMAGE_TYPE.IMAGE_FILE;
                         iIJ.IncrementalSupport = true;
                     }
 
@@ -376,7 +376,7 @@ namespace Alvovio.VPro.VProUI
                     // The reason is REASON_USER for file images. Partition images drop both tasks
                     // and switch to REASON_EVENT.
                     iIJ.Reason = VProObj.eIMAGE_REASON.REASON_USER;
-                    if (iIJ.Type == VProObj.eIMAGE_TYPE.IMAGE_PARTITION)
+                    if (iIJ.Type == VProSvc.eIMAGE_TYPE.IMAGE_PARTITION)
                     {
                         iIJ.Task = null;
                         iIJ.IncrementalTask = null;
@@ -404,7 +404,7 @@ namespace Alvovio.VPro.VProUI
                         // Each volume gets its own copy of the location, so the FileSpec and the
                         // quota flag set here don't leak between volumes.
                         VProObj.FolderLocation fl = (VProObj.FolderLocation)flNewLocation2.Copy();
-                        if (iIJ.Type == VProObj.eIMAGE_TYPE.IMAGE_PARTITION)
+                        if (iIJ.Type == VProSvc.eIMAGE_TYPE.IMAGE_PARTITION)
                         {
                             // Size quotas apply only to file images. Partition images on optical
                             // media never support them.
@@ -462,7 +462,7 @@ namespace Alvovio.VPro.VProUI
                     // One job holds all volumes unless the destination is optical, the type is
                     // partition and more than one drive is selected. In that case each volume
                     // becomes its own job.
-                    if (oxl == null || iIJ.Type != VProObj.eIMAGE_TYPE.IMAGE_PARTITION || m_alDrives.Count <= 1)
+                    if (oxl == null || iIJ.Type != VProSvc.eIMAGE_TYPE.IMAGE_PARTITION || m_alDrives.Count <= 1)
                     {
                         m_Connection.Protector.AddImageJob(iIJ);
                         VProUtils.SyncLocations(m_Connection, iIJ);
@@ -868,7 +868,7 @@ namespace Alvovio.VPro.VProUI
                     VProObj.IImageJob2 iIJ = ij as VProObj.IImageJob2;
                     iIJ.RunOnce = false;
                     iIJ.Compression = VProObj.eIMAGE_COMPRESSION.IC_MIDSIZE;
-                    iIJ.Type = VProObj.eIMAGE_TYPE.IMAGE_FILE;
+                    iIJ.Type = VProSvc.eIMAGE_TYPE.IMAGE_FILE;
                     iIJ.IncrementalSupport = true;
 
                     VProScheduler.Task tImage = new VProScheduler.Task();
@@ -933,7 +933,7 @@ namespace Alvovio.VPro.VProUI
                     VProObj.IImageJob2 iIJ = ij as VProObj.IImageJob2;
                     // The document job is a file-and-folder image without incrementals. Its tasks
                     // start null and are set below only when scheduling is licensed.
-                    ij.Type = VProObj.eIMAGE_TYPE.IMAGE_FILE_FOLDER;
+                    ij.Type = VProSvc.eIMAGE_TYPE.IMAGE_FILE_FOLDER;
                     ij.IncrementalSupport = false;
                     ij.Task = null;
                     ij.IncrementalTask = null;
@@ -1504,7 +1504,7 @@ namespace Alvovio.VPro.VProUI
 
                 VProObj.ImageJob ij = new VProObj.ImageJob();
 
-                ij.Type = VProObj.eIMAGE_TYPE.IMAGE_FILE;
+                ij.Type = VProSvc.eIMAGE_TYPE.IMAGE_FILE;
                 ij.IncrementalSupport = true;
                 ij.Reason = VProObj.eIMAGE_REASON.REASON_USER;
 

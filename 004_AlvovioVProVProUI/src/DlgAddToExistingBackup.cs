@@ -4,8 +4,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Alvovio.VPro.VProObj;
-using Alvovio.VPro.VProAuto;
+using VProObj;
+using VProSvc;
+using VProAuto;
 using Alvovio.Resources;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
-using Alvovio.VPro.VProObj;
-using Alvovio.VPro.VProAuto;
+using VProObj;
+using VProAuto;
 using Alvovio.Resources;
 
 namespace Alvovio.VPro.VProUI

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using VProAuto;
+using VProSvc;
 using VProObj;
 using System.Security.Principal;
 using System.ServiceProcess;

@@ -294,7 +294,7 @@ namespace Alvovio.VPro.VProUI
 	
 			switch (m_ImageJob.Type)
 			{
-				case VProObj.eIMAGE_TYPE.IMAGETYPE_FULL:
+				case VProSvc.eIMAGE_TYPE.IMAGETYPE_FULL:
 				{
 					m_pb.Image = Resources.icon_image_backup_48;
 
@@ -303,7 +303,7 @@ namespace Alvovio.VPro.VProUI
 					
 					break;
 				}
-				case VProObj.eIMAGE_TYPE.IMAGETYPE_FILE_FOLDER:
+				case VProSvc.eIMAGE_TYPE.IMAGETYPE_FILE_FOLDER:
 				{
 					m_pb.Image = Resources.my_documents_48x48;
 

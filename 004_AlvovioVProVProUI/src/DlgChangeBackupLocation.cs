@@ -10,6 +10,7 @@ using Alvovio.UI.Controls;
 using Alvovio.Resources;
 
 using VProAuto;
+using VProSvc;
 using VProObj;
 
 namespace Alvovio.VPro.VProUI

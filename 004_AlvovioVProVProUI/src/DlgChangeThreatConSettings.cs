@@ -234,7 +234,7 @@ namespace Alvovio.VPro.VProUI
                     {
                         // Only jobs with incremental support or system-image jobs are listed.
                         // Other jobs cannot receive a threshold from this dialog.
-                        if (arrayJobs[i].IncrementalSupport || arrayJobs[i].Type == VProObj.eIMAGE_TYPE.IMAGE_SYSTEM)
+                        if (arrayJobs[i].IncrementalSupport || arrayJobs[i].Type == VProSvc.eIMAGE_TYPE.IMAGE_SYSTEM)
                         {
                             JobItem ji = new JobItem(arrayJobs[i].DisplayName);
                             ListViewItem.ListViewSubItem lvSubItemVolume = new ListViewItem.ListViewSubItem();
@@ -406,7 +406,7 @@ namespace Alvovio.VPro.VProUI
                         DateTime nextIncrementalRun = taskInc.NextRunTime;
                         // Incremental-type jobs show only the incremental schedule, even when a
                         // full task exists.
-                        if (imageJob.Type == VProObj.eIMAGE_TYPE.IMAGE_INCREMENTAL)
+                        if (imageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENTAL)
                         {
                             nextRun = nextIncrementalRun;
                         }

@@ -12,6 +12,7 @@ using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 
 using VProAuto;
+using VProSvc;
 using VProObj;
 
 namespace Alvovio.VPro.VProUI

@@ -5,8 +5,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using Alvovio.VPro.PolicyManager;
 using Alvovio.VPro.VProUI.Properties;
-using Alvovio.VPro.VProObj;
-using Alvovio.VPro.VProScheduler;
+using VProObj;
+using VProScheduler;
 using PolicyManager = Alvovio.VPro.PolicyManager.PolicyManager;
 
 

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Text;
 using VProScheduler;
 using VProObj;
+using VProSvc;
 using Alvovio.VPro.VProAutoAccess;
 using Alvovio.VPro.ProtectorUI;
 using Alvovio.UI.Themes;
@@ -35,7 +36,7 @@ namespace Alvovio.VPro.VProUI
         private System.Windows.Forms.Label m_lblStartNewBase;
 
         private bool m_bIsLSRM = false;
-        private VProObj.eIMAGE_TYPE m_Type;
+        private VProSvc.eIMAGE_TYPE m_Type;
         private Task m_BaseTask = null;
         private bool m_bInitialized = false;
 
@@ -231,7 +232,7 @@ namespace Alvovio.VPro.VProUI
         private string m_sCOB_MONTHLY = StringTable.GetString( "UIM_GROUP_MONTHLY" );
 
 
-        public DlgEditBaseSched(VProObj.eIMAGE_TYPE type, Task baseTask, eINTERVAL defaultBaseInterval, bool bIsLSRM)
+        public DlgEditBaseSched(VProSvc.eIMAGE_TYPE type, Task baseTask, eINTERVAL defaultBaseInterval, bool bIsLSRM)
         {
             m_Type = type;
             m_BaseTask = baseTask;
@@ -477,7 +478,7 @@ namespace Alvovio.VPro.VProUI
             }
         }
 
-        public VProObj.eIMAGE_TYPE Type
+        public VProSvc.eIMAGE_TYPE Type
         {
             get { return m_Type; }
         }

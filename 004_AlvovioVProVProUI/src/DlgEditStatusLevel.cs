@@ -36,7 +36,7 @@ namespace Alvovio.VPro.VProUI
         private string m_sVolID;
         
         // Policy to return.
-        private VProObj.ePOLICYLIST_TYPE policyType;
+        private VProSvc.ePOLICYLIST_TYPE policyType;
         /// <summary>
         /// Creates a new dialog to allow the user to set the status reporting policy for
         /// a specific volume.
@@ -295,7 +295,7 @@ namespace Alvovio.VPro.VProUI
             try
             {
                 // Fetch desired policy type from radio button selection.
-                VProObj.ePOLICYLIST_TYPE policy = VProConsts.POL_LIST_ANOMALY_DEFAULT;
+                VProSvc.ePOLICYLIST_TYPE policy = VProConsts.POL_LIST_ANOMALY_DEFAULT;
                 // When no radio button is checked, for example because loading the current state
                 // failed, the default policy set just above is what gets saved.
                 if (m_rbDefault.Checked)
@@ -359,7 +359,7 @@ namespace Alvovio.VPro.VProUI
             try
             {
                 // Get the state of the status reporting policy for that drive.
-                VProObj.ePOLICYLIST_TYPE monitorState = VProUtils.GetIncludeStateForVolume(
+                VProSvc.ePOLICYLIST_TYPE monitorState = VProUtils.GetIncludeStateForVolume(
                     m_Connection, m_sVolID);
 
                 // Set the correct radio button based on the policy state.
@@ -385,7 +385,7 @@ namespace Alvovio.VPro.VProUI
         /// <summary>
         /// The policy that the user decided on for the volume
         /// </summary>
-        public VProObj.ePOLICYLIST_TYPE PolicyType
+        public VProSvc.ePOLICYLIST_TYPE PolicyType
         {
             get
             {

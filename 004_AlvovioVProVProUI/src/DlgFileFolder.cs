@@ -265,12 +265,12 @@ namespace Alvovio.VPro.VProUI
                         {
                             // If there are no recovery points, either, we want to select File/Folder
                             bool rpFound = false;
-                            Alvovio.VPro.VProObj.Volume[] volumes = m_Connection.Volumes;
+                            VProObj.Volume[] volumes = m_Connection.Volumes;
                             if (volumes != null && volumes.Length > 0)
                             {
-                                foreach (Alvovio.VPro.VProObj.Volume vol in volumes)
+                                foreach (VProObj.Volume vol in volumes)
                                 {
-                                    Alvovio.VPro.VProObj.Image[] imgs = vol.Images;
+                                    VProObj.Image[] imgs = vol.Images;
                                     if (imgs != null && imgs.Length > 0)
                                     {
                                         rpFound = true;

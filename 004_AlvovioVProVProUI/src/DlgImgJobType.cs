@@ -7,6 +7,7 @@ using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using Alvovio.VPro.VProServices;
 using VProAuto;
+using VProSvc;
 using VProObj;
 
 namespace Alvovio.VPro.VProUI

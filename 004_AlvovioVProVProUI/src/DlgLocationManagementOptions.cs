@@ -10,6 +10,7 @@ using Alvovio.VPro.VProInterop;
 using Alvovio.Resources;
 using Alvovio.VPro.ConstantsInterop;
 using VProAuto;
+using VProSvc;
 using VProObj;
 
 namespace Alvovio.VPro.VProUI

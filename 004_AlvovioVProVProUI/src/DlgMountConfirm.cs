@@ -7,8 +7,6 @@ using Alvovio.VPro;
 using Alvovio.VPro.AuxSupport;
 using Alvovio.VPro.VProUI.HelperClasses;
 using Alvovio.VPro.VProUI.Plugins;
-using VProAuto = Alvovio.VPro.AuxSupport.VProAuto;
-using VProObj = Alvovio.VPro.AuxSupport.VProObj;
 using System.Text;
 using DotNetMagic.Controls;
 using Alvovio.UI.Controls;

@@ -14,8 +14,6 @@ using Alvovio.UI.Help;
 using Alvovio.UI.Themes;
 using Alvovio.UI.Utilities;
 using Alvovio.UI.Wizard;
-using VProAuto = VProAutoInterop;
-using VProObj = VProObjLib;
 using System.Drawing;
 
 

@@ -13,6 +13,7 @@ using Alvovio.UI.Win32;
 using Alvovio.UI.Forms;
 using Alvovio.Resources;
 using VProObj;
+using VProSvc;
 using VProAuto;
 
 namespace Alvovio.VPro.VProUI

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Alvovio.Resources;
 using Alvovio.DotNetBase;
 using Alvovio.UI.Forms;
-using Alvovio.VPro.VProObj;
+using VProObj;
 using RestVolHistoryLib;
 
 namespace Alvovio.VPro.VProUI

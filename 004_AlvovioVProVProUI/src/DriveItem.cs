@@ -100,13 +100,13 @@ namespace Alvovio.VPro.VProUI
 				{
 					VProAuto.IProtectorAuto4	protectorauto = (VProAuto.IProtectorAuto4)m_Connection.Protector;
 					object		level;
-					VProAuto.eALERTPOLICY_LEVEL	rcLvl;
+					VProSvc.eALERTPOLICY_LEVEL	rcLvl;
 
 					rcLvl = protectorauto.get_VolumePolicyLevel(m_Volume.ID, out level);
 					switch(rcLvl)
 					{
 						// green
-						case VProAuto.eALERTPOLICY_LEVEL.ePOLICY_AVAILABLE:
+						case VProSvc.eALERTPOLICY_LEVEL.ePOLICY_AVAILABLE:
 					{
 						if(protectorauto.IsBackupLocation(m_Volume.ID))
 						{
@@ -121,21 +121,21 @@ namespace Alvovio.VPro.VProUI
 						break;
 					}
 						// grey
-						case VProAuto.eALERTPOLICY_LEVEL.eNO_ENFORCE_POLICY:
+						case VProSvc.eALERTPOLICY_LEVEL.eNO_ENFORCE_POLICY:
 					{
 						strProtection = StringTable.GetString("UIM_IGNORED");
 						ImageIndex = ImageService.GetImageIndex(ImageService.Image16.DRIVESTATUS_NO_PROTECTION_REQUIRED);
 						break;
 					}
 						// orange
-						case VProAuto.eALERTPOLICY_LEVEL.ePOLICY_UNAVAILABLE:
+						case VProSvc.eALERTPOLICY_LEVEL.ePOLICY_UNAVAILABLE:
 					{
 						strProtection = StringTable.GetString("COL_ATTENTION_NEEDED");
 						ImageIndex = ImageService.GetImageIndex(ImageService.Image16.DRIVESTATUS_ORANGE);
 						break;
 					}
 						// red
-						case VProAuto.eALERTPOLICY_LEVEL.ePOLICY_VIOLATED:
+						case VProSvc.eALERTPOLICY_LEVEL.ePOLICY_VIOLATED:
 					{
 						strProtection = StringTable.GetString("COL_AT_RISK");
 						ImageIndex = ImageService.GetImageIndex(ImageService.Image16.DRIVESTATUS_RED);
@@ -226,11 +226,11 @@ namespace Alvovio.VPro.VProUI
 						// Each bit is added with += only after checking it is clear, so several
 						// jobs of the same type still add the bit once. Adding it twice would
 						// carry into the next flag.
-						if (imjob.Type == VProObj.eIMAGE_TYPE.eFULL && ((nLevel &(int)DriveItem.FULL_JOB) == 0))
+						if (imjob.Type == VProSvc.eIMAGE_TYPE.eFULL && ((nLevel &(int)DriveItem.FULL_JOB) == 0))
 						{
 							nLevel += DriveItem.FULL_JOB;
 						}
-						else if (imjob.Type == VProObj.eIMAGE_TYPE.eCONTINUOUS || imjob.Type == VProObj.eIMAGE_TYPE.eFILE_FOLDER)
+						else if (imjob.Type == VProSvc.eIMAGE_TYPE.eCONTINUOUS || imjob.Type == VProSvc.eIMAGE_TYPE.eFILE_FOLDER)
 						{
 							if ((nLevel &(int)DriveItem.FILE_FOLDER_JOB) == 0)
 								nLevel += DriveItem.FILE_FOLDER_JOB; 
@@ -266,7 +266,7 @@ namespace Alvovio.VPro.VProUI
 					{
 						foreach (VProObj.IImageJob2 imjob in m_alFullJobs)
 						{
-							if (imjob.Type == VProObj.eIMAGE_TYPE.eCONTINUOUS || imjob.Type == VProObj.eIMAGE_TYPE.eFILE_FOLDER)
+							if (imjob.Type == VProSvc.eIMAGE_TYPE.eCONTINUOUS || imjob.Type == VProSvc.eIMAGE_TYPE.eFILE_FOLDER)
 							{
 								DateTime lastbackuptime = imjob.LastBackup;
 								// This constant marks a job that has no recorded backup. LastRun,
@@ -459,7 +459,7 @@ namespace Alvovio.VPro.VProUI
 					{
 						foreach (VProObj.IImageJob2 imjob in m_alFullJobs)
 						{
-							if ((imjob.Type == VProObj.eIMAGE_TYPE.eCONTINUOUS || imjob.Type == VProObj.eIMAGE_TYPE.eFILE_FOLDER)) 
+							if ((imjob.Type == VProSvc.eIMAGE_TYPE.eCONTINUOUS || imjob.Type == VProSvc.eIMAGE_TYPE.eFILE_FOLDER)) 
 							{
 								DateTime lastbackuptime = imjob.LastBackup;
 								DateTime baseTime = new DateTime(599264352000000000);

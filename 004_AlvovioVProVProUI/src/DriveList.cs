@@ -434,7 +434,7 @@ namespace Alvovio.VPro.VProUI
 					foreach( VProObj.ImageJob imageJob in driveItem.alFullJobs )
 					{
 						int type;
-						if(imageJob.Type == VProObj.eIMAGE_TYPE.IMAGE_SNAPSHOT )
+						if(imageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_SNAPSHOT )
 						{
 							// if it's a local snapshot, pass USER_DEFINED flag so we the row gets highlighted
 							// differently.
@@ -658,7 +658,7 @@ namespace Alvovio.VPro.VProUI
 				VProObj.ImageJob imageJob = new VProObj.ImageJobClass();
 
 				// set default values
-				imageJob.Type              = VProObj.eIMAGE_TYPE.IMAGE_NORML_FULL;
+				imageJob.Type              = VProSvc.eIMAGE_TYPE.IMAGE_NORML_FULL;
 				imageJob.IncrementalSupport= true;
 				imageJob.Reason = VProObj.eIMAGE_REASON.REASON_USER_DEFINED;
 

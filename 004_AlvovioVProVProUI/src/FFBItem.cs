@@ -31,7 +31,7 @@ namespace Alvovio.VPro.VProUI
         private string          m_sName;
         private string          m_FileName;
         private DateTime        m_Timestamp;
-        private VProObj.eIMAGE_TYPE    m_Type;
+        private VProSvc.eIMAGE_TYPE    m_Type;
         private VProObj.eIMAGE_REASON  m_Reason;
         private VProObj.eIMAGE_STATE   m_State;
         private UInt64          m_SourceSize;
@@ -85,7 +85,7 @@ namespace Alvovio.VPro.VProUI
             get { return m_Reason; }
         }
 
-        public VProObj.eIMAGE_TYPE Type
+        public VProSvc.eIMAGE_TYPE Type
         {
             get { return m_Type; }
         }

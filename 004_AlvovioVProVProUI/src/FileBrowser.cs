@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
-using Alvovio.VPro.VProObj;
+using VProObj;
 
 namespace Alvovio.VPro.VProUI
 {

@@ -6,8 +6,9 @@ using System.Windows.Forms;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Shell;
 using Alvovio.Resources;
-using Alvovio.VPro.VProObj;
-using Alvovio.VPro.VProAuto;
+using VProObj;
+using VProSvc;
+using VProAuto;
 using Alvovio.UI.Forms;
 
 namespace Alvovio.VPro.VProUI

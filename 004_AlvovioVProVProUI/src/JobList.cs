@@ -5,6 +5,7 @@ using System.Collections;
 using System.Security.Permissions;
 using System.Windows.Forms;
 using VProAuto;
+using VProSvc;
 using VProObj;
 using VProUI.VPConnection;
 

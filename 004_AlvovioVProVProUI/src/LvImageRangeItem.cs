@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using VProObj;
+using VProSvc;
 using VProCloneImageConstants;
 using VProCloneImageService;
 using Alvovio.Resources;

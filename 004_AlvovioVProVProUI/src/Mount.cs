@@ -4,12 +4,12 @@ using System.IO;
 using System.Management;
 using Alvovio.Resources;
 using Alvovio.UI.Forms;
-using Alvovio.VPro.VProAuto;
-using Alvovio.VPro.VProObj;
+using VProAuto;
+using VProObj;
 using Alvovio.VPro.VProUI;
-using ImageJob = Alvovio.VPro.VProObj.ImageJob;
+using ImageJob = VProObj.ImageJob;
 using Win32 = System.Windows.Forms;
-using RPAM = Alvovio.VPro.RPAM;
+using RPAM;
 //We COULD still have an issue if the same image was mounted twice on a media device
 //Example, there is a recoverypoint in the preview dialog, and another in verify + preview
 

@@ -329,7 +329,7 @@ namespace Alvovio.VPro.VProUI
             // Only green, yellow and red ask DisplayStatusProblem for a remedy; unknown and
             // ignored keep the previous m_action, so the message link may still trigger the last
             // remedy.
-            if (conn.OverallComputerStatus == (int)Alvovio.VPro.VProObj.eALERTSTATUS.eALERT_GREEN)
+            if (conn.OverallComputerStatus == (int)VProObj.eALERTSTATUS.eALERT_GREEN)
             {
                 m_pnlStatusImage.SetStatus( 0 );
                 clientPanel.StatusColor = VProConsts.COLOR_PROTECTED;
@@ -337,27 +337,27 @@ namespace Alvovio.VPro.VProUI
                 // When green, the customize note is shown only for the file/folder volume under a
                 // status-level policy whose remedy is the at-risk drive-off fix.
                 if (conn.ProblemVolume == VProUtils.VOL_ID_FILE_FOLDER
-                    && conn.ComputerPolicy.Type == Alvovio.VPro.VProObj.eALERTPOLICY_TYPE.ePOLICY_TYPE_STATUSLEVEL
-                    && conn.ComputerPolicy.Remedy == Alvovio.VPro.VProObj.eALERTPOLICY_REMEDY.eFIXPOLICY_ATRISK_DRIVE_OFF)
+                    && conn.ComputerPolicy.Type == VProSvc.eALERTPOLICY_TYPE.ePOLICY_TYPE_STATUSLEVEL
+                    && conn.ComputerPolicy.Remedy == VProSvc.eALERTPOLICY_REMEDY.eFIXPOLICY_ATRISK_DRIVE_OFF)
                 {
                     bCustomizeLinkVisible = true;
                 }
             }
-            else if( conn.OverallComputerStatus == (int)Alvovio.VPro.VProObj.eALERTSTATUS.eALERT_YELLOW )
+            else if( conn.OverallComputerStatus == (int)VProObj.eALERTSTATUS.eALERT_YELLOW )
             {
                 m_pnlStatusImage.SetStatus( 1 );
                 clientPanel.StatusColor = VProConsts.COLOR_PARTIALLY_PROTECTED;
                 m_action = VProUtils.DisplayStatusProblem( conn, m_lblStatusText, conn.ComputerPolicy, conn.ProblemVolume);
                 bCustomizeLinkVisible = true;
             }
-            else if( conn.OverallComputerStatus == (int)Alvovio.VPro.VProObj.eALERTSTATUS.eALERT_RED )
+            else if( conn.OverallComputerStatus == (int)VProObj.eALERTSTATUS.eALERT_RED )
             {
                 m_pnlStatusImage.SetStatus( 2 );
                 clientPanel.StatusColor = VProConsts.COLOR_NOT_PROTECTED;
                 m_action = VProUtils.DisplayStatusProblem( conn, m_lblStatusText, conn.ComputerPolicy, conn.ProblemVolume);
                 bCustomizeLinkVisible = true;
             }
-            else if( conn.OverallComputerStatus == (int)Alvovio.VPro.VProObj.eALERTSTATUS.eALERT_RESULT_UNKNOWN )
+            else if( conn.OverallComputerStatus == (int)VProObj.eALERTSTATUS.eALERT_RESULT_UNKNOWN )
             {
                 m_pnlStatusImage.SetStatus( 3 );
                 clientPanel.StatusColor = VProConsts.COLOR_NEUTRAL;
@@ -383,7 +383,7 @@ namespace Alvovio.VPro.VProUI
 
         private void m_lblStatusText_LinkClicked( object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e )
         {
-            VProObj.IAlertPolicy alertPolicy = null;
+            VProSvc.IAlertPolicy alertPolicy = null;
             string strProblemVolume = null;
             if (m_Connection != null)
             {

@@ -11,6 +11,7 @@ using Alvovio.UI.Controls;
 using Alvovio.UI.Themes;
 using Alvovio.UI.Wizards;
 using VProObj;
+using VProSvc;
 #endregion
 
 namespace Alvovio.VPro.VProUI

@@ -545,7 +545,7 @@ namespace Alvovio.VPro.VProUI
             }
         }
 
-        public static void RunJobDlg(IntPtr hParentWnd, VProAuto.IProtectorAuto protectorAuto, [MarshalAs(UnmanagedType.IDispatch)] Object job, VProObj.eIMAGE_TYPE imageType, bool bCloseOnDone, bool bCloseOnSuccess)
+        public static void RunJobDlg(IntPtr hParentWnd, VProAuto.IProtectorAuto protectorAuto, [MarshalAs(UnmanagedType.IDispatch)] Object job, VProSvc.eIMAGE_TYPE imageType, bool bCloseOnDone, bool bCloseOnSuccess)
         {
             try
             {

@@ -61,6 +61,14 @@ namespace Alvovio.VPro.VProUI
 		}
         #endregion
 
+        /// <summary>
+        /// The controls keep their designer values; from here on a change marks the page dirty.
+        /// </summary>
+        private void RADPageOptionsFtp_Load(object sender, System.EventArgs e)
+        {
+            initialized = true;
+        }
+
         private void m_nudRetryCount_Enter(object sender, System.EventArgs e)
         {
             // Selecting the whole text on entry lets a typed number replace the old value instead

@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
-using VProAuto = Alvovio.VPro.AutomationLayer;
 using Alvovio.Resources;
 using D2DTrace;
 

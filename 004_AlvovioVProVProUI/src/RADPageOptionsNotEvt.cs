@@ -183,10 +183,48 @@ namespace Alvovio.VPro.VProUI
 
             // Items are created once here so OnPriorityChanged and Apply can compare the selection
             // by reference against m_npiNone.
-            m_npiNone = new NotificationPriorityItem(StringTable.GetString("LABEL_NO_MESSAGES"), NotifyHandler.ePQ_NOTIFY_PRIORITY.ePQ_NOTIFY_PRIORITY_NONE);
-            m_npiHigh = new NotificationPriorityItem(StringTable.GetString("LABEL_HIGH"), NotifyHandler.ePQ_NOTIFY_PRIORITY.ePQ_NOTIFY_PRIORITY_HIGH);
-            m_npiMedium = new NotificationPriorityItem(StringTable.GetString("LABEL_MEDIUM"), NotifyHandler.ePQ_NOTIFY_PRIORITY.ePQ_NOTIFY_PRIORITY_MEDIUM);
-            m_npiLow = new NotificationPriorityItem(StringTable.GetString("LABEL_LOW"), NotifyHandler.ePQ_NOTIFY_PRIORITY.ePQ_NOTIFY_PRIORITY_LOW);
+            m_npiNone = new NotificationPriorityItem(StringTable.GetString("LABEL_NO_MESSAGES"), VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_UNKNOWN);
+            m_npiHigh = new NotificationPriorityItem(StringTable.GetString("LABEL_HIGH"), VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_HIGH);
+            m_npiMedium = new NotificationPriorityItem(StringTable.GetString("LABEL_MEDIUM"), VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_MEDIUM);
+            m_npiLow = new NotificationPriorityItem(StringTable.GetString("LABEL_LOW"), VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_LOW);
+        }
+
+        /// <summary>
+        /// Fills the priority list and shows the event-log handler's current filters.
+        /// </summary>
+        private void RADPageOptionsNotEvt_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                m_cbPriority.Items.AddRange(new NotificationPriorityItem[] { m_npiLow, m_npiMedium, m_npiHigh, m_npiNone });
+
+                m_Handler = protector.get_NotificationHandler(CLSID_NOTIFY_HANDLER_EVENTLOG) as NotifyHandler.INotifyHandler;
+                if (null != m_Handler)
+                {
+                    m_checkErrors.Checked = (m_Handler.TypeFilter & VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_ERROR) == VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_ERROR;
+                    m_checkWarnings.Checked = (m_Handler.TypeFilter & VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_WARNING) == VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_WARNING;
+                    m_checkInformation.Checked = (m_Handler.TypeFilter & VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_INFO) == VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_INFO;
+
+                    if (m_Handler.PriorityFilter == m_npiLow.Priority)
+                        m_cbPriority.SelectedItem = m_npiLow;
+                    else if (m_Handler.PriorityFilter == m_npiMedium.Priority)
+                        m_cbPriority.SelectedItem = m_npiMedium;
+                    else if (m_Handler.PriorityFilter == m_npiHigh.Priority)
+                        m_cbPriority.SelectedItem = m_npiHigh;
+                    else
+                        m_cbPriority.SelectedItem = m_npiNone;
+
+                    if (!(m_checkErrors.Checked || m_checkWarnings.Checked || m_checkInformation.Checked) && m_cbPriority.SelectedItem != m_npiNone)
+                        m_cbPriority.SelectedItem = m_npiNone;
+                }
+            }
+            catch (Exception ex)
+            {
+                Result res = new Result("ERR_AGENT_PROPERTIES");
+                VProUtils.ShowErrorMessage(Handle, Text, res, ex.Message, VProUtils.MessageFlags.Error);
+            }
+
+            initialized = true;
         }
 
         /// <summary>
@@ -300,9 +338,9 @@ namespace Alvovio.VPro.VProUI
                 // The type filter is a bit mask of the checked types, e.g. Errors and Information
                 // give ERROR | INFO; none checked gives 0.
                 m_Handler.TypeFilter = 
-                    ((m_checkErrors.Checked ? NotifyHandler.ePQ_NOTIFY_TYPE.ePQ_NOTIFY_TYPE_ERROR : 0) |  
-                    (m_checkWarnings.Checked ? NotifyHandler.ePQ_NOTIFY_TYPE.ePQ_NOTIFY_TYPE_WARNING : 0) |
-                    (m_checkInformation.Checked ? NotifyHandler.ePQ_NOTIFY_TYPE.ePQ_NOTIFY_TYPE_INFO : 0));
+                    ((m_checkErrors.Checked ? VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_ERROR : 0) |  
+                    (m_checkWarnings.Checked ? VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_WARNING : 0) |
+                    (m_checkInformation.Checked ? VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_INFO : 0));
             }
             catch (Exception ex)
             {
@@ -328,8 +366,8 @@ namespace Alvovio.VPro.VProUI
             // test out the settings
             try
             {
-                protector.Notify(VProAuto.ePQ_NOTIFY_TYPE.ePQ_NOTIFY_TYPE_TEST,
-                                 VProAuto.ePQ_NOTIFY_PRIORITY.ePQ_NOTIFY_PRIORITY_LOW,
+                protector.Notify(VProSvc.ePQ_NOTIFY_TYPE.ePQ_NOTIFY_TYPE_TEST,
+                                 VProSvc.ePQ_NOTIFY_PRIORITY.ePQ_NOTIFY_PRIORITY_LOW,
                                  0,
                                  StringTable.GetString("NOTIFY_TEST_SUBJECT"),
                                  StringTable.GetString("NOTIFY_TEST_SOURCE"));

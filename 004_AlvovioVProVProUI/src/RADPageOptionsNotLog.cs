@@ -288,10 +288,10 @@ namespace Alvovio.VPro.VProUI
             m_checkWarnings.Text = StringTable.GetString("LABEL_NOTIFY_WARNINGS");
             m_checkInformation.Text = StringTable.GetString("LABEL_NOTIFY_INFORMATION");
 
-            m_npiNone = new NotificationPriorityItem(StringTable.GetString("LABEL_NO_MESSAGES"), NotifyHandler.ePQ_NOTIFY_PRIORITY.NO_PRIORITIES);
-            m_npiHigh = new NotificationPriorityItem(StringTable.GetString("LABEL_HIGH"), NotifyHandler.ePQ_NOTIFY_PRIORITY.HIGH_PRIORITY);
-            m_npiMedium = new NotificationPriorityItem(StringTable.GetString("LABEL_MEDIUM"), NotifyHandler.ePQ_NOTIFY_PRIORITY.MEDIUM_PRIORITY);
-            m_npiLow = new NotificationPriorityItem(StringTable.GetString("LABEL_LOW"), NotifyHandler.ePQ_NOTIFY_PRIORITY.LOW_PRIORITY);
+            m_npiNone = new NotificationPriorityItem(StringTable.GetString("LABEL_NO_MESSAGES"), VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_UNKNOWN);
+            m_npiHigh = new NotificationPriorityItem(StringTable.GetString("LABEL_HIGH"), VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_HIGH);
+            m_npiMedium = new NotificationPriorityItem(StringTable.GetString("LABEL_MEDIUM"), VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_MEDIUM);
+            m_npiLow = new NotificationPriorityItem(StringTable.GetString("LABEL_LOW"), VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_LOW);
             Text = StringTable.GetString("TITLE_LOG_FILE_NOTIFICATION_PROP");
             m_labelFile.Text = StringTable.GetString("LABEL_LOG_FILE_LOCATION");
             m_labelMaxSize.Text = StringTable.GetString("LABEL_MAX_FILE_SIZE");
@@ -315,17 +315,17 @@ namespace Alvovio.VPro.VProUI
                 if (null != m_Handler)
                 {
                     if (null != m_checkErrors)
-                        m_checkErrors.Checked = ((int)m_Handler.TypeFilter & (int)NotifyHandler.ePQ_NOTIFY_TYPE.ERRORS) == (int)NotifyHandler.ePQ_NOTIFY_TYPE.ERRORS;
+                        m_checkErrors.Checked = ((int)m_Handler.TypeFilter & (int)VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_ERROR) == (int)VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_ERROR;
                     if (null != m_checkWarnings)
-                        m_checkWarnings.Checked = ((int)m_Handler.TypeFilter & (int)NotifyHandler.ePQ_NOTIFY_TYPE.WARNINGS) == (int)NotifyHandler.ePQ_NOTIFY_TYPE.WARNINGS;
+                        m_checkWarnings.Checked = ((int)m_Handler.TypeFilter & (int)VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_WARNING) == (int)VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_WARNING;
                     if (null != m_checkInformation)
-                        m_checkInformation.Checked = ((int)m_Handler.TypeFilter & (int)NotifyHandler.ePQ_NOTIFY_TYPE.INFORMATION) == (int)NotifyHandler.ePQ_NOTIFY_TYPE.INFORMATION;
+                        m_checkInformation.Checked = ((int)m_Handler.TypeFilter & (int)VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_INFO) == (int)VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_INFO;
 
-                    if ((int)m_Handler.PriorityFilter == ((int)NotifyHandler.ePQ_NOTIFY_PRIORITY.LOW_PRIORITY))
+                    if ((int)m_Handler.PriorityFilter == ((int)VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_LOW))
                         m_cbPriority.SelectedItem = m_npiLow;
-                    else if ((int)m_Handler.PriorityFilter == ((int)NotifyHandler.ePQ_NOTIFY_PRIORITY.MEDIUM_PRIORITY))
+                    else if ((int)m_Handler.PriorityFilter == ((int)VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_MEDIUM))
                         m_cbPriority.SelectedItem = m_npiMedium;
-                    else if ((int)m_Handler.PriorityFilter == ((int)NotifyHandler.ePQ_NOTIFY_PRIORITY.HIGH_PRIORITY))
+                    else if ((int)m_Handler.PriorityFilter == ((int)VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_HIGH))
                         m_cbPriority.SelectedItem = m_npiHigh;
                     else
                         m_cbPriority.SelectedItem = m_npiNone;
@@ -467,9 +467,9 @@ namespace Alvovio.VPro.VProUI
                     m_Handler.PriorityFilter = npi.Priority;
 
                 m_Handler.TypeFilter =
-                    (m_checkErrors.Checked ? NotifyHandler.ePQ_NOTIFY_TYPE.ERRORS : NotifyHandler.ePQ_NOTIFY_TYPE.NONE) |
-                    (m_checkWarnings.Checked ? NotifyHandler.ePQ_NOTIFY_TYPE.WARNINGS : NotifyHandler.ePQ_NOTIFY_TYPE.NONE) |
-                    (m_checkInformation.Checked ? NotifyHandler.ePQ_NOTIFY_TYPE.INFORMATION : NotifyHandler.ePQ_NOTIFY_TYPE.NONE);
+                    (m_checkErrors.Checked ? VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_ERROR : VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_UNKNOWN) |
+                    (m_checkWarnings.Checked ? VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_WARNING : VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_UNKNOWN) |
+                    (m_checkInformation.Checked ? VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_INFO : VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_UNKNOWN);
 
                 NotifyHandler.INotifyLog logSettings = null;
 
@@ -541,7 +541,7 @@ namespace Alvovio.VPro.VProUI
                 // A low-priority information test notification is sent once the settings are
                 // saved. It reaches the log only when the information type is checked and the
                 // minimum priority lets low messages through.
-                m_Connection.Protector.Notify(VProAuto.ePQ_NOTIFY_TYPE.INFORMATION, VProAuto.ePQ_NOTIFY_PRIORITY.LOW_PRIORITY, 0,
+                m_Connection.Protector.Notify(VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_INFO, VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_LOW, 0,
                      StringTable.GetString("NOTIFY_TEST_SUBJECT"), StringTable.GetString("NOTIFY_TEST_SOURCE"));
             }
             catch (Exception ex)

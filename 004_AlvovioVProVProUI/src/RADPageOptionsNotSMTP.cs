@@ -9,8 +9,8 @@ using Alvovio.UI.Controls;
 using Alvovio.Resources;
 using VProAuto;
 using NotifyHandler;
-using ePQ_NOTIFY_TYPE = NotifyHandler.ePQ_NOTIFY_TYPE;
-using ePQ_NOTIFY_PRIORITY = NotifyHandler.ePQ_NOTIFY_PRIORITY;
+using ePQ_NOTIFY_TYPE = VProSvc.ePQ_NOTIFY_TYPE;
+using ePQ_NOTIFY_PRIORITY = VProSvc.ePQ_NOTIFY_PRIORITY;
 
 namespace Alvovio.VPro.VProUI
 {
@@ -303,12 +303,12 @@ namespace Alvovio.VPro.VProUI
 			this.m_checkWarnings.Text = StringTable.GetString("LABEL_NOTIFY_WARNINGS");
 			this.m_checkInformation.Text = StringTable.GetString("LABEL_NOTIFY_INFORMATION");
 		
-			m_npiNone = new NotificationPriorityItem(StringTable.GetString("LABEL_NO_MESSAGES"), ePQ_NOTIFY_PRIORITY.ePQ_NPRI_NONE);
-			m_npiHigh = new NotificationPriorityItem(StringTable.GetString("LABEL_HIGH"), ePQ_NOTIFY_PRIORITY.ePQ_NPRI_HIGH);
+			m_npiNone = new NotificationPriorityItem(StringTable.GetString("LABEL_NO_MESSAGES"), ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_UNKNOWN);
+			m_npiHigh = new NotificationPriorityItem(StringTable.GetString("LABEL_HIGH"), ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_HIGH);
 			// Priority items are cumulative bit masks. For example, Medium is HIGH|MEDIUM, so it
 			// also passes high-priority messages, and Low sets all three bits.
-			m_npiMedium = new NotificationPriorityItem(StringTable.GetString("LABEL_MEDIUM"), ePQ_NOTIFY_PRIORITY.ePQ_NPRI_HIGH | ePQ_NOTIFY_PRIORITY.ePQ_NPRI_MEDIUM);
-			m_npiLow = new NotificationPriorityItem(StringTable.GetString("LABEL_LOW"), ePQ_NOTIFY_PRIORITY.ePQ_NPRI_HIGH | ePQ_NOTIFY_PRIORITY.ePQ_NPRI_MEDIUM | ePQ_NOTIFY_PRIORITY.ePQ_NPRI_LOW);
+			m_npiMedium = new NotificationPriorityItem(StringTable.GetString("LABEL_MEDIUM"), ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_HIGH | ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_MEDIUM);
+			m_npiLow = new NotificationPriorityItem(StringTable.GetString("LABEL_LOW"), ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_HIGH | ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_MEDIUM | ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_LOW);
 
 			this.m_labelToAddress.Text = StringTable.GetString("LABEL_AGENTPP_TOADDRESS");
 			this.m_labelFromAddress.Text = StringTable.GetString("LABEL_AGENTPP_FROMADDRESS");
@@ -346,27 +346,27 @@ namespace Alvovio.VPro.VProUI
 				{
 					if(m_checkErrors != null)
 					{
-						m_checkErrors.Checked = ((m_Handler.TypeFilter & ePQ_NOTIFY_TYPE.ePQ_NTYPE_ERROR) == ePQ_NOTIFY_TYPE.ePQ_NTYPE_ERROR);
+						m_checkErrors.Checked = ((m_Handler.TypeFilter & ePQ_NOTIFY_TYPE.NOTIFY_TYPE_ERROR) == ePQ_NOTIFY_TYPE.NOTIFY_TYPE_ERROR);
 					}
 					if(m_checkWarnings != null)
 					{
-						m_checkWarnings.Checked = ((m_Handler.TypeFilter & ePQ_NOTIFY_TYPE.ePQ_NTYPE_WARNING) == ePQ_NOTIFY_TYPE.ePQ_NTYPE_WARNING);
+						m_checkWarnings.Checked = ((m_Handler.TypeFilter & ePQ_NOTIFY_TYPE.NOTIFY_TYPE_WARNING) == ePQ_NOTIFY_TYPE.NOTIFY_TYPE_WARNING);
 					}
 					if(m_checkInformation != null)
 					{
-						m_checkInformation.Checked = ((m_Handler.TypeFilter & ePQ_NOTIFY_TYPE.ePQ_NTYPE_INFORMATION) == ePQ_NOTIFY_TYPE.ePQ_NTYPE_INFORMATION);
+						m_checkInformation.Checked = ((m_Handler.TypeFilter & ePQ_NOTIFY_TYPE.NOTIFY_TYPE_INFO) == ePQ_NOTIFY_TYPE.NOTIFY_TYPE_INFO);
 					}
 					// Tested from the lowest bit up, because the masks are cumulative. Any filter
 					// with the LOW bit set maps to Low, even if other bits are set too.
-					if((m_Handler.PriorityFilter & ePQ_NOTIFY_PRIORITY.ePQ_NPRI_LOW) == ePQ_NOTIFY_PRIORITY.ePQ_NPRI_LOW)
+					if((m_Handler.PriorityFilter & ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_LOW) == ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_LOW)
 					{
 						m_cbPriority.SelectedItem = m_npiLow;
 					}
-					else if((m_Handler.PriorityFilter & ePQ_NOTIFY_PRIORITY.ePQ_NPRI_MEDIUM) == ePQ_NOTIFY_PRIORITY.ePQ_NPRI_MEDIUM)
+					else if((m_Handler.PriorityFilter & ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_MEDIUM) == ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_MEDIUM)
 					{
 						m_cbPriority.SelectedItem = m_npiMedium;
 					}
-					else if((m_Handler.PriorityFilter & ePQ_NOTIFY_PRIORITY.ePQ_NPRI_HIGH) == ePQ_NOTIFY_PRIORITY.ePQ_NPRI_HIGH)
+					else if((m_Handler.PriorityFilter & ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_HIGH) == ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_HIGH)
 					{
 						m_cbPriority.SelectedItem = m_npiHigh;
 					}
@@ -627,9 +627,9 @@ namespace Alvovio.VPro.VProUI
 					m_Handler.PriorityFilter = priority.Priority;
 				}
 
-				m_Handler.TypeFilter = (m_checkErrors.Checked ? ePQ_NOTIFY_TYPE.ePQ_NTYPE_ERROR : ePQ_NOTIFY_TYPE.ePQ_NTYPE_NONE) |
-									   (m_checkWarnings.Checked ? ePQ_NOTIFY_TYPE.ePQ_NTYPE_WARNING : ePQ_NOTIFY_TYPE.ePQ_NTYPE_NONE) |
-									   (m_checkInformation.Checked ? ePQ_NOTIFY_TYPE.ePQ_NTYPE_INFORMATION : ePQ_NOTIFY_TYPE.ePQ_NTYPE_NONE);
+				m_Handler.TypeFilter = (m_checkErrors.Checked ? ePQ_NOTIFY_TYPE.NOTIFY_TYPE_ERROR : ePQ_NOTIFY_TYPE.NOTIFY_TYPE_UNKNOWN) |
+									   (m_checkWarnings.Checked ? ePQ_NOTIFY_TYPE.NOTIFY_TYPE_WARNING : ePQ_NOTIFY_TYPE.NOTIFY_TYPE_UNKNOWN) |
+									   (m_checkInformation.Checked ? ePQ_NOTIFY_TYPE.NOTIFY_TYPE_INFO : ePQ_NOTIFY_TYPE.NOTIFY_TYPE_UNKNOWN);
 				
 				m_errorProvider.SetError(m_tbEmailAddress, null);
 				m_errorProvider.SetError(m_tbEmailServer, null);
@@ -647,7 +647,7 @@ namespace Alvovio.VPro.VProUI
 				string fromaddress = m_tbFromAddress.Text.Trim();
 				
 				// Addresses and server are required only when at least one message type is sent.
-				if(m_Handler.TypeFilter != ePQ_NOTIFY_TYPE.ePQ_NTYPE_NONE)
+				if(m_Handler.TypeFilter != ePQ_NOTIFY_TYPE.NOTIFY_TYPE_UNKNOWN)
 				{
 					// The address needs three or more characters and an '@' that is not the first
 					// character. For example, "a@b" passes, while "@ab" and "ab" fail.
@@ -743,7 +743,7 @@ namespace Alvovio.VPro.VProUI
 			{
 				// The test message is sent after saving, so it uses the new settings. A failure
 				// here does not undo the save.
-				protector.Notify(VProAuto.ePQ_NOTIFY_TYPE.ePQ_NTYPE_TEST, VProAuto.ePQ_NOTIFY_PRIORITY.ePQ_NPRI_TEST, 0, StringTable.GetString("NOTIFY_TEST_SUBJECT"), StringTable.GetString("NOTIFY_TEST_SOURCE"));
+				protector.Notify(VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_TEST, VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_TEST, 0, StringTable.GetString("NOTIFY_TEST_SUBJECT"), StringTable.GetString("NOTIFY_TEST_SOURCE"));
 			}
 			catch (COMException ex)
 			{

@@ -6,8 +6,7 @@ using System.Windows.Forms;
 using Alvovio.Resources;
 using Alvovio.UI.Forms;
 using Alvovio.Win32.UI.Dialogs;
-using VProAuto = Alvovio.VPro.ProtectorUtils.Alvovio_VPro_Auto_Core_Module;
-using NotifyHandler = Alvovio.VPro.ProtectorUtils.Alvovio_VPro_Extended_Core_Modules_NotifyHandler_NotifyHandler;
+using NotifyHandler;
 
 namespace Alvovio.VPro.VProUI
 {
@@ -78,10 +77,10 @@ namespace Alvovio.VPro.VProUI
 			m_checkErrors.Text = StringTable.GetString("LABEL_NOTIFY_ERRORS");
 			m_checkWarnings.Text = StringTable.GetString("LABEL_NOTIFY_WARNINGS");
 			m_checkInformation.Text = StringTable.GetString("LABEL_NOTIFY_INFORMATION");
-			m_npiNone		= new NotificationPriorityItem(StringTable.GetString("LABEL_NO_MESSAGES"), NotifyHandler.ePQ_NOTIFY_PRIORITY.PQ_NOTIFY_PRIORITY_NONE);
-			m_npiHigh		= new NotificationPriorityItem(StringTable.GetString("LABEL_HIGH"), NotifyHandler.ePQ_NOTIFY_PRIORITY.PQ_NOTIFY_PRIORITY_HIGH);
-			m_npiMedium		= new NotificationPriorityItem(StringTable.GetString("LABEL_MEDIUM"), NotifyHandler.ePQ_NOTIFY_PRIORITY.PQ_NOTIFY_PRIORITY_MEDIUM);
-			m_npiLow		= new NotificationPriorityItem(StringTable.GetString("LABEL_LOW"), NotifyHandler.ePQ_NOTIFY_PRIORITY.PQ_NOTIFY_PRIORITY_LOW);
+			m_npiNone		= new NotificationPriorityItem(StringTable.GetString("LABEL_NO_MESSAGES"), VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_UNKNOWN);
+			m_npiHigh		= new NotificationPriorityItem(StringTable.GetString("LABEL_HIGH"), VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_HIGH);
+			m_npiMedium		= new NotificationPriorityItem(StringTable.GetString("LABEL_MEDIUM"), VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_MEDIUM);
+			m_npiLow		= new NotificationPriorityItem(StringTable.GetString("LABEL_LOW"), VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_LOW);
 
 			Text = StringTable.GetString("TITLE_SNMP_TRAPS_PROP");
 			m_lblSNMPVersion.Text = StringTable.GetString("LABEL_SNMP_VERSION");
@@ -107,27 +106,27 @@ namespace Alvovio.VPro.VProUI
 				{
 					if (m_checkErrors != null)
 					{
-						m_checkErrors.Checked = ((m_Handler.TypeFilter & NotifyHandler.ePQ_NOTIFY_TYPE.PQ_NOTIFY_TYPE_ERROR) == NotifyHandler.ePQ_NOTIFY_TYPE.PQ_NOTIFY_TYPE_ERROR);
+						m_checkErrors.Checked = ((m_Handler.TypeFilter & VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_ERROR) == VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_ERROR);
 					}
 					if (m_checkWarnings != null)
 					{
-						m_checkWarnings.Checked = ((m_Handler.TypeFilter & NotifyHandler.ePQ_NOTIFY_TYPE.PQ_NOTIFY_TYPE_WARNING) == NotifyHandler.ePQ_NOTIFY_TYPE.PQ_NOTIFY_TYPE_WARNING);
+						m_checkWarnings.Checked = ((m_Handler.TypeFilter & VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_WARNING) == VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_WARNING);
 					}
 					if (m_checkInformation != null)
 					{
-						m_checkInformation.Checked = ((m_Handler.TypeFilter & NotifyHandler.ePQ_NOTIFY_TYPE.PQ_NOTIFY_TYPE_INFORMATION) == NotifyHandler.ePQ_NOTIFY_TYPE.PQ_NOTIFY_TYPE_INFORMATION);
+						m_checkInformation.Checked = ((m_Handler.TypeFilter & VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_INFO) == VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_INFO);
 					}
 					// Priority bits are tested lowest first, so the lowest level present in the
 					// filter wins.
-					if ((m_Handler.PriorityFilter & NotifyHandler.ePQ_NOTIFY_PRIORITY.PQ_NOTIFY_PRIORITY_LOW) == NotifyHandler.ePQ_NOTIFY_PRIORITY.PQ_NOTIFY_PRIORITY_LOW)
+					if ((m_Handler.PriorityFilter & VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_LOW) == VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_LOW)
 					{
 						m_cbPriority.SelectedItem = m_npiLow;
 					}
-					else if ((m_Handler.PriorityFilter & NotifyHandler.ePQ_NOTIFY_PRIORITY.PQ_NOTIFY_PRIORITY_MEDIUM) == NotifyHandler.ePQ_NOTIFY_PRIORITY.PQ_NOTIFY_PRIORITY_MEDIUM)
+					else if ((m_Handler.PriorityFilter & VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_MEDIUM) == VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_MEDIUM)
 					{
 						m_cbPriority.SelectedItem = m_npiMedium;
 					}
-					else if ((m_Handler.PriorityFilter & NotifyHandler.ePQ_NOTIFY_PRIORITY.PQ_NOTIFY_PRIORITY_HIGH) == NotifyHandler.ePQ_NOTIFY_PRIORITY.PQ_NOTIFY_PRIORITY_HIGH)
+					else if ((m_Handler.PriorityFilter & VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_HIGH) == VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_HIGH)
 					{
 						m_cbPriority.SelectedItem = m_npiHigh;
 					}
@@ -243,7 +242,7 @@ namespace Alvovio.VPro.VProUI
 					m_Handler.PriorityFilter = npi.Priority;
 
 				// Each checkbox contributes its flag; none checked yields a filter of 0.
-				m_Handler.TypeFilter = (m_checkErrors.Checked == true? NotifyHandler.ePQ_NOTIFY_TYPE.PQ_NOTIFY_TYPE_ERROR : 0) | (m_checkWarnings.Checked == true? NotifyHandler.ePQ_NOTIFY_TYPE.PQ_NOTIFY_TYPE_WARNING : 0) | (m_checkInformation.Checked == true? NotifyHandler.ePQ_NOTIFY_TYPE.PQ_NOTIFY_TYPE_INFORMATION : 0);
+				m_Handler.TypeFilter = (m_checkErrors.Checked == true? VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_ERROR : 0) | (m_checkWarnings.Checked == true? VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_WARNING : 0) | (m_checkInformation.Checked == true? VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_INFO : 0);
 
 				NotifyHandler.INotifySNMPTrap snmptrap = null;
 
@@ -278,7 +277,7 @@ namespace Alvovio.VPro.VProUI
 			{
 				// A test trap is sent at high priority; if it fails the user may still accept the
 				// saved settings by answering Yes.
-				protector.Notify(VProAuto.ePQ_NOTIFY_TYPE.PQ_NOTIFY_TYPE_INFORMATION, VProAuto.ePQ_NOTIFY_PRIORITY.PQ_NOTIFY_PRIORITY_HIGH, 0, StringTable.GetString("NOTIFY_TEST_SUBJECT"), StringTable.GetString("NOTIFY_TEST_SOURCE"));
+				protector.Notify(VProSvc.ePQ_NOTIFY_TYPE.PQ_NOTIFY_TYPE_INFORMATION, VProSvc.ePQ_NOTIFY_PRIORITY.PQ_NOTIFY_PRIORITY_HIGH, 0, StringTable.GetString("NOTIFY_TEST_SUBJECT"), StringTable.GetString("NOTIFY_TEST_SOURCE"));
 			}
 			catch (Exception ex)
 			{

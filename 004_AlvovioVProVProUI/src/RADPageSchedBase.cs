@@ -39,7 +39,7 @@ namespace Alvovio.VPro.VProUI
         string m_sCOB_QUARTERLY = StringTable.GetString("UIM_GROUP_QUARTERLY");
         string m_sCOB_YEARLY = StringTable.GetString("UIM_GROUP_YEARLY");
 		VProScheduler.Task m_BaseTask = null;
-		VProObj.eIMAGE_TYPE m_Type;
+		VProSvc.eIMAGE_TYPE m_Type;
 
 		bool m_bInitialized = false;
 		VProAuto.IProtectorAuto m_Protector = null;
@@ -343,7 +343,7 @@ namespace Alvovio.VPro.VProUI
 				baseInterval = schedule.RepeatInterval;
 				bSetDays = true;
 			}
-			else if (m_ImageJob.Type == VProObj.eIMAGE_TYPE.eIMAGE_TYPE_FORMTED )
+			else if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_FORMTED )
 			{
 				// The schedule is not OK because it is null, but since we are
 				// on a secondary image setting the base interval will tie them
@@ -398,7 +398,7 @@ namespace Alvovio.VPro.VProUI
 
 			// Incremental images that already have a task open with details checked, which enables
 			// the matching detail control through CheckedChanged.
-			if (!m_bBaseOnly && m_ImageJob.Type == VProObj.eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL && m_ImageJob.Task != null)
+			if (!m_bBaseOnly && m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL && m_ImageJob.Task != null)
 			{
 				m_ckbxDetails.Checked = true;
 			}
@@ -419,7 +419,7 @@ namespace Alvovio.VPro.VProUI
             m_tbScheduleSummary.Visible = true;
 
 			// m_btnSetDefault is only available for base image
-			if (m_ImageJob.Type != VProObj.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
+			if (m_ImageJob.Type != VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
 			{
 				m_btnSetDefault.Visible = false;
 			}
@@ -477,7 +477,7 @@ namespace Alvovio.VPro.VProUI
 						{
 							// A base image cannot be saved with no days chosen; the page stays
 							// open by returning false.
-							if (m_ImageJob.Type == VProObj.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
+							if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
 							{
 								baseTask = null;									
 								AlertDialog.Show(StringTable.GetString("UIM_ERR_SCHEDULE_SELECT_DAY"), PageTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -511,7 +511,7 @@ namespace Alvovio.VPro.VProUI
 						bReturn = m_uctBaseSchedMonth.GetTaskProperties(ref baseTask);
 						if (!m_uctBaseSchedMonth.AnyDaysSelected())
 						{
-							if (m_ImageJob.Type == VProObj.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
+							if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
 							{
 								baseTask = null;
 								AlertDialog.Show(StringTable.GetString("ERR_SCHEDULE_SELECT_VALID_DAYS_OF_MONTH"), PageTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -559,12 +559,12 @@ namespace Alvovio.VPro.VProUI
 			    // For the new type user interface, base interval has been removed.  We will set the image type
 			    // to eIMAGE_TYPE_FORMTED (i.e. the image is formed after the even base image) if the specify details
 			    // checkbox is unchecked and the current image type is not a base image or secondary image.
-                if (m_ImageJob.Type != VProObj.eIMAGE_TYPE.eIMAGE_TYPE_SECONDARY && m_ImageJob.Type != VProObj.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
+                if (m_ImageJob.Type != VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_SECONDARY && m_ImageJob.Type != VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
                 {
                     // Only images that are neither base nor secondary switch type: with details
                     // checked they become incremental, without details they become formed after
                     // the base, which ties them to the base interval.
-                    m_Type = (m_ckbxDetails.Checked ? VProObj.eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL : VProObj.eIMAGE_TYPE.eIMAGE_TYPE_FORMTED);
+                    m_Type = (m_ckbxDetails.Checked ? VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL : VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_FORMTED);
                 }
 
                 // If enterprise (which would be case if IProtectorTask2 is implemented), set distribute strategy minutes
@@ -691,7 +691,7 @@ namespace Alvovio.VPro.VProUI
 			//data to all other pages 
 			m_ImageJob.Task = m_BaseTask;
 
-            if (m_ImageJob.Type == VProObj.eIMAGE_TYPE.eIMAGE_TYPE_FORMTED)
+            if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_FORMTED)
             {
                 VProObj.IImageJob2 ij2 = m_ImageJob as VProObj.IImageJob2;
                 // This dereferences m_BaseTask, so the formed-after type must only be reached
@@ -797,7 +797,7 @@ namespace Alvovio.VPro.VProUI
                     m_uctBaseSchedWeek.GetTaskProperties(ref task);
 					if (!m_uctBaseSchedWeek.AnyDaysSelected())
 					{
-						if (m_ImageJob.Type == VProObj.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
+						if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
 						{
 							// Base image with no days chosen: the summary is built from a null
 							// task instead of an error.
@@ -826,7 +826,7 @@ namespace Alvovio.VPro.VProUI
 					hasDays = m_uctBaseSchedMonth.GetTaskProperties(ref task);
 					if (!hasDays)
 					{
-						if (m_ImageJob.Type == VProObj.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
+						if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
 						{
 							task = null;
                             hasDays = true;
@@ -859,12 +859,12 @@ namespace Alvovio.VPro.VProUI
 			}
 
             // Determine type of image to use for summary
-            VProObj.eIMAGE_TYPE summaryType = m_ImageJob.Type;
-            if (m_ImageJob.Type != VProObj.eIMAGE_TYPE.eIMAGE_TYPE_SECONDARY && m_ImageJob.Type != VProObj.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
+            VProSvc.eIMAGE_TYPE summaryType = m_ImageJob.Type;
+            if (m_ImageJob.Type != VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_SECONDARY && m_ImageJob.Type != VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
             {
                 // Matches the type choice Apply makes, so the summary describes the type that
                 // would be saved.
-                summaryType = (specifyDetails ? VProObj.eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL : VProObj.eIMAGE_TYPE.eIMAGE_TYPE_FORMTED);
+                summaryType = (specifyDetails ? VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL : VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_FORMTED);
             }
 
             // Get summary text

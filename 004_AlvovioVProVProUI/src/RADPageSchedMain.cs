@@ -8,7 +8,7 @@ namespace Alvovio.VPro.VProUI {
     public class RADPageSchedMain : RandomAccessDialogPage{
         #region Member data
         private int DEFAULT_MINUTES_INTERVAL = 60;
-        private VProObj.eIMAGE_TYPE		    m_Type = 0;
+        private VProSvc.eIMAGE_TYPE		    m_Type = 0;
         private VProScheduler.Task		    m_BaseTask = null;
         private VProScheduler.Task		    m_IncTask = null;
         private VProObj.eCONSOLIDATE_FREQUENCY	m_ConFreq = 0;
@@ -255,7 +255,7 @@ namespace Alvovio.VPro.VProUI {
                     interval = baseTask.RepeatInterval;
                 }
 
-                if(m_Type == VProObj.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL) {
+                if(m_Type == VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL) {
                     switch(interval) {
                          case VProScheduler.eINTERVAL.IntervalMonthly:
                                 m_cbxBase.SelectedItem = m_sCOB_MONTHLY;
@@ -271,7 +271,7 @@ namespace Alvovio.VPro.VProUI {
                                 break;
                     }
                                 
-                } else if(m_Type == VProObj.eIMAGE_TYPE.IMAGE_FULL_ONLY) { 
+                } else if(m_Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL_ONLY) { 
 
                     if(baseTask != null) {
 
@@ -348,7 +348,7 @@ namespace Alvovio.VPro.VProUI {
                     m_cbConsolidate.SelectedIndex = 0;
                 }
                 
-                if((m_ImageJob != null) && (m_Type == VProObj.eIMAGE_TYPE.IMAGE_FOR_LROVER)) {
+                if((m_ImageJob != null) && (m_Type == VProSvc.eIMAGE_TYPE.IMAGE_FOR_LROVER)) {
                     m_lConsolidate.Visible = false;
                     m_cbConsolidate.Visible = false;
                     m_lblStartNewBase.Visible = false;
@@ -361,16 +361,16 @@ namespace Alvovio.VPro.VProUI {
                 }
 
                 bool bScheduled = false;
-                if(m_Type == VProObj.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL) {
+                if(m_Type == VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL) {
                     if(incTask != null) {
                         bScheduled = true;
                     }
-                } else if((m_Type == VProObj.eIMAGE_TYPE.IMAGE_FULL_ONLY) ||
-                    (m_Type == VProObj.eIMAGE_TYPE.IMAGE_FULL_INC)) {
+                } else if((m_Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL_ONLY) ||
+                    (m_Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL_INC)) {
                         if (incTask != null) {
                         bScheduled = true;
                         }   
-                } else if(m_Type == VProObj.eIMAGE_TYPE.IMAGE_FOR_LROVER) {
+                } else if(m_Type == VProSvc.eIMAGE_TYPE.IMAGE_FOR_LROVER) {
                     if(incTask != null) {
                         bScheduled = true;
                     }
@@ -417,7 +417,7 @@ namespace Alvovio.VPro.VProUI {
 
                 // For an LROVER job the result comes from the parent dialog's base page, and the
                 // day check below is skipped.
-                if((m_ImageJob != null) && (m_Type == VProObj.eIMAGE_TYPE.IMAGE_FOR_LROVER)) {
+                if((m_ImageJob != null) && (m_Type == VProSvc.eIMAGE_TYPE.IMAGE_FOR_LROVER)) {
                     RADSchedule parent = (RADSchedule)parentForm;
                     if (parent.m_basePage != null) {
                         return ((RandomAccessOrWizardBasePage)parent.m_basePage).Apply();
@@ -492,7 +492,7 @@ namespace Alvovio.VPro.VProUI {
         private VProScheduler.Task GatherBaseTaskData() {
             VProScheduler.Task task = new VProScheduler.TaskClass();
             
-            if (m_Type == VProObj.eIMAGE_TYPE.IMAGE_FOR_LROVER)
+            if (m_Type == VProSvc.eIMAGE_TYPE.IMAGE_FOR_LROVER)
             {
                 task.Description = StringTable.GetString("UIM_MSG_SET_SCHEDULE");
                 task.Enabled = false;
@@ -522,34 +522,34 @@ namespace Alvovio.VPro.VProUI {
                 task.RepeatInterval = VProScheduler.eINTERVAL.IntervalWeekly;
                 task.AddRepeatDay(0);
                 // Picking a fixed base period turns the job into the non-incremental type.
-                m_Type = VProObj.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL;
+                m_Type = VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL;
             }
             else if(W == m_sCOB_MONTHLY) {
                 task.RepeatInterval = VProScheduler.eINTERVAL.IntervalMonthly;
                 task.AddRepeatDay(0);
-                m_Type = VProObj.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL;
+                m_Type = VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL;
             }
             else if(W == m_sCOB_QUARTERLY) {
                 task.RepeatInterval = VProScheduler.eINTERVAL.IntervalQuarterly;
                 task.AddRepeatDay(0);
-                m_Type = VProObj.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL;
+                m_Type = VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL;
             } else if(W == m_sCOB_YEARLY) {
                 task.RepeatInterval = VProScheduler.eINTERVAL.IntervalYearly;
                 task.AddRepeatDay(0);
-                m_Type = VProObj.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL;
+                m_Type = VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL;
             } else if(W == m_sCOB_CUSTOM_WEEKLY) {
                 // Without a task captured from the job or the customize dialog, the job's current
                 // base task is reused as it is.
                 if(m_taskCustomWeekly != null) {
                     task = m_taskCustomWeekly;
-                    m_Type = VProObj.eIMAGE_TYPE.IMAGE_FULL_ONLY;
+                    m_Type = VProSvc.eIMAGE_TYPE.IMAGE_FULL_ONLY;
                 } else {
                     task =(m_ImageJob.Task as VProScheduler.Task);
                 }
             } else if(W == m_sCOB_CUSTOM_MONTHLY) {
                 if(m_taskCustomMonthly != null) {
                     task = m_taskCustomMonthly;
-                    m_Type = VProObj.eIMAGE_TYPE.IMAGE_FULL_ONLY;
+                    m_Type = VProSvc.eIMAGE_TYPE.IMAGE_FULL_ONLY;
                 } else {
                     task = (m_ImageJob.Task as VProScheduler.Task);
                 }
@@ -797,8 +797,8 @@ namespace Alvovio.VPro.VProUI {
             // Without an incremental task, a non-incremental or LROVER job gets no base task
             // either.
             if(m_IncTask == null) {
-                if((m_ImageJob.Type == VProObj.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL) || 
-                (m_ImageJob.Type == VProObj.eIMAGE_TYPE.IMAGE_FOR_LROVER)) {
+                if((m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL) || 
+                (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FOR_LROVER)) {
                     m_ImageJob.Task = null;
                 }
             }
@@ -806,7 +806,7 @@ namespace Alvovio.VPro.VProUI {
             m_ImageJob.IncrementalTask = m_IncTask;
             m_ImageJob.ConsolidateFrequency = m_ConFreq;
             
-            if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL &&
+            if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL &&
                 m_BaseTask != null) {
                 VProObj.IImageJob2 ij2 = m_ImageJob as VProObj.IImageJob2;
                 // A non-incremental job keeps its base period as BaseInterval, and its base task

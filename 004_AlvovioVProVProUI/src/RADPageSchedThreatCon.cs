@@ -78,7 +78,6 @@ namespace Alvovio.VPro.VProUI {
         /// <returns>True if the succeeded, must return False to stop form closing</returns>
         public override bool Apply() {
             // Until the page is initialized the job is left untouched and closing is allowed.
-            // Nothing in this file sets m_bInitialized to true.
             if (false == m_bInitialized) return true;
 
             // If threat monitor is deselected remove from monitor array
@@ -182,6 +181,31 @@ namespace Alvovio.VPro.VProUI {
 			// does not mark the page as modified.
 			if (true == m_bInitialized)
 				DlgParent.NotifyDataChanged( this );
+		}
+
+		/// <summary>
+		/// Selects the threshold of the job's ThreatCon monitor, if it has one.
+		/// </summary>
+		private void RADPageSchedThreatCon_Load( object sender, EventArgs e ) {
+			try {
+				Object schedMonitors = m_ImageJob.EventMonitors;
+				if ( null != schedMonitors ) {
+					foreach (Object monitor in (System.Array)schedMonitors) {
+						IThreatConMonitor threatConMonitor = monitor as IThreatConMonitor;
+						// Levels 4, 3 and 2 sit at indexes 1, 2 and 3.
+						if ( null != threatConMonitor && threatConMonitor.ThreatConThreshold >= 2 && threatConMonitor.ThreatConThreshold <= 4 ) {
+							m_cbxThreshold.SelectedIndex = 5 - (int)threatConMonitor.ThreatConThreshold;
+							break;
+						}
+					}
+				}
+			}
+			catch ( System.Exception ex ) {
+				Result res = new Result( "ERR_SCHEDULE_PROPERTIES" );
+				VProUtils.ShowErrorMessage(Handle, Text, res, ex.Message, VProUtils.MessageFlags.Error);
+			}
+
+			m_bInitialized = true;
 		}
 
 		private void m_cbxThreshold_SelectedIndexChanged( object sender, EventArgs e ) {

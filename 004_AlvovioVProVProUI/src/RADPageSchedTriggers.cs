@@ -371,6 +371,66 @@ namespace Alvovio.VPro.VProUI
 		}
 
 		/// <summary>
+		/// Ticks the boxes for the monitors the job already has and takes over the applications
+		/// of its launch monitor.
+		/// </summary>
+		private void RADPageSchedTriggers_Load(object sender, EventArgs e)
+		{
+			try
+			{
+				object[] oMonitors = (object[])(object)((IImageJob)m_ImageJob).EventMonitors;
+				if (oMonitors != null)
+				{
+					foreach (object o in oMonitors)
+					{
+						if (o is IUserLogonMonitor)
+						{
+							m_cbUserLogon.Checked = true;
+						}
+						else if (o is IUserLogoffMonitor)
+						{
+							m_cbUserLogoff.Checked = true;
+						}
+						else if (o is IDriveChangesMonitor)
+						{
+							m_cbDriveChanges.Checked = true;
+							decimal limit = Convert.ToDecimal(((IDriveChangesMonitor)o).ChangeLimitMB);
+							m_udMaxChanges.Value = Math.Max(m_udMaxChanges.Minimum, Math.Min(m_udMaxChanges.Maximum, limit));
+						}
+						else if (o is IAppInstallMonitor)
+						{
+							m_cbApplicationInstall.Checked = true;
+						}
+						else if (o is IAppDetectMonitor)
+						{
+							m_bAppEventMonitor = true;
+							ApplicationsList.Clear();
+							Array AppList = (Array)(object)((IAppDetectMonitor)o).ApplicationList;
+							if (AppList != null)
+							{
+								foreach (string app in AppList)
+								{
+									ApplicationsList.Add(app);
+								}
+							}
+							m_cbApplication.Checked = true;
+						}
+					}
+				}
+				m_udMaxChanges.Enabled = m_cbDriveChanges.Checked;
+				m_btnSelect.Enabled = m_cbApplication.Checked;
+				m_lblNoApplications.Visible = m_cbApplication.Checked && ApplicationsList.Count < 1;
+			}
+			catch (Exception ex)
+			{
+				Result result = new Result("ERR_SCHEDULE_PROPERTIES");
+				VProUtils.ShowErrorMessage(this.Handle, this.Text, result, ex.Message, VProUtils.MessageFlags.Error);
+			}
+
+			m_bInitialized = true;
+		}
+
+		/// <summary>
 		/// Shared handler for the controls. It reports a change only after initialization and keeps
 		/// the MB box enabled only while drive changes is checked.
 		/// </summary>

@@ -8,6 +8,7 @@ using Alvovio.UI.Forms;
 using Alvovio.Resources;
 
 using VProAuto;
+using VProSvc;
 using VProObj;
 using VProScheduler;
 

@@ -72,7 +72,7 @@ namespace Alvovio.VPro.VProUI
 
 		RestorePointType m_Type; // Full, Incremental, Base or From Files
 		VProObj.eIMAGE_REASON m_Reason;
-		VProObj.eIMAGE_TYPE m_ImageType; //Full Image, Base, Incremental, File
+		VProSvc.eIMAGE_TYPE m_ImageType; //Full Image, Base, Incremental, File
 		string m_ImageDescription; //description from image object - not a rp description
 
 		ArrayList m_alImageRestorePoints = new ArrayList();
@@ -123,13 +123,13 @@ namespace Alvovio.VPro.VProUI
 			m_ImageDescription = img.Description;
 			m_Icon = GetImgIndex(imageRP);
 
-			if (img.Type == VProObj.eIMAGE_TYPE.IMAGE_FULL || img.Type == VProObj.eIMAGE_TYPE.IMAGE_COPY)
+			if (img.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL || img.Type == VProSvc.eIMAGE_TYPE.IMAGE_COPY)
 				m_Type = RestorePointType.FULL;
-			else if (img.Type == VProObj.eIMAGE_TYPE.IMAGE_BASE)
+			else if (img.Type == VProSvc.eIMAGE_TYPE.IMAGE_BASE)
 				m_Type = RestorePointType.BASE;
-			else if (img.Type == VProObj.eIMAGE_TYPE.IMAGE_INCREMENTAL)
+			else if (img.Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENTAL)
 				m_Type = RestorePointType.INCREMENTAL;
-			else if (img.Type == VProObj.eIMAGE_TYPE.IMAGE_CONSOLIDATED)
+			else if (img.Type == VProSvc.eIMAGE_TYPE.IMAGE_CONSOLIDATED)
 				m_Type = RestorePointType.CONSOLIDATED;
 			else
 				m_Type = RestorePointType.FILE_FOLDER;
@@ -520,22 +520,22 @@ namespace Alvovio.VPro.VProUI
 						ImageRestorePoint imageRestorePoint = m_alImageRestorePoints[0] as ImageRestorePoint;
 						switch (imageRestorePoint.Image.Type)
 						{
-							case VProObj.eIMAGE_TYPE.IMAGE_FULL:
+							case VProSvc.eIMAGE_TYPE.IMAGE_FULL:
 								sType = StringTable.GetString("UIM_TYPE_FULL_BACKUP");
 								break;
-							case VProObj.eIMAGE_TYPE.IMAGE_BASE:
+							case VProSvc.eIMAGE_TYPE.IMAGE_BASE:
 								sType = StringTable.GetString("UIM_TYPE_BASE_AND_INCREMENTAL");
 								break;
-							case VProObj.eIMAGE_TYPE.IMAGE_INCREMENTAL:
+							case VProSvc.eIMAGE_TYPE.IMAGE_INCREMENTAL:
 								sType = StringTable.GetString("UIM_TYPE_BASE_AND_INCREMENTAL");
 								break;
-							case VProObj.eIMAGE_TYPE.IMAGE_CONSOLIDATED:
+							case VProSvc.eIMAGE_TYPE.IMAGE_CONSOLIDATED:
 								sType = StringTable.GetString("UIM_TYPE_CONSOLIDATED");
 								break;
-							case VProObj.eIMAGE_TYPE.IMAGE_COPY:
+							case VProSvc.eIMAGE_TYPE.IMAGE_COPY:
 								sType = StringTable.GetString("UIM_TYPE_COPIED_FULL");
 								break;
-							case VProObj.eIMAGE_TYPE.IMAGE_FILELIST:
+							case VProSvc.eIMAGE_TYPE.IMAGE_FILELIST:
 								sType = StringTable.GetString("UIM_TYPE_FILE_FOLDER");
 								break;
 						}//switch(Type)
@@ -568,7 +568,7 @@ namespace Alvovio.VPro.VProUI
 			}//get
 		}
 
-		public VProObj.eIMAGE_TYPE ImageType
+		public VProSvc.eIMAGE_TYPE ImageType
 		{
 			get 
 			{
@@ -1067,7 +1067,7 @@ namespace Alvovio.VPro.VProUI
 			if (iPoint == null || iPoint.Image == null)
 				return nIndex;
 
-			VProObj.eIMAGE_TYPE iType;
+			VProSvc.eIMAGE_TYPE iType;
 			VProObj.eIMAGE_STATE iStatus;
 
 			iType = iPoint.Image.Type;
@@ -1079,9 +1079,9 @@ namespace Alvovio.VPro.VProUI
 
 			switch (iType) //1.6.9 b54
 			{
-				case VProObj.eIMAGE_TYPE.IMAGE_FULL:
-				case VProObj.eIMAGE_TYPE.IMAGE_COPY:
-				case VProObj.eIMAGE_TYPE.IMAGE_CONSOLIDATED:
+				case VProSvc.eIMAGE_TYPE.IMAGE_FULL:
+				case VProSvc.eIMAGE_TYPE.IMAGE_COPY:
+				case VProSvc.eIMAGE_TYPE.IMAGE_CONSOLIDATED:
 					{
 						if (iStatus == VProObj.eIMAGE_STATE.IMAGE_AVAILABLE)
 							nIndex = ImageService.GetImageIndex(ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_DONE);
@@ -1096,8 +1096,8 @@ namespace Alvovio.VPro.VProUI
 						break;
 					}//case IMAGE_FULL
 
-				case VProObj.eIMAGE_TYPE.IMAGE_BASE:
-				case VProObj.eIMAGE_TYPE.IMAGE_INCREMENTAL:
+				case VProSvc.eIMAGE_TYPE.IMAGE_BASE:
+				case VProSvc.eIMAGE_TYPE.IMAGE_INCREMENTAL:
 					{
 						if (iStatus == VProObj.eIMAGE_STATE.IMAGE_AVAILABLE)
 							nIndex = ImageService.GetImageIndex(ImageService.Image16.IMAGETYPE_IMAGE_INCREMENTAL_BACKUP_DONE);
@@ -1388,7 +1388,7 @@ namespace Alvovio.VPro.VProUI
 					if (arrRestoreJobs.Count == 1)
 					{
 						VProObj.RestoreJob job = arrRestoreJobs[0] as VProObj.RestoreJob;
-						ProtectorUtils.RunJobDlg (parentWindow.Handle,vProConn.Protector,job,VProObj.eIMAGE_TYPE.IMAGE_BASE,false,false);
+						ProtectorUtils.RunJobDlg (parentWindow.Handle,vProConn.Protector,job,VProSvc.eIMAGE_TYPE.IMAGE_BASE,false,false);
 					}//if
 					else
 					{

@@ -8,7 +8,7 @@ using Alvovio.Win32.UI.Dialogs;
 
 namespace Alvovio.VPro.VProUI
 {
-	using NotifyHandler=Alvovio.VPro.ProtectorUtils.Alvovio_VPro_Extended_Core_Modules_NotifyHandler_NotifyHandler;
+	using NotifyHandler;
 
 	/// <summary>
 	/// Combo box entry pairing display text with an SMTP authentication mechanism; ToString

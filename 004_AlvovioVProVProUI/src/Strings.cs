@@ -6,42 +6,7 @@ namespace Alvovio.VPro.VProUI {
     // class via a tool like ResGen or Visual Studio.
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Strings {
-        
-        /// <summary>
-        /// Created lazily on the first access to ResourceManager and then reused. The check is not
-        /// locked, so two threads that arrive together may each build one, and the last one to be
-        /// assigned wins.
-        /// </summary>
-        private static global::System.Resources.ResourceManager resourceMan;
-        
-        /// <summary>
-        /// Stays null unless it is assigned, so every lookup uses the current thread's UI culture.
-        /// </summary>
-        private static global::System.Globalization.CultureInfo resourceCulture;
-        
-        internal Strings() {
-        }
-        
-        /// <summary>
-        ///   Returns the cached ResourceManager instance used by this class.
-        /// </summary>
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManager {
-            get {
-                if (object.ReferenceEquals(resourceMan, null)) {
-                    // The base name must match the embedded resource's namespace and file name. If
-                    // they do not match, every GetString call throws
-                    // MissingManifestResourceException.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Alvovio.VPro.VProUI.Strings", typeof(Strings).Assembly);
-                    resourceMan = temp;
-                }
-                return resourceMan;
-            }
-        }
+    internal partial class Strings {
 
         internal static string UIM_WARNING_SAME_ISO_SOURCE_DESTINATION {
             get {

@@ -6,8 +6,8 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
-using Alvovio.VPro.VProObj;
-using Alvovio.VPro.VProAuto;
+using VProObj;
+using VProAuto;
 using Alvovio.Resources;
 using Alvovio.UI.Forms;
 using System.ServiceProcess;

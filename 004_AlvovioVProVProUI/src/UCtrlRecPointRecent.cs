@@ -11,7 +11,7 @@ namespace Alvovio.VPro.VProUI
 	/// </summary>
 	public class UCtrlRecPointRecent : UCtrlRecPointBase
 	{
-		private Alvovio.VPro.VProObj.RestoreJob m_RestoreJob = null;
+		private VProObj.RestoreJob m_RestoreJob = null;
 		private bool m_bShowLast = false;
 		private bool m_bValidRecPointSelected = false;
 		private string[] m_selectedRecoveryPoint;
@@ -26,7 +26,7 @@ namespace Alvovio.VPro.VProUI
 		/// The base is given null for both arguments; the connection arrives later through
 		/// InitializePage.
 		/// </summary>
-		public UCtrlRecPointRecent(bool showLast, Alvovio.VPro.VProObj.RestoreJob restoreJob) : base(null,null)
+		public UCtrlRecPointRecent(bool showLast, VProObj.RestoreJob restoreJob) : base(null,null)
 		{
 			m_bShowLast = showLast;
 			m_RestoreJob = restoreJob;

@@ -7,6 +7,7 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using VProObj;
+using VProSvc;
 using VProAuto;
 using System.Management;
 using System.Runtime.InteropServices;
@@ -1993,7 +1994,7 @@ namespace Alvovio.VPro.VProUI
         {
 			// The job type and flags are reset on every call, even when the FileBackup already
 			// exists.
-			ij.Type = VProObj.eIMAGE_TYPE.eIMAGE_FILE;
+			ij.Type = VProSvc.eIMAGE_TYPE.eIMAGE_FILE;
 			ij.IncrementalSupport = false;
 			ij.Task = null;
 			ij.IncrementalTask = null;

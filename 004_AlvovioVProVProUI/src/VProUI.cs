@@ -393,13 +393,13 @@ namespace Alvovio.VPro.VProUI
         /// text is what the combo box shows through ToString. priority is the value read back when
         /// an item is picked.
         /// </summary>
-        public NotificationPriorityItem(string text, NotifyHandler.ePQ_NOTIFY_PRIORITY priority)
+        public NotificationPriorityItem(string text, VProSvc.ePQ_NOTIFY_PRIORITY priority)
         {
             m_sText = text;
             m_Priority = priority;
         }
 
-        public NotifyHandler.ePQ_NOTIFY_PRIORITY Priority
+        public VProSvc.ePQ_NOTIFY_PRIORITY Priority
         {
             get
             {
@@ -416,7 +416,7 @@ namespace Alvovio.VPro.VProUI
         }
 
         private string m_sText;
-        private NotifyHandler.ePQ_NOTIFY_PRIORITY m_Priority;
+        private VProSvc.ePQ_NOTIFY_PRIORITY m_Priority;
     }    
 
     //

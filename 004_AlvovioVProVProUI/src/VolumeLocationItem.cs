@@ -46,7 +46,7 @@ namespace Alvovio.VPro.VProUI
 
 				// The file name column is left empty when there is no volume or for
 				// IMAGE_TYPE_VCB_ESX jobs.
-				if(m_Volume != null && m_ImageJob.Type != VProObj.eIMAGE_TYPE.IMAGE_TYPE_VCB_ESX)
+				if(m_Volume != null && m_ImageJob.Type != VProSvc.eIMAGE_TYPE.IMAGE_TYPE_VCB_ESX)
 				{
 					VProObj.IImageLocation loc = m_ImageJob[m_sVolID];
 					VProObj.IFolderLocation loc1 = loc as VProObj.IFolderLocation;

@@ -179,7 +179,7 @@ namespace Alvovio.VPro.VProUI
                         if (protector != null)
                         {
                             // if we are not on the primary OS, turn off easy setup link
-                            bAllowEasy = (protector.OSType == VProAuto.ePPI_OSTYPE.ePPI_OSPRIMARY);
+                            bAllowEasy = (protector.OSType == VProSvc.ePPI_OSTYPE.ePPI_OSPRIMARY);
                         }
                     }
                 }

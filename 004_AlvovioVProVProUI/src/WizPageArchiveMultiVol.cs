@@ -7,7 +7,6 @@ using Alvovio.UI.Wizards;
 using Alvovio.UI.Framework;
 using Alvovio.Resources;
 using Alvovio.VPro.VProUI;
-using VProObj = VmwarescansDotNetInterface.VProObj;
 
 namespace Alvovio.VPro.VProUI
 {

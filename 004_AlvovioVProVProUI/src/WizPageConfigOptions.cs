@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Alvovio.CWProtect.Utilities;
 using Alvovio.UI.Forms;
 using VProAuto;
+using VProSvc;
 using VProObj;
 using Alvovio.UI.Controls;
 using Alvovio.Resources;

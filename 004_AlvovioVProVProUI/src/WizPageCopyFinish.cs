@@ -9,6 +9,7 @@ using Alvovio.UI.Dialogs;
 using Alvovio.UI.Themes;
 
 using VProObj;
+using VProSvc;
 using VProAuto;
 
 using Alvovio.Resources;

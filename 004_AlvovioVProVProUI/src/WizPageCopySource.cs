@@ -5,8 +5,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Alvovio.UI.Controls;
 using Alvovio.VPro.importedcode;
-using Alvovio.VPro.VProAuto;
-using Alvovio.VPro.VProObj;
+using VProAuto;
+using VProObj;
 using Alvovio.UI.Forms;
 using Alvovio.UI.Wizards;
 using Alvovio.Resources;
@@ -425,6 +425,25 @@ namespace Alvovio.VPro.VProUI
 				// refresh throws.
 				Cursor = Cursors.Default;
 			}
+		}
+
+		/// <summary>
+		/// A rescan (F5) or any other drive change refills the list while the page is open;
+		/// UpdateVolList moves itself onto the UI thread.
+		/// </summary>
+		private void WizPageCopySource_Load(object sender, System.EventArgs e)
+		{
+			if (m_vproConn == null)
+				return;
+			VProConnection.VolumesChangedDelegate del = new VProConnection.VolumesChangedDelegate(this.OnConnectionVolumesChanged);
+			m_vproConn.VolumesChanged += del;
+			this.Disposed += delegate { m_vproConn.VolumesChanged -= del; };
+		}
+
+		private void OnConnectionVolumesChanged(VProConnection vProConn)
+		{
+			if (this.IsHandleCreated)
+				UpdateVolList();
 		}
 
 		private void OnVolumesChanged( IAsyncResult ar )

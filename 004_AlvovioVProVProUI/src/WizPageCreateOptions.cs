@@ -11,8 +11,6 @@ using Alvovio.UI.Wizards;
 
 using Alvovio.Resources;
 using Alvovio.VPro;
-using VProObj = Alvovio.VPro.VProInterop.Obj;
-using VProAuto = Alvovio.VPro.VProInterop.Auto;
 
 namespace Alvovio.VPro.VProUI
 {

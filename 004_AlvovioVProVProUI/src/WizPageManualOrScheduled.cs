@@ -179,7 +179,7 @@ namespace Alvovio.VPro.VProUI
 				return true;
 			try 
 			{
-				if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Base)
+				if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base)
 				{
 					string selectedItem = (string)m_cbxBase.SelectedItem;
 					if(selectedItem == m_sCOB_WEEKLY)
@@ -269,7 +269,7 @@ namespace Alvovio.VPro.VProUI
 		/// </summary>
 		private void UpdateLayout()
 		{
-			if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Base)
+			if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base)
 			{
 				m_lblStartNewBase.Text = Alvovio.Resources.StringTable.GetString("UIM_MSG_AUTOMATICALLY_CREATE_POINT");
 				m_lblStartNewBase.Visible = true;
@@ -313,7 +313,7 @@ namespace Alvovio.VPro.VProUI
 				this.m_llSelectEventTriggers.Visible = false;
 				
 			}
-			else if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Custom)
+			else if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Custom)
 			{
 				m_chkScheduled.Visible = true;
 				m_uctrlWeek.Visible = true;
@@ -415,7 +415,7 @@ namespace Alvovio.VPro.VProUI
 					baseInterval						= baseTask.RepeatInterval;
 					haveBase							= true;
 				}
-				else if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Incremental_Based)
+				else if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Incremental_Based)
 				{
 					VProObj.IImageJob2 ij2              = m_ImageJob as VProObj.IImageJob2;
 					if(ij2 != null) 
@@ -478,7 +478,7 @@ namespace Alvovio.VPro.VProUI
 				}
 
 				bool bDistribEnabled					= false;
-				if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Base)
+				if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base)
 				{
 					if(baseTask != null)
 					{
@@ -491,21 +491,21 @@ namespace Alvovio.VPro.VProUI
 						bDistribEnabled	= true;
 					}
 				}
-				else if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Incremental_Based)
+				else if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Incremental_Based)
 				{
 					if(incrTask != null)
 					{
 						bDistribEnabled	= true;
 					}
 				}
-				else if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Incremental || m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Differential)
+				else if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Incremental || m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Differential)
 				{
 					if(incrTask != null)
 					{
 						bDistribEnabled	= true;
 					}
 				}
-				else if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Custom)
+				else if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Custom)
 				{
 					if(incrTask != null)
 					{
@@ -547,7 +547,7 @@ namespace Alvovio.VPro.VProUI
 			if(VProUtils.IsJobLockedOrManaged(this, WizParent.Text, m_Connection, m_ImageJob) == true)
 				return;
 
-			if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Base) 
+			if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base) 
 			{
 				// Base jobs open the dialog with the base-only flag set and without the trigger or
 				// run-more-than-once pages chosen.
@@ -560,8 +560,8 @@ namespace Alvovio.VPro.VProUI
 					UpdateDescriptionText();
 				}
 			}
-			else if((m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Incremental) || (m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Incremental_Based) ||
-				(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Custom))
+			else if((m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Incremental) || (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Incremental_Based) ||
+				(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Custom))
 			{
 				RADSchedule advanced = new RADSchedule(m_Connection, m_ImageJob, false, false, m_bDistributeSchedule,
 					bIsCalledFromManager, bIsFoundOlderVersion, bIsNewServer);
@@ -595,7 +595,7 @@ namespace Alvovio.VPro.VProUI
 		private void m_cbxBase_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			bool bEnableDistribute		= false;
-			if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Base)
+			if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base)
 			{
 				bEnableDistribute		= true;
 			}
@@ -673,7 +673,7 @@ namespace Alvovio.VPro.VProUI
 				newTask.Description						= Alvovio.Resources.StringTable.GetString("UIM_MSG_SET_SCHEDULE");
 				newTask.StartDateTime					= DateTime.UtcNow;
 				
-				if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Custom)
+				if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Custom)
 				{
 					// Custom jobs always get a monthly base interval with repeat day 0; the combo
 					// box is hidden for this type.
@@ -693,7 +693,7 @@ namespace Alvovio.VPro.VProUI
 					}
 					else if(selectedItem == m_sCOB_WEEKLY)
 					{
-						if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Base)
+						if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base)
 						{
 							m_uctBaseSchedWeek.GetTaskProperties(ref newTask);
 							if (!m_uctBaseSchedWeek.AnyDaysSelected()) 
@@ -711,12 +711,12 @@ namespace Alvovio.VPro.VProUI
 							// Choosing weekly, monthly, quarterly or yearly on a non-base job
 							// changes the job type to incremental-based; the base task then only
 							// carries the interval and a repeat day of 0.
-							m_ImageJob.Type					= VProObj.eIMAGE_TYPE.eType_Incremental_Based;
+							m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.eType_Incremental_Based;
 						}
 					}
 					else if(selectedItem == m_sCOB_MONTHLY)
 					{
-						if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Base)
+						if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base)
 						{
 							m_uctBaseSchedMonth.GetTaskProperties(ref newTask);
 							if(!m_uctBaseSchedMonth.AnyDaysSelected()) 
@@ -729,7 +729,7 @@ namespace Alvovio.VPro.VProUI
 							newTask.RepeatInterval			= VProScheduler.eINTERVAL.eINTERVAL_MONTHLY;
 							newTask.AddRepeatDay(0);
 
-							m_ImageJob.Type					= VProObj.eIMAGE_TYPE.eType_Incremental_Based;
+							m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.eType_Incremental_Based;
 						}
 					}
 					else if(selectedItem == m_sCOB_QUARTERLY)
@@ -737,14 +737,14 @@ namespace Alvovio.VPro.VProUI
 						newTask.RepeatInterval				= VProScheduler.eINTERVAL.eINTERVAL_QUARTERLY;
 						newTask.AddRepeatDay(0);
 
-						m_ImageJob.Type					= VProObj.eIMAGE_TYPE.eType_Incremental_Based;
+						m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.eType_Incremental_Based;
 					}
 					else if(selectedItem == m_sCOB_YEARLY)
 					{
 						newTask.RepeatInterval				= VProScheduler.eINTERVAL.eINTERVAL_ANNUAL;
 						newTask.AddRepeatDay(0);
 
-						m_ImageJob.Type					= VProObj.eIMAGE_TYPE.eType_Incremental_Based;
+						m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.eType_Incremental_Based;
 					}
 					else if(selectedItem == m_sCOB_CUSTOM_WEEKLY)
 					{
@@ -754,7 +754,7 @@ namespace Alvovio.VPro.VProUI
 							// is reused and the job type becomes incremental, otherwise the job's
 							// current task is kept.
 							newTask							= m_taskCustomWeekly;
-							m_ImageJob.Type					= VProObj.eIMAGE_TYPE.eType_Incremental;
+							m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.eType_Incremental;
 						}
 						else
 						{
@@ -766,7 +766,7 @@ namespace Alvovio.VPro.VProUI
 						if(m_taskCustomMonthly != null)
 						{
 							newTask							= m_taskCustomMonthly;
-							m_ImageJob.Type					= VProObj.eIMAGE_TYPE.eType_Incremental;
+							m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.eType_Incremental;
 						}
 						else
 						{
@@ -791,7 +791,7 @@ namespace Alvovio.VPro.VProUI
 				// IImageJob2.BaseInterval and the task itself is disabled, so only the interval is
 				// used. newTask is not null on this path because the no-schedule choice leaves the
 				// job as a base job.
-				if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Incremental_Based || m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Custom)
+				if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Incremental_Based || m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Custom)
 				{
 					VProObj.IImageJob2 ij2                      = m_ImageJob as VProObj.IImageJob2;
 					ij2.BaseInterval                            = (uint)newTask.RepeatInterval;
@@ -864,8 +864,8 @@ namespace Alvovio.VPro.VProUI
 				
 				// A job that is neither base nor incremental and has no incremental task keeps no
 				// base task either, so the job is not left with an interval and nothing to run.
-				if( (m_ImageJob.Type != (VProObj.eIMAGE_TYPE.eType_Base)) && 
-					(existingTask == null) && (m_ImageJob.Type != (VProObj.eIMAGE_TYPE.eType_Incremental)))
+				if( (m_ImageJob.Type != (VProSvc.eIMAGE_TYPE.eType_Base)) && 
+					(existingTask == null) && (m_ImageJob.Type != (VProSvc.eIMAGE_TYPE.eType_Incremental)))
 				{
 					m_ImageJob.Task						= null;
 				}
@@ -881,7 +881,7 @@ namespace Alvovio.VPro.VProUI
 
 		private void SetDefault_Click(object sender, System.EventArgs e)
 		{
-			if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Base)
+			if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base)
 			{
 				VProScheduler.Task defaultSchedule	= new VProScheduler.TaskClass();
 				VProUtils.GetDefaultSchedule(m_ImageJob.Type, null, defaultSchedule, null);
@@ -919,7 +919,7 @@ namespace Alvovio.VPro.VProUI
 		/// </summary>
 		private void SetSelectedItem(VProScheduler.eINTERVAL baseInterval, VProScheduler.Task baseTask)
 		{
-			if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eType_Incremental)
+			if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Incremental)
 			{
 				string schedule						= m_sCOB_CUSTOM_MONTHLY;
 				if(baseTask.RepeatInterval == VProScheduler.eINTERVAL.eINTERVAL_WEEKLY) 
@@ -972,7 +972,7 @@ namespace Alvovio.VPro.VProUI
 		{
 			// Needs the job to support IImageJob2; otherwise the cast throws.
 			VProScheduler.eINTERVAL baseInterval			= (VProScheduler.eINTERVAL)((VProObj.IImageJob2)m_ImageJob).BaseInterval;
-			VProObj.eIMAGE_TYPE type						= m_ImageJob.Type;
+			VProSvc.eIMAGE_TYPE type						= m_ImageJob.Type;
 			VProScheduler.Task currentTask					= m_ImageJob.Task as VProScheduler.Task;
 			bool bPreScanEnabled							= false;
 			DlgEditBaseSched editDlg						= new DlgEditBaseSched(type, currentTask,

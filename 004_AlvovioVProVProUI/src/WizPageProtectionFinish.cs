@@ -140,7 +140,7 @@ namespace Alvovio.VPro.VProUI
 		{
 			try
 			{
-                if ( m_ImageJob.Type != VProObj.eIMAGE_TYPE.SYSTEM )
+                if ( m_ImageJob.Type != VProSvc.eIMAGE_TYPE.SYSTEM )
 					return base.Finish();
 
                 // The first volume's location decides the split; with three volumes on an optical

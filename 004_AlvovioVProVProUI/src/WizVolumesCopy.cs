@@ -10,7 +10,6 @@ using Alvovio.UI.Wizards;
 
 using Alvovio.Resources;
 using Alvovio.VPro.VProInterop;
-using VProObj=Alvovio.VPro.VProInterop.Obj;
 
 namespace Alvovio.VPro.VProUI
 {

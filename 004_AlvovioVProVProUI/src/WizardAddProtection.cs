@@ -126,7 +126,7 @@ namespace Alvovio.VPro.VProUI
 					bCreateJob = true;
 					m_ImageJob = new VProObj.ImageJobClass();
 
-					m_ImageJob.Type = VProObj.eIMAGE_TYPE.eTYPE_VOLUME;
+					m_ImageJob.Type = VProSvc.eIMAGE_TYPE.eTYPE_VOLUME;
 					m_ImageJob.IncrementalSupport = false;
 					m_ImageJob.RunOnce = false;
 					m_ImageJob.Reason = VProObj.eIMAGE_REASON.eREASON_MANUALINTERVENT;
@@ -193,7 +193,7 @@ namespace Alvovio.VPro.VProUI
                 WizPageFileFolderProperties wizProperties = null;
                 // When creating a job, both the file-and-folder pages and the volume pages are
                 // added. For an existing job only the branch matching its Type is used.
-                if (bCreateJob || m_ImageJob.Type == VProObj.eIMAGE_TYPE.eTYPE_FILE_FOLDER)
+                if (bCreateJob || m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eTYPE_FILE_FOLDER)
                 {
                     WizPageFileFolderLocations wizFileFolders = new WizPageFileFolderLocations(m_Connection, m_ImageJob);
                     alWizPages.Add(wizFileFolders);
@@ -213,7 +213,7 @@ namespace Alvovio.VPro.VProUI
 
                 if (!bFileFolderOnly)
                 {
-                    if (bCreateJob  || m_ImageJob.Type != VProObj.eIMAGE_TYPE.eTYPE_FILE_FOLDER)
+                    if (bCreateJob  || m_ImageJob.Type != VProSvc.eIMAGE_TYPE.eTYPE_FILE_FOLDER)
                     {
                         wizVolumes = new WizPageProtectionVolumes(this, m_Connection, m_ImageJob, bCreateJob);
                         alWizPages.Add(wizVolumes);
@@ -337,7 +337,7 @@ namespace Alvovio.VPro.VProUI
 			// off. Volume jobs hide the events page and all other types show it.
 			if(sender.GetType().Name == "WizPageCreateJobType")
 			{
-				if(m_ImageJob.Type == VProObj.eIMAGE_TYPE.eTYPE_VOLUME)
+				if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eTYPE_VOLUME)
 				{
 					foreach(ClassicWizardPage wpage in  this.WizardPages)
 					{

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Collections;
 using System.ComponentModel;
 using VProObj;
+using VProSvc;
 using VProAuto;
 using Alvovio.UI.Themes;
 using System.Diagnostics;

@@ -11,7 +11,7 @@ using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using Alvovio.CWoC;
 
-using Alvovio.VPro.VProAuto;
+using VProAuto;
 
 namespace Alvovio.VPro.VProUI
 {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-using Alvovio.UI.Themes.Enterprise;
+using Splitter = Alvovio.UI.Themes.Enterprise.Splitter;
 
 namespace Alvovio.UI.Controls
 {

@@ -1,4 +1,4 @@
-namespace Alvovio.MelbeTo.GaldaLia {
+namespace Alvovio.VPro.VProUI {
     internal partial class Strings {
         
         internal static string CBX_CONVERT_SEL_VMDK {

@@ -4,16 +4,14 @@ using System.Drawing;
 using System.Windows.Forms;
 using Alvovio.UI;
 using Alvovio.UI.Wizards;
-using MelbeToAuto = Alvovio.MelbeTo.Automation;
-using MelbeToObj = Alvovio.MelbeTo.ObjectModel;
-using MelbeToMon = Alvovio.MelbeTo.EventMonitors;
+using MelbeToAuto = VProAuto;
+using MelbeToObj = VProObj;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using Alvovio.UI.Themes;
-using Alvovio.MelbeTo.GaldaLia;
 using Alvovio.Resources;
 
-namespace Alvovio.MelbeTo.GaldaLia
+namespace Alvovio.VPro.VProUI
 {
     /// <summary>
     /// Last page of the archive wizard. It shows which source and destination locations were chosen
@@ -41,7 +39,7 @@ namespace Alvovio.MelbeTo.GaldaLia
 
             // The font is set in code after InitializeComponent, so designer changes to this
             // label's font do not take effect.
-            m_lblFinish.Font = Alvovio.UI.Themes.Enterprise.GetEnterpriseFont(MelbeToConsts.FONT_SIZE_WIZARD_HEADER, FontStyle.Bold);
+            m_lblFinish.Font = Alvovio.UI.Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_WIZARD_HEADER, FontStyle.Bold);
 
             m_imgJob = imgJob;
             m_Protector = protector;
@@ -75,7 +73,7 @@ namespace Alvovio.MelbeTo.GaldaLia
             // handle.
             int[] lParam = new int[1] { 8 };
 
-            MelbeToUtils.SendMessage(m_tbSummary.Handle, Constants.EM_SETTABSTOPS, 1, lParam);
+            VProUtils.SendMessage(m_tbSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, lParam);
 
             string sources = "";
             string destinations = "";
@@ -86,8 +84,8 @@ namespace Alvovio.MelbeTo.GaldaLia
             {
                 if (volInfo.IncludeInVirtualDisk == true)
                 {
-                    sources = sources + MelbeToUtils.GetLocationDisplayFilename(volInfo.SourceLocation) + ", \r\n";
-                    destinations = destinations + MelbeToUtils.GetLocationDisplayFilename(volInfo.DestinationLocation) + ", \r\n";
+                    sources = sources + VProUtils.GetLocationDisplayFilename(volInfo.SourceLocation) + ", \r\n";
+                    destinations = destinations + VProUtils.GetLocationDisplayFilename(volInfo.DestinationLocation) + ", \r\n";
                 }
             }
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Alvovio.Resources;
 using Alvovio.UI.Forms;
 
-namespace Alvovio.MelbeTo.GaldaLia
+namespace Alvovio.VPro.VProUI
 {
     /// <summary>
     /// Wizard page that shows the license agreement and lets the user accept or decline it.

@@ -6,16 +6,13 @@ using Alvovio.UI.Controls;
 using Alvovio.UI.Wizards;
 using System.Drawing;
 using System.Windows.Forms;
-using MelbeToAuto=Alvovio.MelbeTo.Automation;
-using MelbeToObj =Alvovio.MelbeTo.ObjectModel;
+using MelbeToAuto = VProAuto;
+using MelbeToObj = VProObj;
 using Alvovio.Resources;
-using Alvovio.MelbeTo.GaldaLia;
 using Alvovio.UI.Forms;
 
-using Alvovio.MelbeTo.GaldaLia.WizardCreate;
-using Alvovio.Tarantella.UI.ImageService;
 
-  namespace Alvovio.MelbeTo.GaldaLia.WizardCreate
+  namespace Alvovio.VPro.VProUI.WizardCreate
 {
     
     
@@ -37,7 +34,7 @@ using Alvovio.Tarantella.UI.ImageService;
         private PictureBox pictureBox1;
         private TextBox m_tbNote;
         private MnemonicLinkLabel m_llTellMeMore;
-        protected MelbeToConnection m_Connection = null;
+        protected VProConnection m_Connection = null;
         protected ListView m_lvDisplayedVolumes = null;
         protected MelbeToObj.ImageJob m_ImageJob = null;
         protected IImgJobContainer m_ImageJobContainer = null;
@@ -133,7 +130,7 @@ using Alvovio.Tarantella.UI.ImageService;
             this.m_rbDoNotAnyDrives.UseVisualStyleBackColor = true;
             this.m_rbDoNotAnyDrives.CheckedChanged += new System.EventHandler(this.rb_IncludeVolumes_CheckedChanged);
             this.pictureBox1.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
-            this.pictureBox1.Image = global::Alvovio.MelbeTo.GaldaLia.Properties.Resources.status_problem_32;
+            this.pictureBox1.Image = global::Alvovio.VPro.VProUI.Properties.Resources.status_problem_32;
             this.pictureBox1.Location = new System.Drawing.Point(45, 279);
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.Size = new System.Drawing.Size(32, 32);
@@ -187,7 +184,7 @@ using Alvovio.Tarantella.UI.ImageService;
         /// Fields are stored before InitializeComponent, and LoadStrings runs after it because it
         /// writes into the controls it creates.
         /// </summary>
-        public WizPageVolumeRelationships(IImgJobContainer imgJobContainer, MelbeToConnection connection, MelbeToObj.ImageJob ij)
+        public WizPageVolumeRelationships(IImgJobContainer imgJobContainer, VProConnection connection, MelbeToObj.ImageJob ij)
         {
             m_Connection = connection;
             m_ImageJob = ij;
@@ -295,7 +292,7 @@ using Alvovio.Tarantella.UI.ImageService;
             {
                 Result VolPropError = new Result("ERR_VOLUME_PROPERTIES");
 
-                MelbeToUtils.ShowErrorMessage(Handle, ParentForm.Text, VolPropError, exception.Message, MelbeToUtils.MessageFlags.Error);
+                VProUtils.ShowErrorMessage(Handle, ParentForm.Text, VolPropError, exception.Message, VProUtils.MessageFlags.Error);
             }
         }
         
@@ -388,7 +385,7 @@ using Alvovio.Tarantella.UI.ImageService;
                         }
 
                         AlertDialog.Show(StringTable.Format("ERR_VOLUME_ALREADY_TRACKED",
-                                                              MelbeToUtils.GetVolumeDisplayText(vi.Volume), job.DisplayName),
+                                                              VProUtils.GetVolumeDisplayText(vi.Volume), job.DisplayName),
                                                               ParentForm.Text,
                                                               System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                      
@@ -426,7 +423,7 @@ using Alvovio.Tarantella.UI.ImageService;
             {
                 Result VolPropError = new Result("ERR_VOLUME_PROPERTIES");
 
-                MelbeToUtils.ShowErrorMessage(Handle, ParentForm.Text, VolPropError, exception.Message, MelbeToUtils.MessageFlags.Error);
+                VProUtils.ShowErrorMessage(Handle, ParentForm.Text, VolPropError, exception.Message, VProUtils.MessageFlags.Error);
             }
 
             // Runs even when an exception was caught above, so an error still moves the wizard

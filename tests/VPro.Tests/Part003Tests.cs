@@ -1,0 +1,189 @@
+namespace VPro.Tests
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Threading;
+    using System.Windows.Forms;
+    using Alvovio.Resources;
+    using Alvovio.UI.Controls;
+    using Alvovio.VPro.VProConsole;
+    using Xunit;
+
+    /// <summary>
+    /// The console's start against the engine stand-in: the main window with its tiles and
+    /// connection, and a command-line switch that opens its screen in place of the console.
+    /// </summary>
+    public class Part003Tests
+    {
+        /// <summary>
+        /// Runs the body on an STA thread with a message-loop timer; the timer closes any dialog
+        /// the start opens on its own (for example the licence prompt of the expired trial), so
+        /// nothing waits for a person.
+        /// </summary>
+        private static void RunOnUiThread(Action<System.Windows.Forms.Timer, Func<Form, bool>> body)
+        {
+            Exception error = null;
+            Thread thread = new Thread(delegate ()
+            {
+                try
+                {
+                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                    timer.Interval = 300;
+                    body(timer, CloseOtherDialogs);
+                    timer.Stop();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(120)), "the console did not finish");
+            if (error != null)
+                throw new Exception("UI thread failed", error);
+        }
+
+        /// <summary>
+        /// Closes every open top-level form except the given one; returns whether one was closed.
+        /// </summary>
+        private static bool CloseOtherDialogs(Form keep)
+        {
+            bool closed = false;
+            foreach (Form f in new List<Form>(EnumerateOpenForms()))
+            {
+                if (f != keep && f.TopLevel && f.Visible && f.GetType().Name != "DlgConnect")
+                {
+                    f.Close();
+                    closed = true;
+                }
+            }
+            return closed;
+        }
+
+        private static IEnumerable<Form> EnumerateOpenForms()
+        {
+            foreach (Form f in Application.OpenForms)
+                yield return f;
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T)
+                    return (T)c;
+                T found = Find<T>(c);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private static IEnumerable<PageBase> Pages(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is PageBase)
+                    yield return (PageBase)c;
+                foreach (PageBase p in Pages(c))
+                    yield return p;
+            }
+        }
+
+        /// <summary>
+        /// The main window connects to the local computer through the stand-in and shows the
+        /// Home, Status, Tasks and Tools tiles; the View menu's "show advanced page" adds the
+        /// Advanced tile.
+        /// </summary>
+        [Fact]
+        public void MainWindowConnectsAndShowsTheTiles()
+        {
+            List<string> tiles = new List<string>();
+            bool connected = false;
+            RunOnUiThread(delegate (System.Windows.Forms.Timer timer, Func<Form, bool> closeOthers)
+            {
+                MainForm form = new MainForm();
+                DateTime deadline = DateTime.Now.AddSeconds(60);
+                bool advancedAsked = false;
+                timer.Tick += delegate
+                {
+                    closeOthers(form);
+                    PrimaryNavBar nav = Find<PrimaryNavBar>(form);
+                    PageBase home = null;
+                    foreach (PageBase p in Pages(form))
+                        if (p is PageHome)
+                            home = p;
+                    connected = home != null && home.Connection != null && home.Connection.IsConnected;
+                    if (connected && nav != null && nav.Items.Count >= 4 && !advancedAsked)
+                    {
+                        advancedAsked = true;
+                        MenuStrip menu = Find<MenuStrip>(form);
+                        foreach (ToolStripItem top in menu.Items)
+                            if (top is ToolStripMenuItem)
+                                foreach (ToolStripItem item in ((ToolStripMenuItem)top).DropDownItems)
+                                    if (item.Text == StringTable.GetString("LABEL_SHOW_ADVANCED_PAGE") && !((ToolStripMenuItem)item).Checked)
+                                    {
+                                        item.PerformClick();
+                                        return;
+                                    }
+                    }
+                    if ((advancedAsked && nav.Items.Count == 5) || DateTime.Now > deadline)
+                    {
+                        if (nav != null)
+                            foreach (Tile t in nav.Items)
+                                tiles.Add(t.Text);
+                        timer.Stop();
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                Application.Run(form);
+            });
+
+            Assert.True(connected, "the console is not connected to the local computer");
+            Assert.Equal(new string[] {
+                StringTable.GetString("TILE_HOME"),
+                StringTable.GetString("TILE_STATUS"),
+                StringTable.GetString("TILE_TASKS"),
+                StringTable.GetString("TILE_TOOLS"),
+                StringTable.GetString("TILE_ADVANCED") }, tiles.ToArray());
+        }
+
+        /// <summary>
+        /// -BackupMyComputerNow opens the backup-now dialog as the application's form, connected to
+        /// the local computer, and the console window is closed without being shown.
+        /// </summary>
+        [Fact]
+        public void BackupMyComputerNowSwitchOpensItsScreen()
+        {
+            string opened = null;
+            bool consoleShown = false;
+            bool consoleClosed = false;
+            RunOnUiThread(delegate (System.Windows.Forms.Timer timer, Func<Form, bool> closeOthers)
+            {
+                MainForm form = new MainForm();
+                timer.Tick += delegate
+                {
+                    foreach (Form f in new List<Form>(EnumerateOpenForms()))
+                    {
+                        if (f.TopLevel && f.Visible && f != form)
+                        {
+                            if (opened == null)
+                                opened = f.GetType().Name;
+                            f.Close();
+                        }
+                    }
+                    consoleShown |= form.Visible;
+                };
+                timer.Start();
+                form.Run(new string[] { "-NoSplash", "-BackupMyComputerNow" });
+                consoleClosed = form.IsDisposed;
+            });
+
+            Assert.Equal("DlgBackupMyComputerNow", opened);
+            Assert.False(consoleShown);
+            Assert.True(consoleClosed);
+        }
+    }
+}
