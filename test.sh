@@ -7,4 +7,4 @@ for tool in mono xvfb-run; do
 done
 dotnet build VPro.sln -nologo -clp:NoSummary -v q
 MONO_IOMAP=all xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
-  tests/VPro.Tests/bin/Debug/net48/VPro.Tests.dll -noshadow
+  tests/VPro.Tests/bin/Debug/net48/VPro.Tests.dll -noshadow -parallel none

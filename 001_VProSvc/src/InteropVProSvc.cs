@@ -548,6 +548,11 @@ namespace VProSvc {
         /// Special flag solely used by importer codes.
         /// </summary>
         ALERTPOLICY_IGNORE,
+        
+        /// <summary>
+        /// The computer's status level, as the user set it for a volume.
+        /// </summary>
+        ePOLICY_TYPE_STATUSLEVEL,
     }
 
     /// <summary>
@@ -605,6 +610,11 @@ namespace VProSvc {
         /// Tell user to connect backup storage location.
         /// </summary>
         ALERTPOLICY_REMEDY_CONNECT_BACKUPSTORAGE,
+        
+        /// <summary>
+        /// The at-risk alert of a drive is turned off; let the user customize its status level.
+        /// </summary>
+        eFIXPOLICY_ATRISK_DRIVE_OFF,
     }
 
     /// <summary>
@@ -817,6 +827,31 @@ namespace VProSvc {
         /// A full backup copy.
         /// </summary>
         IMAGE_COPIED_FULL = 7,
+        
+        /// <summary>
+        /// A custom schedule: points on events, a new set every base interval.
+        /// </summary>
+        IMAGE_FOR_LROVER = 8,
+        
+        /// <summary>
+        /// A differential image in an incremental chain.
+        /// </summary>
+        V_IMAGE_DIFFERENTIAL = 9,
+        
+        /// <summary>
+        /// A virtual disk (VMDK) backup.
+        /// </summary>
+        kImageTypeVmdk = 10,
+        
+        /// <summary>
+        /// A backup of a virtual machine on an ESX server.
+        /// </summary>
+        IMAGE_TYPE_VCB_ESX = 11,
+        
+        /// <summary>
+        /// A database backup.
+        /// </summary>
+        eDatabaseImage = 12,
     }
 
     /// <summary>

@@ -804,7 +804,7 @@ namespace Alvovio.VPro.VProConsole
                     IProtectorAuto4 pro = m_curVProConn.Protector as IProtectorAuto4;
                     // Run EasySetup only if OS is supported
                     if(m_bRunEasySetup && pro != null)
-						m_bRunEasySetup = pro.OSType == ePPI_OSTYPE.ePPI_OSTYPE_WINXP;
+						m_bRunEasySetup = pro.OSType == ePPI_OSTYPE.PPI_OSTYPE_DESKTOP;
 
                     if (m_bRunEasySetup) {                        
                         m_bRunEasySetup = false;
@@ -1358,7 +1358,7 @@ namespace Alvovio.VPro.VProConsole
             // The progress dialog only opens while a percentage is shown.
             if ( lblStatusProgress.Text != "" )
             {
-                if (!UIMainUtils.CheckControlAccess(m_curVProConn.Protector, this, true))
+                if (!UIMainUtils.CheckControlAccess(m_curVProConn, this, true))
                     return;
                 Capture = true;
                 ProtectorUtils.ShowProgressDlg( Handle, m_Protector, false, false );
@@ -1931,13 +1931,13 @@ namespace Alvovio.VPro.VProConsole
 
         private void progressandPerformanceToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (!UIMainUtils.CheckControlAccess(m_curVProConn.Protector, this, true))
+            if (!UIMainUtils.CheckControlAccess(m_curVProConn, this, true))
                 return;
             ProtectorUtils.ShowProgressDlg( Handle , m_Protector, false, false );
 		}
 		
 		private void miEventLog_Click(object sender, EventArgs e) {
-            if (!UIMainUtils.CheckControlAccess(m_curVProConn.Protector, this, true))
+            if (!UIMainUtils.CheckControlAccess(m_curVProConn, this, true))
                 return;
 			
 			Cursor = Cursors.WaitCursor;
@@ -1953,7 +1953,7 @@ namespace Alvovio.VPro.VProConsole
         #region OPTIONS
 
         private void optionsToolStripMenuItem_Click(object sender, EventArgs e) {
-            if (!UIMainUtils.CheckControlAccess(m_curVProConn.Protector, this, true))
+            if (!UIMainUtils.CheckControlAccess(m_curVProConn, this, true))
                 return;
 
 			RADOptions options = new RADOptions( m_curVProConn, m_curVProConn.ComputerName );
@@ -2008,7 +2008,7 @@ namespace Alvovio.VPro.VProConsole
 
         private void miLightsOutSetup_Click(object sender, EventArgs e)
         {
-            if (!UIMainUtils.CheckControlAccess(m_Protector, this))
+            if (!UIMainUtils.CheckControlAccess(m_curVProConn, this))
                 return;
 
             string processPath = Application.StartupPath + ModifiableSRD_EXE;
@@ -2030,7 +2030,7 @@ namespace Alvovio.VPro.VProConsole
 
         private void miCreateAlvovioRecoveryDiskToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (!UIMainUtils.CheckControlAccess(m_Protector, this))
+            if (!UIMainUtils.CheckControlAccess(m_curVProConn, this))
                 return;
 
             string processPath = Application.StartupPath + ModifiableSRD_EXE;
@@ -2321,47 +2321,46 @@ namespace Alvovio.VPro.VProConsole
 					ShowForm( new WizardRestoreVolume( m_curVProConn, new RestoreJobClass(), false ) );
 				}
 				if ( m_bOptions ) {
-					ShowForm( new RADOptions( m_curVProConn, m_curVProConn.ComputerName ) );
+					ShowFormType( FormType.OptionsWizard );
 				}
 				if ( m_bAboutBox || m_bAbout ) {
-					ShowForm( new SymAbout( m_curVProConn ) );
+					ShowFormType( FormType.AboutDlg );
 				}
 				if ( m_bRestoreMyComputer ) {
-					ShowForm( new DlgRestorePointsDate( m_curVProConn ) );
+					ShowFormType( FormType.RestoreComputerDlg );
 				}
 				if ( m_bRestoreFiles ) {
-					ShowForm( new DlgFileFolder( m_curVProConn ) );
+					ShowFormType( FormType.RestoreFilesDlg );
 				}
 				if ( m_bMoveBackupLocation ) {
-					ShowForm( new DlgChangeBackupLocation( m_curVProConn, s_Drive ) );
+					ShowFormType( FormType.MoveBackUpLocationDlg );
 				}
 				if ( m_bRunBackups ) {
-					// The jobs that back up to the given drive.
-					ShowForm( new DlgBackupMyComputerNow( m_curVProConn, DlgBackupMyComputerNow.JobMode.BACKUP_NOW, UIMainUtils.GetMatchingImageJobsBackupDrive( m_curVProConn, s_Drive ) ) );
+					ShowFormType( FormType.DriveBackUpDlg );
 				}
 				if ( m_bBackUpNow ) {
-					ShowForm( new DlgBackupMyComputerNow( m_curVProConn, DlgBackupMyComputerNow.JobMode.BACKUP_NOW ) );
+					ShowFormType( FormType.BackupMyComputerNowDlg );
 				}
 				if ( m_bViewEventLog ) {
-					ShowForm( new DlgViewEvents( m_Protector ) );
+					ShowFormType( FormType.ViewEventsDlg );
 				}
 				if ( m_bCopyDrive ) {
-					ShowForm( new WizardCopyVolume( m_curVProConn, new CopyJobClass() ) );
+					ShowFormType( FormType.CopyDriveWizard );
 				}
 				if ( m_bProgressAndPerformance ) {
-					ProtectorUtils.ShowProgressDlg( IntPtr.Zero, m_Protector, false, false );
+					ShowFormType( FormType.ShowProgressDlg );
 				}
 				if ( m_bHelp ) {
-					ShowForm( new DlgUserAssistance() );
+					ShowFormType( FormType.HelpDlg );
 				}
 				if ( m_bAddInitialProtection ) {
-					ShowForm( new DlgAddInitialProtection( m_curVProConn, new ArrayList() ) );
+					ShowFormType( FormType.AddInitialProtectionDlg );
 				}
 				if ( m_bEnforceQuota ) {
-					UIMainUtils.EnforceSizeQuotas( null, m_curVProConn, null, s_Drive );
+					ShowFormType( FormType.EnforceQuotaDlg );
 				}
 				if ( m_bOneTouchConfig ) {
-					ShowForm( new DlgPushButtonConfig( m_curVProConn ) );
+					ShowFormType( FormType.PushbuttonConfigDlg );
 				}
 				if ( m_bDialogViewer ) {
 					ShowForm( new DlgTest( m_curVProConn ) );
@@ -2374,6 +2373,17 @@ namespace Alvovio.VPro.VProConsole
 				}
 			}
 			Close();
+		}
+
+		/// <summary>
+		/// Opens the screen that the product's other programs open through IVproUI; progress and
+		/// quota enforcement run their own windows and give no form.
+		/// </summary>
+		private void ShowFormType( FormType formType ) {
+			Form form = VproUIDialog.CreateForm( formType, m_curVProConn, s_Drive, s_ImageFile );
+			if ( form != null ) {
+				ShowForm( form );
+			}
 		}
 
 		private void ScheduleTab_Load( object sender, EventArgs e ) {
@@ -2722,7 +2732,15 @@ namespace Alvovio.VPro.VProConsole
 			// incoming message.
 			if (InstallLORMsgID == 0)
 			{
-				InstallLORMsgID = RegisterWindowMessage("LORInstallMsg");
+				try
+				{
+					InstallLORMsgID = RegisterWindowMessage("LORInstallMsg");
+				}
+				catch (TypeLoadException)
+				{
+					// Without user32 (Mono on Linux) no message is registered, and none matches.
+					InstallLORMsgID = uint.MaxValue;
+				}
 			}
 			
 			if ( ( uint )( m.Msg ) == InstallLORMsgID )
@@ -2758,7 +2776,7 @@ namespace Alvovio.VPro.VProConsole
 		}
 
         private void miLightsOutRemove_Click(object sender, EventArgs e) {
-            if(!UIMainUtils.CheckControlAccess(m_Protector, this))
+            if(!UIMainUtils.CheckControlAccess(m_curVProConn, this))
                 return;
 
             QuestionDialog dlg = new QuestionDialog( StringTable.GetString("TITLE_LIGHTSOUT_REMOVE"),

@@ -141,9 +141,9 @@ namespace Alvovio.VPro.VProConsole
 		// Loads resources for this page
 		private void LoadGraphics()
 		{
-			m_imageListMain.Images.Add(ImageService.GetImage(ImageService.Image16.mag_glass));
-			m_imageListMain.Images.Add(ImageService.GetImage(ImageService.Image16.add_job));
-			m_imageListMain.Images.Add(ImageService.GetImage(ImageService.Image16.ff_clock));
+			m_imageListMain.Images.Add(ImageService.GetImage(ImageService.Image16.IMAGEACTION_EXPLORE));
+			m_imageListMain.Images.Add(ImageService.GetImage(ImageService.Image16.COMMON_ADDNEW));
+			m_imageListMain.Images.Add(ImageService.GetImage(ImageService.Image16.SCHEDULE_ACTIVE));
 		}
 
 		private void PageAdvanced_Load(object sender, EventArgs e)

@@ -12,8 +12,8 @@ namespace Alvovio.VPro.VProConsole
 	public class PaneFeedback : Alvovio.UI.Controls.HomePagePane
 	{
 		private System.ComponentModel.IContainer components;
-		private Alvovio.UI.Controls.MnemonicLinkLabel m_llSendFeedbackImage;
-		private Alvovio.UI.Controls.MnemonicLinkLabel m_llSendFeedback;
+		private Alvovio.VPro.VProUI.MnemonicLinkLabel m_llSendFeedbackImage;
+		private Alvovio.VPro.VProUI.MnemonicLinkLabel m_llSendFeedback;
 		private System.Windows.Forms.Label m_lblLastFeedback;
 		private ToolTip m_tooltip;
 		private VProUtils.FeedbackTimeChangedDelegate FeedbackTimeHasChangedDel;
@@ -35,8 +35,8 @@ namespace Alvovio.VPro.VProConsole
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.m_llSendFeedbackImage = new Alvovio.UI.Controls.MnemonicLinkLabel();
-			this.m_llSendFeedback = new Alvovio.UI.Controls.MnemonicLinkLabel();
+			this.m_llSendFeedbackImage = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
+			this.m_llSendFeedback = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
 			this.m_lblLastFeedback = new System.Windows.Forms.Label();
 			this.ContentPanel.SuspendLayout();
 			this.SuspendLayout();
@@ -52,7 +52,7 @@ namespace Alvovio.VPro.VProConsole
 			// symDropDownButton
 			// 
 			this.symDropDownButton.ArrowAccent = true;
-			this.symDropDownButton.ArrowDirection = Alvovio.UI.Controls.SymDropDownButton.Direction.DOWN;
+			this.symDropDownButton.ArrowDirection = Alvovio.UI.Controls.SymDropDownButton.Direction.Down;
 			this.symDropDownButton.Dock = System.Windows.Forms.DockStyle.Right;
 			this.symDropDownButton.Font = new System.Drawing.Font("Arial", 9F);
 			this.symDropDownButton.Location = new System.Drawing.Point(223, 0);

@@ -14,7 +14,7 @@ namespace Alvovio.VPro.VProConsole
 	{
 		private System.ComponentModel.IContainer components = null;
 		private System.Windows.Forms.Label m_lblNotConnected;
-		private Alvovio.UI.Controls.MnemonicLinkLabel m_llReconnect;
+		private Alvovio.VPro.VProUI.MnemonicLinkLabel m_llReconnect;
 		private PageHome m_Page;
 
 		protected override void Dispose( bool disposing )
@@ -31,7 +31,7 @@ namespace Alvovio.VPro.VProConsole
 		private void InitializeComponent()
 		{
 			this.m_lblNotConnected = new System.Windows.Forms.Label();
-			this.m_llReconnect = new Alvovio.UI.Controls.MnemonicLinkLabel();
+			this.m_llReconnect = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
 			this.ContentPanel.SuspendLayout();
 			this.SuspendLayout();
 			// 

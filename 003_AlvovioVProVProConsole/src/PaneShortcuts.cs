@@ -19,9 +19,9 @@ namespace Alvovio.VPro.VProConsole
 		private ToolTip m_tooltip;
 		private System.ComponentModel.IContainer components = null;
 		private System.Windows.Forms.Label lblBackup;
-		private Alvovio.UI.Controls.MnemonicLinkLabel m_llRunBackup;
-		private Alvovio.UI.Controls.MnemonicLinkLabel m_llRecoverDrives;
-		private Alvovio.UI.Controls.MnemonicLinkLabel m_llRecoverFiles;
+		private Alvovio.VPro.VProUI.MnemonicLinkLabel m_llRunBackup;
+		private Alvovio.VPro.VProUI.MnemonicLinkLabel m_llRecoverDrives;
+		private Alvovio.VPro.VProUI.MnemonicLinkLabel m_llRecoverFiles;
 		private System.Windows.Forms.Label lblRestore;
 		private System.Windows.Forms.LinkLabel m_llRunBackupImage;
 		private System.Windows.Forms.LinkLabel m_llRecoverDrivesImage;
@@ -175,9 +175,9 @@ namespace Alvovio.VPro.VProConsole
 		private void InitializeComponent()
 		{
 			this.lblBackup = new System.Windows.Forms.Label();
-			this.m_llRunBackup = new Alvovio.UI.Controls.MnemonicLinkLabel();
-			this.m_llRecoverDrives = new Alvovio.UI.Controls.MnemonicLinkLabel();
-			this.m_llRecoverFiles = new Alvovio.UI.Controls.MnemonicLinkLabel();
+			this.m_llRunBackup = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
+			this.m_llRecoverDrives = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
+			this.m_llRecoverFiles = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
 			this.lblRestore = new System.Windows.Forms.Label();
 			this.m_llRecoverFilesImage = new System.Windows.Forms.LinkLabel();
 			this.m_llRecoverDrivesImage = new System.Windows.Forms.LinkLabel();

@@ -8,12 +8,10 @@ using Alvovio.UI;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using Alvovio.UI.Themes;
-using Alvovio.UI.Win32;
 using Alvovio.VPro;
 using Alvovio.VPro.VProUI;
 using ConnectionState=Alvovio.VPro.VProUI.VProConnection.ConnectionState;
 using Alvovio.VPro.VProConsole.Properties;
-using Sm = Alvovio.UI.Win32.SysMetrics;
 using VProObj;
 
 namespace Alvovio.VPro.VProConsole
@@ -47,13 +45,13 @@ namespace Alvovio.VPro.VProConsole
 
             // Every link and section title gets the bold themed font in code after
             // InitializeComponent, so these settings win over any font set in the designer.
-            m_llRecoverMyFiles.Font = Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_PAGE_LINK,FontStyle.Bold);
-            mlblTitleRecovery.Font = Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_PAGE_LINK,FontStyle.Bold);
-            m_llRecoveryMyComputer.Font = Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_PAGE_LINK,FontStyle.Bold);
-            mlblTitleBackup.Font = Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_PAGE_LINK,FontStyle.Bold);
-            m_llBackupMyComputerNow.Font = Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_PAGE_LINK,FontStyle.Bold);
-            m_llOneTimeBackup.Font = Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_PAGE_LINK,FontStyle.Bold);
-            m_llView.Font = Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_PAGE_LINK,FontStyle.Bold);            
+            m_llRecoverMyFiles.Font = UI.Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_PAGE_LINK,FontStyle.Bold);
+            mlblTitleRecovery.Font = UI.Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_PAGE_LINK,FontStyle.Bold);
+            m_llRecoveryMyComputer.Font = UI.Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_PAGE_LINK,FontStyle.Bold);
+            mlblTitleBackup.Font = UI.Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_PAGE_LINK,FontStyle.Bold);
+            m_llBackupMyComputerNow.Font = UI.Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_PAGE_LINK,FontStyle.Bold);
+            m_llOneTimeBackup.Font = UI.Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_PAGE_LINK,FontStyle.Bold);
+            m_llView.Font = UI.Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_PAGE_LINK,FontStyle.Bold);            
         }
         /// <summary>
         /// Load all string resources for this control, and sub controls
@@ -158,7 +156,7 @@ namespace Alvovio.VPro.VProConsole
 
             // A one-time backup also needs the access check on the protector to pass; when it
             // fails the wizard never opens.
-            if(!UIMainUtils.CheckControlAccess(m_Connection.Protector, this.ParentForm))
+            if(!UIMainUtils.CheckControlAccess(m_Connection, this.ParentForm))
                 return;
 
             // Create a new Image Job object for the property form, with this connection
@@ -272,22 +270,22 @@ namespace Alvovio.VPro.VProConsole
         private void InitializeComponent()
         {
             this.mlblOneTimeBackup = new System.Windows.Forms.Label();
-            this.m_llOneTimeBackup = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llOneTimeBackup = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.miconOneTimeBackup = new System.Windows.Forms.LinkLabel();
             this.mlblBackupNow = new System.Windows.Forms.Label();
             this.miconBackupNow = new System.Windows.Forms.LinkLabel();
             this.mlblTitleBackup = new System.Windows.Forms.Label();
-            this.m_llBackupMyComputerNow = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llBackupMyComputerNow = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.mlblRecoverMyFiles = new System.Windows.Forms.Label();
             this.mlblRecoverMyComputer = new System.Windows.Forms.Label();
             this.miconRecoverMyFiles = new System.Windows.Forms.LinkLabel();
             this.miconRecoverMyComputer = new System.Windows.Forms.LinkLabel();
-            this.m_llRecoverMyFiles = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llRecoverMyFiles = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.mlblTitleRecovery = new System.Windows.Forms.Label();
-            this.m_llRecoveryMyComputer = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llRecoveryMyComputer = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.m_lblView = new System.Windows.Forms.Label();
             this.miconView = new System.Windows.Forms.LinkLabel();
-            this.m_llView = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llView = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.ContentPanel.SuspendLayout();
             this.SuspendLayout();
             // 

@@ -16,16 +16,16 @@ namespace Alvovio.VPro.VProConsole
     {
         const int m_iListSize = 4;
 		private Alvovio.VPro.VProUI.VProConnection m_Connection;
-        private Alvovio.UI.Controls.MnemonicLinkLabel m_llOptimizeStorage;
+        private Alvovio.VPro.VProUI.MnemonicLinkLabel m_llOptimizeStorage;
         private System.Windows.Forms.Label m_lblOptimizeStorage;
         private System.Windows.Forms.LinkLabel miconOptimizeStorage;
-        private Alvovio.UI.Controls.MnemonicLinkLabel m_llCopyDrive;
+        private Alvovio.VPro.VProUI.MnemonicLinkLabel m_llCopyDrive;
         private System.Windows.Forms.Label m_lblCopyDrive;
         private System.Windows.Forms.LinkLabel miconCopyDrive;
-        private Alvovio.UI.Controls.MnemonicLinkLabel m_llConvert;
+        private Alvovio.VPro.VProUI.MnemonicLinkLabel m_llConvert;
         private System.Windows.Forms.Label m_lblConvert;
         private System.Windows.Forms.LinkLabel miconConvert;
-        private Alvovio.UI.Controls.MnemonicLinkLabel m_llArchive;
+        private Alvovio.VPro.VProUI.MnemonicLinkLabel m_llArchive;
         private System.Windows.Forms.Label m_lblArchive;
         private System.Windows.Forms.LinkLabel miconArchive;
 		private System.ComponentModel.IContainer components = null;
@@ -319,16 +319,16 @@ namespace Alvovio.VPro.VProConsole
 		{
             this.m_lblOptimizeStorage = new System.Windows.Forms.Label();
             this.miconOptimizeStorage = new System.Windows.Forms.LinkLabel();
-            this.m_llOptimizeStorage = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llOptimizeStorage = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.m_lblCopyDrive = new System.Windows.Forms.Label();
             this.miconCopyDrive = new System.Windows.Forms.LinkLabel();
-            this.m_llCopyDrive = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llCopyDrive = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.m_lblConvert = new System.Windows.Forms.Label();
             this.miconConvert = new System.Windows.Forms.LinkLabel();
-            this.m_llConvert = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llConvert = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.m_lblArchive = new System.Windows.Forms.Label();
             this.miconArchive = new System.Windows.Forms.LinkLabel();
-            this.m_llArchive = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llArchive = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.SuspendLayout();
             // 
             // ContentPanel

@@ -9,7 +9,6 @@ using System.Text;
 
 using Alvovio.UI.Forms;
 using Alvovio.Resources;
-using Alvovio.UI.Win32;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Themes;
 using VProObj;

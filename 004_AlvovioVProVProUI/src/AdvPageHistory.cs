@@ -7,9 +7,6 @@ using Alvovio.UI.Forms;
 using Alvovio.UI;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Themes;
-using Alvovio.OIL;
-using Alvovio.VPro.ObjectPickerControl;
-using OIL = Alvovio.OIL;
 using Alvovio.VPro.VProUI.Properties;
 using Enterprise = Alvovio.UI.Themes.Enterprise;
 

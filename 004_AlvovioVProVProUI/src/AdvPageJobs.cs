@@ -47,7 +47,7 @@ namespace Alvovio.VPro.VProUI
             //Localize text on ATP
             LocalizeText();
 
-            this.m_lblJobsTitle.Font = Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_TOOL_STRIP_TEXT, FontStyle.Bold);
+            this.m_lblJobsTitle.Font = UI.Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_TOOL_STRIP_TEXT, FontStyle.Bold);
 
             this.TaskMenuItems = new ToolStripItem[9];
             this.TaskMenuItems[0] = this.miBackupNow.Clone();

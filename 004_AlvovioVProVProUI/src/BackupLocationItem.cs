@@ -254,7 +254,7 @@ namespace Alvovio.VPro.VProUI {
 										}
 									}
 
-									if(img.Type == eIMAGE_TYPE.V_IMAGE_BASE || img.Type == eIMAGE_TYPE.V_IMAGE_FULL || img.Type == eIMAGE_TYPE.V_IMAGE_BCD) {
+									if(img.Type == eIMAGE_TYPE.IMAGE_BASE || img.Type == eIMAGE_TYPE.IMAGE_FULL || img.Type == eIMAGE_TYPE.IMAGE_CONSOLIDATED) {
 										// Base, full and BCD images with the same local start time
 										// and folder path join one range item instead of creating
 										// a new one.
@@ -273,7 +273,7 @@ namespace Alvovio.VPro.VProUI {
 										}
 
                                         //load all incrementals for the base image
-                                        if (img.Type == eIMAGE_TYPE.V_IMAGE_BASE && irItem != null)
+                                        if (img.Type == eIMAGE_TYPE.IMAGE_BASE && irItem != null)
                                         {
                                             // Differential and incremental images are pulled from
                                             // the base image's set, applying the same offsite-copy
@@ -284,7 +284,7 @@ namespace Alvovio.VPro.VProUI {
                                             {
                                                 foreach (Image img2 in imgSets)
                                                 {
-                                                    if (img2.Type == eIMAGE_TYPE.V_IMAGE_DIFFERENTIAL || img2.Type == eIMAGE_TYPE.V_IMAGE_INCREMENTAL)
+                                                    if (img2.Type == eIMAGE_TYPE.V_IMAGE_DIFFERENTIAL || img2.Type == eIMAGE_TYPE.IMAGE_INCREMENT)
                                                     {
                                                         if (((img2.State != eIMAGE_STATE.V_IMAGE_COPY_DST) || !VProUtils.HasOffsiteCopies(img2)))
                                                         {
@@ -314,7 +314,7 @@ namespace Alvovio.VPro.VProUI {
 			// Only complete range items count toward the image backup size.
 			m_uSizeOfImageBackups = 0;
 			foreach(ImageRangeItem item in m_alImageRangeItems) {
-				if(item.State == eIMAGE_STATE.V_IMAGE_COMPLETE) {
+				if(item.State == eIMAGE_STATE.IMAGE_AVAILABLE) {
 					 m_uSizeOfImageBackups += item.uSize;
 				}
 			}

@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using Alvovio.Resources;
-using VProAuto = VProObj;
 
 namespace Alvovio.VPro.VProUI
 {
@@ -34,8 +33,8 @@ namespace Alvovio.VPro.VProUI
         //		Parameterized constructor.
         /////////////////////////////////////////////////////////////////////////
         public BackupNowItem(VProConnection conn,
-                             VProAuto.Volume vol,
-                             VProAuto.ImageJob job,
+                             VProObj.Volume vol,
+                             VProObj.ImageJob job,
                              int iProtectionType)
             : base(conn, vol, job, iProtectionType)
         {

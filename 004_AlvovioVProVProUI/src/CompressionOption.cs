@@ -1,4 +1,3 @@
-using LibUtil;
 using VProObj;
 
 namespace Alvovio.VPro.VProUI {

@@ -11,7 +11,6 @@ using Alvovio.UI.Forms;
 using Alvovio.UI.Wizards;
 using Alvovio.Resources;
 
-using SymNavigation;
 
 using VProAuto;
 using VProObj;

@@ -13,7 +13,9 @@ namespace Alvovio.VPro.VProUI
 		public enum GroupType
 		{
 			System = 0,			// either Predefined or Override
-			User = 1			// predefined or override ones are not taken into account
+			User = 1,			// predefined or override ones are not taken into account
+			Default = System,	// other names of the predefined groups
+			DataMig = System
 		}
 
 		/// <summary>

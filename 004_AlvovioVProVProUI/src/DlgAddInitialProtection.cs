@@ -313,7 +313,7 @@ namespace Alvovio.VPro.VProUI
             // External locations are checked against their display file name; all other locations
             // use the next file name they would write.
             lcConstraints.Filename = ((flNewLocation2 is VProObj.ExternalLocation) ? flNewLocation2.DisplayFilename : flNewLocation2.NextFilename);
-            lcConstraints.Context = VProObj.eLOCATION_CONTEXT.ELC_IMAGE;
+            lcConstraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_WRITE;
             bool bShowProtectionBlankWarning = false;
             // ValidateLocation may set bShowProtectionBlankWarning. The flag is reset before the
             // job-level validation below, so a value set here is never read.
@@ -341,7 +341,7 @@ namespace Alvovio.VPro.VProUI
                     ijImageCopy = new VProObj.ImageJob();
                     VProObj.IImageJob2 iIJ = ijImageCopy as VProObj.IImageJob2;
                     iIJ.RunOnce = false;
-                    iIJ.Compression = VProObj.eIMAGE_COMPRESSION.IC_MIDSIZE;
+                    iIJ.Compression = VProObj.eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_MEDIUM;
                     iIJ.DisplayName = sJobNameImage;
                     iIJ.Description = StringTable.GetString("UIM_MSG_DEFAULT_MY_COMPUTER_DESCRIPTION");
 
@@ -349,12 +349,12 @@ namespace Alvovio.VPro.VProUI
                     // Every other destination gets a file image with incrementals.
                     if (flNewLocation2 is VProObj.OpticalLocation)
                     {
-                        iIJ.Type = VProSvc.eIMAGE_TYPE.IMAGE_PARTITION;
+                        iIJ.Type = VProSvc.eIMAGE_TYPE.IMAGE_FULL;
                         iIJ.IncrementalSupport = false;
                     }
                     else
                     {
-                        iIJ.Type = VProSvc.eIMAGE_TYPE.IMAGE_FILE;
+                        iIJ.Type = VProSvc.eIMAGE_TYPE.IMAGE_BASE;
                         iIJ.IncrementalSupport = true;
                     }
 
@@ -376,7 +376,7 @@ namespace Alvovio.VPro.VProUI
                     // The reason is REASON_USER for file images. Partition images drop both tasks
                     // and switch to REASON_EVENT.
                     iIJ.Reason = VProObj.eIMAGE_REASON.REASON_USER;
-                    if (iIJ.Type == VProSvc.eIMAGE_TYPE.IMAGE_PARTITION)
+                    if (iIJ.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL)
                     {
                         iIJ.Task = null;
                         iIJ.IncrementalTask = null;
@@ -404,7 +404,7 @@ namespace Alvovio.VPro.VProUI
                         // Each volume gets its own copy of the location, so the FileSpec and the
                         // quota flag set here don't leak between volumes.
                         VProObj.FolderLocation fl = (VProObj.FolderLocation)flNewLocation2.Copy();
-                        if (iIJ.Type == VProSvc.eIMAGE_TYPE.IMAGE_PARTITION)
+                        if (iIJ.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL)
                         {
                             // Size quotas apply only to file images. Partition images on optical
                             // media never support them.
@@ -462,7 +462,7 @@ namespace Alvovio.VPro.VProUI
                     // One job holds all volumes unless the destination is optical, the type is
                     // partition and more than one drive is selected. In that case each volume
                     // becomes its own job.
-                    if (oxl == null || iIJ.Type != VProSvc.eIMAGE_TYPE.IMAGE_PARTITION || m_alDrives.Count <= 1)
+                    if (oxl == null || iIJ.Type != VProSvc.eIMAGE_TYPE.IMAGE_FULL || m_alDrives.Count <= 1)
                     {
                         m_Connection.Protector.AddImageJob(iIJ);
                         VProUtils.SyncLocations(m_Connection, iIJ);
@@ -867,8 +867,8 @@ namespace Alvovio.VPro.VProUI
                     VProObj.ImageJob ij = new VProObj.ImageJob();
                     VProObj.IImageJob2 iIJ = ij as VProObj.IImageJob2;
                     iIJ.RunOnce = false;
-                    iIJ.Compression = VProObj.eIMAGE_COMPRESSION.IC_MIDSIZE;
-                    iIJ.Type = VProSvc.eIMAGE_TYPE.IMAGE_FILE;
+                    iIJ.Compression = VProObj.eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_MEDIUM;
+                    iIJ.Type = VProSvc.eIMAGE_TYPE.IMAGE_BASE;
                     iIJ.IncrementalSupport = true;
 
                     VProScheduler.Task tImage = new VProScheduler.Task();
@@ -882,7 +882,7 @@ namespace Alvovio.VPro.VProUI
                     // The base full-backup task is created disabled. Only the incremental task's
                     // name is shown in the schedule link.
                     tImage.Enabled = false;
-                    tImage.RepeatInterval = VProScheduler.eINTERVAL.EI_DAY;
+                    tImage.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_DAILY;
                     // BaseInterval mirrors the task's repeat interval as a number, and the created
                     // job copies it from here.
                     iIJ.BaseInterval = (uint)tImage.RepeatInterval;
@@ -900,7 +900,7 @@ namespace Alvovio.VPro.VProUI
                     catch
                     {
                     }
-                    t.RepeatInterval = VProScheduler.eINTERVAL.EI_WEEKLY;
+                    t.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_WEEKLY;
                     t.AddRepeatDay(0);
                     t.AddRepeatDay(4);
                     t.StartDateTime = dtTime.ToUniversalTime();
@@ -933,7 +933,7 @@ namespace Alvovio.VPro.VProUI
                     VProObj.IImageJob2 iIJ = ij as VProObj.IImageJob2;
                     // The document job is a file-and-folder image without incrementals. Its tasks
                     // start null and are set below only when scheduling is licensed.
-                    ij.Type = VProSvc.eIMAGE_TYPE.IMAGE_FILE_FOLDER;
+                    ij.Type = VProSvc.eIMAGE_TYPE.IMAGE_FILE_BASE;
                     ij.IncrementalSupport = false;
                     ij.Task = null;
                     ij.IncrementalTask = null;
@@ -957,7 +957,7 @@ namespace Alvovio.VPro.VProUI
                     {
                     }
                     tFF.Enabled = false;
-                    tFF.RepeatInterval = VProScheduler.eINTERVAL.EI_HOURLY;
+                    tFF.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_HOURLY;
                     iIJ.BaseInterval = (uint)tFF.RepeatInterval;
                     tFF.AddRepeatDay(0);
                     DateTime dtTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 18, 30, 0);
@@ -971,7 +971,7 @@ namespace Alvovio.VPro.VProUI
                     catch
                     {
                     }
-                    t.RepeatInterval = VProScheduler.eINTERVAL.EI_WEEKLY;
+                    t.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_WEEKLY;
                     // The calls add repeat-day indexes 0 through 6, seven in all. The image job
                     // above adds only indexes 0 and 4.
                     t.AddRepeatDay(0);
@@ -1504,7 +1504,7 @@ namespace Alvovio.VPro.VProUI
 
                 VProObj.ImageJob ij = new VProObj.ImageJob();
 
-                ij.Type = VProSvc.eIMAGE_TYPE.IMAGE_FILE;
+                ij.Type = VProSvc.eIMAGE_TYPE.IMAGE_BASE;
                 ij.IncrementalSupport = true;
                 ij.Reason = VProObj.eIMAGE_REASON.REASON_USER;
 
@@ -1666,19 +1666,19 @@ namespace Alvovio.VPro.VProUI
             this.m_llScheduleFF = new System.Windows.Forms.LinkLabel();
             this.m_llFolders = new System.Windows.Forms.LinkLabel();
             this.m_llJobNameFF = new System.Windows.Forms.LinkLabel();
-            this.m_lblScheduleImage = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_lblScheduleImage = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.m_gbStorage = new System.Windows.Forms.GroupBox();
             this.pictureBox4 = new System.Windows.Forms.PictureBox();
             this.m_tbDestination = new System.Windows.Forms.TextBox();
             this.m_BrowseButton = new Alvovio.UI.Controls.SymButton();
-            this.m_lblJobNameImage = new Alvovio.UI.Controls.MnemonicLinkLabel();
-            this.m_lblScheduleFF = new Alvovio.UI.Controls.MnemonicLinkLabel();
-            this.m_lblDrives = new Alvovio.UI.Controls.MnemonicLinkLabel();
-            this.m_lblJobNameFF = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_lblJobNameImage = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
+            this.m_lblScheduleFF = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
+            this.m_lblDrives = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
+            this.m_lblJobNameFF = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.m_lblDescription = new System.Windows.Forms.Label();
             this.m_gbMyDocuments = new System.Windows.Forms.GroupBox();
             this.m_chkMyDocuments = new System.Windows.Forms.CheckBox();
-            this.m_lblFolders = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_lblFolders = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.pictureBox3 = new System.Windows.Forms.PictureBox();
             this.m_gbMyComputer = new System.Windows.Forms.GroupBox();
             this.m_chkMyComputer = new System.Windows.Forms.CheckBox();
@@ -2116,17 +2116,17 @@ namespace Alvovio.VPro.VProUI
         private Alvovio.UI.Controls.SymButton m_BrowseButton;
         private System.Windows.Forms.Label m_lblDescription;
         private System.Windows.Forms.GroupBox m_gbMyDocuments;
-        private Alvovio.UI.Controls.MnemonicLinkLabel m_lblFolders;
-        private Alvovio.UI.Controls.MnemonicLinkLabel m_lblJobNameFF;
+        private Alvovio.VPro.VProUI.MnemonicLinkLabel m_lblFolders;
+        private Alvovio.VPro.VProUI.MnemonicLinkLabel m_lblJobNameFF;
         private System.Windows.Forms.LinkLabel m_llScheduleFF;
         private System.Windows.Forms.LinkLabel m_llFolders;
         private System.Windows.Forms.LinkLabel m_llJobNameFF;
         private System.Windows.Forms.PictureBox pictureBox3;
-        private Alvovio.UI.Controls.MnemonicLinkLabel m_lblScheduleFF;
+        private Alvovio.VPro.VProUI.MnemonicLinkLabel m_lblScheduleFF;
         private System.Windows.Forms.GroupBox m_gbMyComputer;
-        private Alvovio.UI.Controls.MnemonicLinkLabel m_lblJobNameImage;
-        private Alvovio.UI.Controls.MnemonicLinkLabel m_lblDrives;
-        private Alvovio.UI.Controls.MnemonicLinkLabel m_lblScheduleImage;
+        private Alvovio.VPro.VProUI.MnemonicLinkLabel m_lblJobNameImage;
+        private Alvovio.VPro.VProUI.MnemonicLinkLabel m_lblDrives;
+        private Alvovio.VPro.VProUI.MnemonicLinkLabel m_lblScheduleImage;
         private System.Windows.Forms.LinkLabel m_llScheduleImage;
         private System.Windows.Forms.LinkLabel m_llDrives;
         private System.Windows.Forms.LinkLabel m_llJobNameImage;

@@ -39,7 +39,7 @@ namespace Alvovio.VPro.VProUI
 		{
 			InitializeComponent();
 
-			m_lAddVolume.Font = Themes.Enterprise.GetEnterpriseFont(FontStyle.Bold);
+			m_lAddVolume.Font = UI.Themes.Enterprise.GetEnterpriseFont(FontStyle.Bold);
             
 			// Save off the volumes to protect
 			m_alVolumes = alVolumes;
@@ -148,7 +148,7 @@ namespace Alvovio.VPro.VProUI
 
 					int i = 0;
 
-					ImageLocation existingLocation = null;
+					IImageLocation existingLocation = null;
 					for( int j = 0; j < jobVols.Length; j++ )
 					{
 						newVols[i] = jobVols[j];
@@ -259,11 +259,11 @@ namespace Alvovio.VPro.VProUI
 				{
 					// create a new backup definition and bring it up in the wizard UI with the volume pre-checked
 					ImageJob ijNew = new ImageJobClass();
-					ijNew.Type = eIMAGE_TYPE.IMAGE_TYPE_IMAGE;
+					ijNew.Type = eIMAGE_TYPE.IMAGE_FULL;
 					// The new definition starts as an on-demand image with no incremental support.
 					// The wizard opens with the chosen drives already checked.
 					ijNew.IncrementalSupport = false;
-					ijNew.Reason = eIMAGE_REASON.IMAGE_ON_DEMAND;
+					ijNew.Reason = eIMAGE_REASON.REASON_USER;
 					try
 					{
 						int i = 0;

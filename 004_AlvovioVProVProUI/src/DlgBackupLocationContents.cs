@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Alvovio.Resources;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
-using Alvovio.UI.Themes.Enterprise;
 using Alvovio.VPro;
 
 namespace Alvovio.VPro.VProUI
@@ -1052,7 +1051,7 @@ namespace Alvovio.VPro.VProUI
                     // Archive for the whole selection. Delete stays enabled regardless of state.
                     foreach ( LvImageRangeItem lvIr in m_listView.SelectedItems )
                     {
-                        if ( lvIr.ImageRangeItem.State != VProObj.eIMAGE_STATE.IMAGE_STATE_OK )
+                        if ( lvIr.ImageRangeItem.State != VProObj.eIMAGE_STATE.IMAGE_AVAILABLE )
                         {
                             bEnable = false;
                             break;
@@ -1384,7 +1383,7 @@ namespace Alvovio.VPro.VProUI
                     RestorePointItem rpItem = null;
                     foreach ( VProObj.Image img in arImages )
                     {
-                        if ( img.State == VProObj.eIMAGE_STATE.IMAGE_STATE_DELETED )
+                        if ( img.State == VProObj.eIMAGE_STATE.IMAGE_DELETED )
                         {
                             // if this destination has an offsite copy then don't cleanup the image
                             if ( ! VProUtils.HasOffsiteCopies( img ) )
@@ -1835,7 +1834,7 @@ namespace Alvovio.VPro.VProUI
             // enterprise edition special path
             if ( lvIrItem != null )
             {
-                if ( lvIrItem.ImageRangeItem.CanConsolidate () && !m_bDisconnected && lvIrItem.ImageRangeItem.State == VProObj.eIMAGE_STATE.IMAGE_STATE_OK )
+                if ( lvIrItem.ImageRangeItem.CanConsolidate () && !m_bDisconnected && lvIrItem.ImageRangeItem.State == VProObj.eIMAGE_STATE.IMAGE_AVAILABLE )
                 {
                     ConsolidateTimes ( lvIrItem );
                 }

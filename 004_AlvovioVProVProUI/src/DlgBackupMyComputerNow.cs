@@ -14,11 +14,7 @@ using System.Management;
 using System.IO;
 using System.Security.Permissions;
 using Alvovio.Resources;
-using Alvovio.WinUX;
 using Alvovio.UI.Forms;
-using Alvovio.WinUX.SymSecurity;
-using Alvovio.UI.Extensibility;
-using Alvovio.UI.SymUIContext;
 
 namespace Alvovio.VPro.VProUI {
 	/// <summary>
@@ -932,7 +928,7 @@ namespace Alvovio.VPro.VProUI {
 							bool bServer = false;
 							IProtectorAuto4 autoProtector = m_Connection.Protector as IProtectorAuto4;
 							if (autoProtector != null)
-								bServer = (ePPI_OSTYPE.ePPI_OSTYPE_WINWKS != autoProtector.OSType);
+								bServer = (ePPI_OSTYPE.PPI_OSTYPE_DESKTOP != autoProtector.OSType);
 
 							if (!bServer && UIMainUtils.CheckControlAccess(m_Connection, this, false, false))
 							{
@@ -1023,7 +1019,7 @@ namespace Alvovio.VPro.VProUI {
 				OtherJobItem jobItem = m_JobsListView.SelectedItems[0] as OtherJobItem;
 				// Remote file and folder jobs are excluded here, matching the Edit items that are
 				// disabled for them in the selection handler.
-				if (jobItem.ImageJob.Type == eIMAGE_TYPE.eIMAGE_FILEFOLDERS && m_Connection != null && !m_Connection.IsLocalComputer) {
+				if (jobItem.ImageJob.Type == eIMAGE_TYPE.IMAGE_FILE_BASE && m_Connection != null && !m_Connection.IsLocalComputer) {
 					// the property page should not come out when double click a remote file/folder backup job since preview backupimages earlier
 					// than SEP 11.x is not supported.
 					return;
@@ -1152,7 +1148,7 @@ namespace Alvovio.VPro.VProUI {
 				OtherJobItem jobItem = m_JobsListView.SelectedItems[0] as OtherJobItem;
 				// Preview applies only to file and folder jobs. For other job types the click does
 				// nothing.
-				if (jobItem != null && jobItem.ImageJob.Type == eIMAGE_TYPE.eIMAGE_FILEFOLDERS) {
+				if (jobItem != null && jobItem.ImageJob.Type == eIMAGE_TYPE.IMAGE_FILE_BASE) {
 					(new DlgFileFolderPreviewDetails(m_Connection.Protector, jobItem.ImageJob)).ShowDialog(this);
 				}
 			}
@@ -1347,7 +1343,7 @@ namespace Alvovio.VPro.VProUI {
 					m_DisableMenuItem.Enabled = true;
 					m_DisableContextMenuItem.Enabled = true;
 
-					if (jobItem.ImageJob.Type == eIMAGE_TYPE.eIMAGE_FILEFOLDERS)
+					if (jobItem.ImageJob.Type == eIMAGE_TYPE.IMAGE_FILE_BASE)
 					{
 						m_PreviewMenuItem.Enabled = true;
 						m_PreviewContextMenuItem.Enabled = true;

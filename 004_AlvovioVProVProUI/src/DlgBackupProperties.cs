@@ -294,18 +294,18 @@ namespace Alvovio.VPro.VProUI
 	
 			switch (m_ImageJob.Type)
 			{
-				case VProSvc.eIMAGE_TYPE.IMAGETYPE_FULL:
+				case VProSvc.eIMAGE_TYPE.IMAGE_FULL:
 				{
-					m_pb.Image = Resources.icon_image_backup_48;
+					m_pb.Image = Properties.Resources.icon_image_backup_48;
 
 					m_lTypeValue.Text = StringTable.GetString("UIM_TYPE_FULL_BACKUP");
 					m_tbSummary.Text =  ProtectorUtils.GetCreateFinishInfo(m_Connection, m_ImageJob,  true, false);
 					
 					break;
 				}
-				case VProSvc.eIMAGE_TYPE.IMAGETYPE_FILE_FOLDER:
+				case VProSvc.eIMAGE_TYPE.IMAGE_FILE_BASE:
 				{
-					m_pb.Image = Resources.my_documents_48x48;
+					m_pb.Image = Properties.Resources.my_documents_48x48;
 
 					m_lTypeValue.Text = StringTable.GetString("UIM_TYPE_FILE_FOLDER");
 					m_tbSummary.Text = VProUtils.GetFileFolderBackupSummaryText(m_Connection, m_ImageJob);
@@ -315,7 +315,7 @@ namespace Alvovio.VPro.VProUI
 				// Any type other than full or file/folder is shown as base plus incremental.
 				default:
 				{
-					m_pb.Image = Resources.my_computer_48x48;
+					m_pb.Image = Properties.Resources.my_computer_48x48;
 
 					m_lTypeValue.Text = StringTable.GetString("UIM_TYPE_BASE_AND_INCREMENTAL");
 					m_tbSummary.Text =  ProtectorUtils.GetCreateFinishInfo(m_Connection, m_ImageJob,  true, false);
@@ -338,11 +338,11 @@ namespace Alvovio.VPro.VProUI
             // Same tab stop as for image jobs, so both kinds of summary indent alike.
             VProUtils.SendMessage(m_tbSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, tabs);
 
-            m_pb.Image = Resources.Convert_32;
+            m_pb.Image = Properties.Resources.Convert_32;
 
             // Defaults to the server target so that the provider has a value when the conversion
             // is not VMDK; it is only read inside the VMDK case.
-            VProObj.eVMDK_TARGET_OPTIONS provider = VProObj.eVMDK_TARGET_OPTIONS.VMDK_SERVER;
+            VProObj.eVMDK_TARGET_OPTIONS provider = VProObj.eVMDK_TARGET_OPTIONS.VMDK_TARGET_SERVER;
             if (p2vJob.DestinationConversionType == VProObj.eP2V_CONVERSION_TYPES.P2V_CONVERSION_VMDK)
             {
                 VProObj.IVmdkDiskOptions oTmpDisk = p2vSysJob.Options as VProObj.IVmdkDiskOptions;
@@ -360,27 +360,27 @@ namespace Alvovio.VPro.VProUI
                 case VProObj.eP2V_CONVERSION_TYPES.P2V_CONVERSION_VMDK:
                     {
                         conversionType = StringTable.GetString("CBX_CONVERT_SEL_VMDK");
-                        if (provider == VProObj.eVMDK_TARGET_OPTIONS.WORKSTATION4)
+                        if (provider == VProObj.eVMDK_TARGET_OPTIONS.VMDK_TARGET_WORKSTATION_4)
                         {
                             conversionType = StringTable.GetString("CBX_CONVERT_SEL_VMDK") + " - " + StringTable.GetString("CBX_VMDK_WORKSTATION_4");
                         }
-                        else if (provider == VProObj.eVMDK_TARGET_OPTIONS.WORKSTATION5)
+                        else if (provider == VProObj.eVMDK_TARGET_OPTIONS.VMDK_TARGET_WORKSTATION_5)
                         {
                             conversionType = StringTable.GetString("CBX_CONVERT_SEL_VMDK") + " - " + StringTable.GetString("CBX_VMDK_WORKSTATION_5");
                         }
-                        else if (provider == VProObj.eVMDK_TARGET_OPTIONS.WORKSTATION6)
+                        else if (provider == VProObj.eVMDK_TARGET_OPTIONS.VMDK_TARGET_WORKSTATION_6)
                         {
                             conversionType = StringTable.GetString("CBX_CONVERT_SEL_VMDK") + " - " + StringTable.GetString("CBX_VMDK_WORKSTATION_6");
                         }
-                        else if (provider == VProObj.eVMDK_TARGET_OPTIONS.VMDK_SERVER)
+                        else if (provider == VProObj.eVMDK_TARGET_OPTIONS.VMDK_TARGET_SERVER)
                         {
                             conversionType = StringTable.GetString("CBX_CONVERT_SEL_VMDK") + " - " + StringTable.GetString("CBX_VMDK_SERVER");
                         }
-                        else if (provider == VProObj.eVMDK_TARGET_OPTIONS.ESX20)
+                        else if (provider == VProObj.eVMDK_TARGET_OPTIONS.VMDK_TARGET_ESX)
                         {
                             conversionType = StringTable.GetString("CBX_CONVERT_SEL_ESX_VMDK") + " - " + StringTable.GetString("CBX_ESX_2_0");
                         }
-                        else if (provider == VProObj.eVMDK_TARGET_OPTIONS.ESX30)
+                        else if (provider == VProObj.eVMDK_TARGET_OPTIONS.VMDK_TARGET_ESX_3)
                         {
                             conversionType = StringTable.GetString("CBX_CONVERT_SEL_ESX_VMDK") + " - " + StringTable.GetString("CBX_ESX_3_0");
                         }

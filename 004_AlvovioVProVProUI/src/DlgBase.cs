@@ -2,12 +2,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Resources;
 
-using Alvovio.VPro.VPAMN;
-using Alvovio.VPro.OSDL;
-using Alvovio.VPro.UNF;
-using Alvovio.VPro.APU;
-using Alvovio.VPro.PCH;
-using Alvovio.VPro.EDL;
 using Alvovio.VPro;
 using Alvovio.UI;
 using Alvovio.UI.Forms;	

@@ -670,7 +670,7 @@ namespace Alvovio.VPro.VProUI
                                     // For external-type jobs the old folder is recorded by job ID
                                     // so the move dialog knows where existing recovery points
                                     // currently live.
-                                    if (imageJobObj.Type == eIMAGE_TYPE.IMAGE_TYPE_EXTERNAL)
+                                    if (imageJobObj.Type == eIMAGE_TYPE.IMAGE_FILE_BASE)
                                         htFoldersToMove[imageJobObj.ID] = ((IFolderLocation)fl).Path;
 
                                     FolderLocation newFolder = newLoc as FolderLocation;

@@ -234,7 +234,7 @@ namespace Alvovio.VPro.VProUI
                     {
                         // Only jobs with incremental support or system-image jobs are listed.
                         // Other jobs cannot receive a threshold from this dialog.
-                        if (arrayJobs[i].IncrementalSupport || arrayJobs[i].Type == VProSvc.eIMAGE_TYPE.IMAGE_SYSTEM)
+                        if (arrayJobs[i].IncrementalSupport || arrayJobs[i].Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL)
                         {
                             JobItem ji = new JobItem(arrayJobs[i].DisplayName);
                             ListViewItem.ListViewSubItem lvSubItemVolume = new ListViewItem.ListViewSubItem();
@@ -406,7 +406,7 @@ namespace Alvovio.VPro.VProUI
                         DateTime nextIncrementalRun = taskInc.NextRunTime;
                         // Incremental-type jobs show only the incremental schedule, even when a
                         // full task exists.
-                        if (imageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENTAL)
+                        if (imageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT)
                         {
                             nextRun = nextIncrementalRun;
                         }
@@ -440,6 +440,28 @@ namespace Alvovio.VPro.VProUI
 
 
             return result;
+        }
+
+        /// <summary>
+        /// The level of the job's ThreatCon monitor as the drop list shows it (LEVEL_0 when the job
+        /// has none); Level keeps the number for sorting.
+        /// </summary>
+        private string GetThreatConThreshold(VProObj.ImageJob imageJob, JobItem ji)
+        {
+            uint uLevel = 0;
+            object[] emList = (object[])imageJob.EventMonitors;
+            if (emList != null)
+            {
+                foreach (object em in emList)
+                {
+                    if (em is EventMonitors.IThreatConMonitor)
+                    {
+                        uLevel = ((EventMonitors.IThreatConMonitor)em).ThreatConThreshold;
+                    }
+                }
+            }
+            ji.Level = (int)uLevel;
+            return (uLevel == 4) ? LEVEL_4 : (uLevel == 3) ? LEVEL_3 : (uLevel == 2) ? LEVEL_2 : LEVEL_0;
         }
 
         private void ApplyThreatConThreshold(VProObj.ImageJob imageJob)

@@ -25,7 +25,7 @@ namespace Alvovio.VPro.VProUI
         protected Alvovio.UI.Controls.SymButton btnBrowse;
         private System.Windows.Forms.TextBox tbCmdFilesFolder;
         private System.Windows.Forms.Label lblCmdFilesFolder;
-        private Alvovio.UI.Controls.MnemonicLinkLabel m_llTellMeMore;
+        private Alvovio.VPro.VProUI.MnemonicLinkLabel m_llTellMeMore;
         private System.Windows.Forms.Label m_lblExplain;
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace Alvovio.VPro.VProUI
             this.tbCmdFilesFolder = new System.Windows.Forms.TextBox();
             this.lblCmdFilesFolder = new System.Windows.Forms.Label();
             this.m_lblDescription = new System.Windows.Forms.Label();
-            this.m_llTellMeMore = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llTellMeMore = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.m_lblExplain = new System.Windows.Forms.Label();
             this.netCredentialsControl = new UCtrlNetCredentials();
             this.BaseButtonBar.SuspendLayout();

@@ -295,7 +295,7 @@ namespace Alvovio.VPro.VProUI
                             // this validates that files can be created in the folder for the user logged onto the OS
                             // this is error or net-access denied
                             VProObj.LocationConstraints constr = new VProObj.LocationConstraints();
-                            constr.Context = VProObj.eLOCATION_CONTEXT.LOCATION_CONTEXT_RECOVERY_POINT;
+                            constr.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_WRITE;
                             // External locations use the display name, and others use the next
                             // file name. An empty result falls back to the display name.
                             String displayFileName = folderLoc is VProObj.ExternalLocation ? folderLoc.DisplayFilename : folderLoc.NextFilename;

@@ -7,9 +7,6 @@ using System.DirectoryServices;
 using Alvovio.Resources;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
-using Alvovio.UI.Util;
-using Alvovio.VProOBJLib;
-using Alvovio.ErrorGui;
 
 namespace Alvovio.VPro.VProUI
 {

@@ -6,6 +6,7 @@ using Alvovio.VPro;
 using Alvovio.Resources;
 using Alvovio.UI.Forms;
 using Alvovio.UI.Controls;
+using VProAuto;
 namespace Alvovio.VPro.VProUI
 {
 	/// <summary>

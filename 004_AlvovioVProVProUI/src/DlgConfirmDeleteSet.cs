@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using VProObj;
-using Alvovio.Win32;
 using Alvovio.Resources;
 
 namespace Alvovio.VPro.VProUI

@@ -241,7 +241,7 @@ namespace Alvovio.VPro.VProUI
 			bool bFileBackupJobs = false;
 			foreach(ImageJobCheckedItem item in m_ImageJobs)
 			{
-				if (item.ImageJob.Type == eIMAGE_TYPE.eFileBU)
+				if (item.ImageJob.Type == eIMAGE_TYPE.IMAGE_FILE_BASE)
 				{
 					DateTime timespan = new DateTime(TICKS_EQUIVALENT_TO_DATE_0);
 					IImageJob2 imageJob = item.ImageJob as IImageJob2;
@@ -443,7 +443,7 @@ namespace Alvovio.VPro.VProUI
 				// jobs are skipped here.
 				for (int nIndex = 0; nIndex < m_ImageJobs.Count; nIndex++)
 				{
-					if (((ImageJobCheckedItem)m_ImageJobs[nIndex]).ImageJob.Type != eIMAGE_TYPE.eFileBU &&
+					if (((ImageJobCheckedItem)m_ImageJobs[nIndex]).ImageJob.Type != eIMAGE_TYPE.IMAGE_FILE_BASE &&
 						((ImageJobCheckedItem)m_ImageJobs[nIndex]).ImageJob.Type != eIMAGE_TYPE.eDatabaseImage)
 					{
 						jobs.Add(((ImageJobCheckedItem)m_ImageJobs[nIndex]).ImageJob);
@@ -500,7 +500,7 @@ namespace Alvovio.VPro.VProUI
 
 					foreach(ImageJobCheckedItem item in m_ImageJobs)
 					{
-						if (item.ImageJob.Type == eIMAGE_TYPE.eFileBU)
+						if (item.ImageJob.Type == eIMAGE_TYPE.IMAGE_FILE_BASE)
 						{
 							object[] vObjVol = (object[])item.ImageJob.Volumes;
 							string[] volume = null;

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using Alvovio.UI.Controls;
 using Alvovio.Resources;
 using Alvovio.UI.Forms;
-using Alvovio.InstKit.COM;
-using VPro.Packager.Srd;
 using System.Collections.Generic;
 
 namespace Alvovio.VPro.VProUI

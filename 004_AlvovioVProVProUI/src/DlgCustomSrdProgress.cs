@@ -7,7 +7,6 @@ using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using System.Runtime.InteropServices;
 using Alvovio.Resources;
-using Alvovio.UI.Resources;
 
 namespace Alvovio.VPro.VProUI
 {

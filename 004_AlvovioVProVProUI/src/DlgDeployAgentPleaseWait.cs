@@ -6,8 +6,6 @@ using Alvovio.UI.Controls;
 using Alvovio.Resources;
 using Alvovio.VPro.VProUI;
 using Alvovio.Logging;
-using Alvovio.VPro.VProPlugin;
-using Alvovio.VPro.VProData;
 
 namespace Alvovio.VPro.VProUI
 {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Alvovio.UI.Application;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using System.Reflection;

@@ -106,10 +106,10 @@ namespace Alvovio.VPro.VProUI
             // m_DirList
             // 
             this.m_DirList.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.m_DirList.AscendingSortImage = Resources.uptwistarrows16;
+            this.m_DirList.AscendingSortImage = Properties.Resources.uptwistarrows16;
             this.m_DirList.Columns.AddRange(new ColumnHeader[] { this.m_hdrSelectDir });
             this.m_DirList.ColumnSortOrder = SortOrder.Ascending;
-            this.m_DirList.DescendingSortImage = Resources.downtwistarrows16;
+            this.m_DirList.DescendingSortImage = Properties.Resources.downtwistarrows16;
             this.m_DirList.GridLines = true;
             this.m_DirList.HeaderStyle = ColumnHeaderStyle.None;
             this.m_DirList.Items.AddRange(new ListViewItem[] { listViewItem1 });
@@ -178,7 +178,7 @@ namespace Alvovio.VPro.VProUI
             InitializeComponent();
 
             //  load the 32-bit folder icon image
-            m_iconlist.Images.Add(Resources.icon_folder_backup);
+            m_iconlist.Images.Add(Properties.Resources.icon_folder_backup);
             
             // Kept so EncryptedKey returns the caller's key unchanged when no new key was
             // accepted.

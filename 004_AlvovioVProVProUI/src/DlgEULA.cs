@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Alvovio.UI.Forms;
-using Alvovio.UI.Helpers;
 using Alvovio.Resources;
 using Alvovio.UI.Controls;
 using System.Text;

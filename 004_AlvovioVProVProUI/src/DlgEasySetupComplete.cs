@@ -3,11 +3,9 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Alvovio.VPro.PolicyManager;
 using Alvovio.VPro.VProUI.Properties;
 using VProObj;
 using VProScheduler;
-using PolicyManager = Alvovio.VPro.PolicyManager.PolicyManager;
 
 
 namespace Alvovio.VPro.VProUI

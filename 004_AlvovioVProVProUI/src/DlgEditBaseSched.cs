@@ -7,8 +7,6 @@ using System.Text;
 using VProScheduler;
 using VProObj;
 using VProSvc;
-using Alvovio.VPro.VProAutoAccess;
-using Alvovio.VPro.ProtectorUI;
 using Alvovio.UI.Themes;
 using Alvovio.UI.Forms;
 using Alvovio.UI.Controls;
@@ -390,7 +388,7 @@ namespace Alvovio.VPro.VProUI
                 }
                 else
                 {
-                    m_Type = eIMAGE_TYPE.eIMAGE_BASE;
+                    m_Type = eIMAGE_TYPE.IMAGE_BASE;
                     m_btnOK.Enabled = true;
                 }
                 
@@ -404,7 +402,7 @@ namespace Alvovio.VPro.VProUI
                 }
                 else
                 {
-                    m_Type = eIMAGE_TYPE.eIMAGE_BASE;
+                    m_Type = eIMAGE_TYPE.IMAGE_BASE;
                     m_btnOK.Enabled = true;
                 }
             }

@@ -295,20 +295,20 @@ namespace Alvovio.VPro.VProUI
             try
             {
                 // Fetch desired policy type from radio button selection.
-                VProSvc.ePOLICYLIST_TYPE policy = VProConsts.POL_LIST_ANOMALY_DEFAULT;
+                VProSvc.ePOLICYLIST_TYPE policy = VProSvc.ePOLICYLIST_TYPE.POLICYLIST_DEFAULT;
                 // When no radio button is checked, for example because loading the current state
                 // failed, the default policy set just above is what gets saved.
                 if (m_rbDefault.Checked)
                 {
-                    policy = VProConsts.POL_LIST_ANOMALY_DEFAULT;
+                    policy = VProSvc.ePOLICYLIST_TYPE.POLICYLIST_DEFAULT;
                 }
                 else if (m_rbErrorsOnly.Checked)
                 {
-                    policy = VProConsts.POL_LIST_ANOMALY_ERRORS;
+                    policy = VProSvc.ePOLICYLIST_TYPE.POLICYLIST_PROBLEMS_ONLY;
                 }
                 else if (m_rbIgnore.Checked)
                 {
-                    policy = VProConsts.POL_LIST_ANOMALY_NONE;
+                    policy = VProSvc.ePOLICYLIST_TYPE.POLICYLIST_IGNORE;
                 }
 
                 // The policy is saved before the refreshes so they pick up the new state; if any
@@ -365,13 +365,13 @@ namespace Alvovio.VPro.VProUI
                 // Set the correct radio button based on the policy state.
                 switch (monitorState)
                 {
-                    case VProConsts.POL_LIST_ANOMALY_DEFAULT:
+                    case VProSvc.ePOLICYLIST_TYPE.POLICYLIST_DEFAULT:
                         m_rbDefault.Checked = true;
                         break;
-                    case VProConsts.POL_LIST_ANOMALY_ERRORS:
+                    case VProSvc.ePOLICYLIST_TYPE.POLICYLIST_PROBLEMS_ONLY:
                         m_rbErrorsOnly.Checked = true;
                         break;
-                    case VProConsts.POL_LIST_ANOMALY_NONE:
+                    case VProSvc.ePOLICYLIST_TYPE.POLICYLIST_IGNORE:
                         m_rbIgnore.Checked = true;
                         break;
                 }

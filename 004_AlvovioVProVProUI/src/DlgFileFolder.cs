@@ -7,12 +7,8 @@ using Microsoft.Win32;
 
 using Alvovio.VPro;
 using Alvovio.UI.Controls;
-using Alvovio.UI.Dialogs;
-using Alvovio.UI.Utility;
-using Alvovio.UI.Resources;
 using Alvovio.UI.Themes;
 using Alvovio.Resources;
-using Alvovio.AutoProtect.Common;
 
 using FileBackup;
 

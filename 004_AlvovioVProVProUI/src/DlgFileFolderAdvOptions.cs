@@ -468,7 +468,7 @@ namespace Alvovio.VPro.VProUI
                     // The password box starts checked when the job is password-only or already
                     // holds a non-empty stored password.
                     m_cbUsePassword.Checked = 
-                        (m_ImageJob.Encryption == eIMAGE_ENCRYPTION.IMAGE_ENCRYPT_PASSWORD) ||
+                        (m_ImageJob.Encryption == eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_BADPASSWORD) ||
                         (m_ImageJob.EncryptedPassword != null && m_ImageJob.EncryptedPassword.Length > 0);
                     m_tbPassword.Text = m_tbPasswordConfirm.Text = m_ImageJob.EncryptedPassword;
                     // The combo index is the job's encryption value minus one. This only works
@@ -476,8 +476,8 @@ namespace Alvovio.VPro.VProUI
                     // high), and it must agree with the reverse mapping in OK_Click. None and
                     // password-only have no level, so they give -1.
                     m_cboEncryption.SelectedIndex = 
-                        (m_ImageJob.Encryption == eIMAGE_ENCRYPTION.IMAGE_ENCRYPT_NONE || 
-                        m_ImageJob.Encryption == eIMAGE_ENCRYPTION.IMAGE_ENCRYPT_PASSWORD) ?
+                        (m_ImageJob.Encryption == eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_NONE || 
+                        m_ImageJob.Encryption == eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_BADPASSWORD) ?
                         -1 : (int)m_ImageJob.Encryption - 1;
                     m_cbUseEncryption.Checked = (m_cboEncryption.SelectedIndex > -1);
                     // Ensures a valid index even with encryption off. The length check in OK_Click
@@ -536,7 +536,7 @@ namespace Alvovio.VPro.VProUI
                         if(m_bNewPassword && m_tbPassword.Text != m_tbPasswordConfirm.Text)
                             throw new Result("ERR_PASSWORD_MISMATCH");
                         m_ImageJob.Password = m_tbPassword.Text;
-                        m_ImageJob.Encryption = eIMAGE_ENCRYPTION.IMAGE_ENCRYPT_PASSWORD;
+                        m_ImageJob.Encryption = eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_BADPASSWORD;
                     }
                     // Read after the possible switch to password-only above. For a newly typed
                     // password with encryption checked, this makes newEncryption true, so the
@@ -548,7 +548,7 @@ namespace Alvovio.VPro.VProUI
                     // encryption is turned off for a job that had a level.
                     if(m_cbUseEncryption.Checked)
                     {
-                        if(oldEncryption == eIMAGE_ENCRYPTION.IMAGE_ENCRYPT_NONE || oldEncryption == eIMAGE_ENCRYPTION.IMAGE_ENCRYPT_PASSWORD)
+                        if(oldEncryption == eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_NONE || oldEncryption == eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_BADPASSWORD)
                             newEncryption = true;
                         else if(((int)oldEncryption-1) != m_cboEncryption.SelectedIndex)
                             newEncryption = true;
@@ -557,8 +557,8 @@ namespace Alvovio.VPro.VProUI
                     {
                         switch(oldEncryption)
                         {
-                            case eIMAGE_ENCRYPTION.IMAGE_ENCRYPT_NONE:
-                            case eIMAGE_ENCRYPTION.IMAGE_ENCRYPT_PASSWORD:
+                            case eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_NONE:
+                            case eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_BADPASSWORD:
                                 break;
                             default:
                                 newEncryption = true;
@@ -571,7 +571,7 @@ namespace Alvovio.VPro.VProUI
                     {
                         if(!m_cbUseEncryption.Checked)
                         {
-                            m_ImageJob.Encryption = eIMAGE_ENCRYPTION.IMAGE_ENCRYPT_PASSWORD;
+                            m_ImageJob.Encryption = eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_BADPASSWORD;
                         }
                         else
                         {
@@ -582,18 +582,18 @@ namespace Alvovio.VPro.VProUI
                                 throw new Result("ERR_PASSWORD_TOOSHORT", A_ENC_PWD_LENGTHS[m_cboEncryption.SelectedIndex]);
                             // Index 2 maps to the FIPS level, not a separately named high level.
                             if(m_cboEncryption.SelectedIndex == 1)
-                                m_ImageJob.Encryption = eIMAGE_ENCRYPTION.IMAGE_ENCRYPT_MEDIUM;
+                                m_ImageJob.Encryption = eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_AES_MEDIUM;
                             else if(m_cboEncryption.SelectedIndex == 2)
-                                m_ImageJob.Encryption = eIMAGE_ENCRYPTION.IMAGE_ENCRYPT_FIPS;
+                                m_ImageJob.Encryption = eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_AES_HIGH;
                             else
-                                m_ImageJob.Encryption = eIMAGE_ENCRYPTION.IMAGE_ENCRYPT_STANDARD;
+                                m_ImageJob.Encryption = eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_AES;
                         }
                     }
                 }
                 else
                 {
                     // Turning off the password also removes any encryption level from the job.
-                    m_ImageJob.Encryption = eIMAGE_ENCRYPTION.IMAGE_ENCRYPT_NONE;
+                    m_ImageJob.Encryption = eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_NONE;
                     m_ImageJob.Password = null;
 		        }
 

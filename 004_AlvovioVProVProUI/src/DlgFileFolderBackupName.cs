@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Alvovio.UI;
 using Alvovio.UI.Forms;
-using Alvovio.UI.Layout;
-using Alvovio.UI.Drawing;
 using Alvovio.UI.Controls;
 using Alvovio.Resources;
 

@@ -111,7 +111,7 @@ namespace Alvovio.VPro.VProUI
             // m_btnRestore
             // 
             this.m_btnRestore.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            Alvovio.UI.Controls.BaseButtonBar.SetAutoResize508Button(this.m_btnRestore, true);
+            Alvovio.UI.Forms.BaseButtonBar.SetAutoResize508Button(this.m_btnRestore, true);
             this.m_btnRestore.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.m_btnRestore.Location = new System.Drawing.Point(182, 10);
             this.m_btnRestore.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
@@ -125,7 +125,7 @@ namespace Alvovio.VPro.VProUI
             // m_btnCancel
             // 
             this.m_btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            Alvovio.UI.Controls.BaseButtonBar.SetAutoResize508Button(this.m_btnCancel, true);
+            Alvovio.UI.Forms.BaseButtonBar.SetAutoResize508Button(this.m_btnCancel, true);
             this.m_btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.m_btnCancel.Location = new System.Drawing.Point(286, 10);
             this.m_btnCancel.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);

@@ -254,7 +254,7 @@ namespace Alvovio.VPro.VProUI
             this.timer1 = new Timer(this.components);
             this.BaseButtonBar.SuspendLayout();
             this.ContentArea.SuspendLayout();
-            this.pictureBox1.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             base.SuspendLayout();
             this.BaseButtonBar.Controls.Add(this.m_btnCancel);
             this.BaseButtonBar.Location = new Point(0, 0x97);
@@ -318,7 +318,7 @@ namespace Alvovio.VPro.VProUI
             this.BaseButtonBar.ResumeLayout(false);
             this.ContentArea.ResumeLayout(false);
             this.ContentArea.PerformLayout();
-            this.pictureBox1.EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
             base.ResumeLayout(false);
         }
 

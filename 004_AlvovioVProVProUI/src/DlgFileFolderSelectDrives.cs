@@ -7,8 +7,6 @@ using System.Management;
 using System.Text;
 
 using Alvovio.Resources;
-using Alvovio.VPro.VProServices;
-using Alvovio.VPro.Logging;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using VProAuto;

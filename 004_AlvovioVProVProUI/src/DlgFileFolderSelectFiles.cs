@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Alvovio.UI;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
-using Alvovio.UI.Layout;
 using Alvovio.Resources;
 using VProAuto;
 
@@ -256,7 +255,7 @@ namespace Alvovio.VPro.VProUI
             foreach(  DisplayExtensionGroup grp in ProtectorUtils.GetExtensionGroups( m_Protector  )  )
             {
                 // Only protector groups are listed; other group types are skipped.
-                if( grp.Type == DisplayExtensionGroup.eGroupType.ProtectorGroup )
+                if( grp.Type == DisplayExtensionGroup.GroupType.System )
                 {
                     m_lvList.Items.Add( grp );
                 }

@@ -4,13 +4,10 @@ using Alvovio.UI.Forms;
 using System.Windows.Forms;
 using Alvovio.VPro;
 using Alvovio.UI;
-using VProSettings2;
 using System.IO;
 using VProObj;
 using Alvovio;
 using Alvovio.Resources;
-using error;
-using Alvovio.VPro.VProUi;
 
 
 namespace Alvovio.VPro.VProUI

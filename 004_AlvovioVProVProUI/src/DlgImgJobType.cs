@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Alvovio.Resources;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
-using Alvovio.VPro.VProServices;
 using VProAuto;
 using VProSvc;
 using VProObj;
@@ -271,15 +270,15 @@ namespace Alvovio.VPro.VProUI
             {
                 if (rbtnBase.Checked)
                 {
-                    return eIMAGE_TYPE.BASE;
+                    return eIMAGE_TYPE.IMAGE_BASE;
                 }
                 else if (rbtnIncremental.Checked)
                 {
-                    return eIMAGE_TYPE.INCREMENTAL;
+                    return eIMAGE_TYPE.IMAGE_INCREMENT;
                 }
                 else
                 {
-                    return eIMAGE_TYPE.FULL;
+                    return eIMAGE_TYPE.IMAGE_FULL;
                 }
             }
         }
@@ -426,15 +425,15 @@ namespace Alvovio.VPro.VProUI
                         // clear out compression/encryption/password if dedupe
                         if (VProUtils.IsDedupeLocation(fLoc))
                         {
-                            ijob.Compression = eIMAGE_COMPRESSION.COMPRESS_NONE;
-                            ijob.Encryption = eIMAGE_ENCRYPTION.ENCRYPT_NONE;
+                            ijob.Compression = eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_NONE;
+                            ijob.Encryption = eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_NONE;
                             ijob.Password = null;
                         }
                         //
                         // Verify that the source {Organized by Volume} and the destination are not one and the same...
                         //
                         LocationConstraints constraints = new LocationConstraintsClass();
-                        constraints.Context = eLOCATION_CONTEXT.LOCATION_CONTEXT_BACKUP;
+                        constraints.Context = eLOCATION_CONTEXT.eLOCATION_CONTEXT_WRITE;
                         // Each volume gets its own copy of the destination, keeping that volume's
                         // file spec and setting the extension, so the per-volume file names are
                         // preserved.

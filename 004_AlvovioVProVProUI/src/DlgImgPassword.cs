@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Alvovio.Logging;
-using Alvovio.NavBar;
 using Alvovio.UI.Forms;
 using Alvovio.Resources;
 using Alvovio.UI.Controls;

@@ -6,9 +6,7 @@ using System.Text;
 
 using Alvovio.UI.Forms;
 using Alvovio.VPro.VProUI;
-using Alvovio.VPro.VProInterop;
 using Alvovio.Resources;
-using Alvovio.VPro.ConstantsInterop;
 using VProAuto;
 using VProSvc;
 using VProObj;
@@ -159,7 +157,7 @@ namespace Alvovio.VPro.VProUI
                                 foreach (ImageJob job in m_blItem.alImageJobs)
                                 {
                                     IImageJob ijob = (IImageJob)m_Protector.get_ImageJob(job.ID);
-                                    if (ijob.Type == eIMAGE_TYPE.IMAGE_TYPE_FILEFOLDER)
+                                    if (ijob.Type == eIMAGE_TYPE.IMAGE_FILE_BASE)
                                     {
                                         // Only remove the file versions when the job is file folder type
                                        
@@ -225,7 +223,7 @@ namespace Alvovio.VPro.VProUI
                             }
                             // The version cap applies only to file and folder jobs; 0 is written
                             // when the limit box is unchecked.
-                            if (ijob2.Type == eIMAGE_TYPE.IMAGE_TYPE_FILEFOLDER)
+                            if (ijob2.Type == eIMAGE_TYPE.IMAGE_FILE_BASE)
                             {
                                 ijob2.Quota = iNumVersions;
                             }

@@ -90,7 +90,7 @@ namespace Alvovio.VPro.VProUI
         }
         private void LoadGraphics()
         {
-            this.ButtonBarImageList.Images.Add(Resources.apply_deploy16);
+            this.ButtonBarImageList.Images.Add(Properties.Resources.apply_deploy16);
             this.m_JobsListView.SmallImageList = ImageService.MasterImageList16;
         }  
 

@@ -10,10 +10,7 @@ using Alvovio.Resources;
 using Alvovio.UI;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
-using Alvovio.UI.Help;
 using Alvovio.UI.Themes;
-using Alvovio.UI.Utilities;
-using Alvovio.UI.Wizard;
 using System.Drawing;
 
 
@@ -94,7 +91,7 @@ namespace Alvovio.VPro.VProUI
             this.m_chkEnableOffsite = new System.Windows.Forms.CheckBox();
             this.m_pbDrive = new System.Windows.Forms.PictureBox();
             this.m_pbDrive2 = new System.Windows.Forms.PictureBox();
-            this.m_llAddAnother = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llAddAnother = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.m_ucDestination2 = new Alvovio.VPro.VProUI.UCtrlDestinationDetails();
             this.m_ucDestination1 = new Alvovio.VPro.VProUI.UCtrlDestinationDetails();
             this.BaseButtonBar.SuspendLayout();
@@ -739,7 +736,7 @@ namespace Alvovio.VPro.VProUI
 
                 VProObj.LocationConstraints constraints = new VProObj.LocationConstraints();
                 constraints.RequiredSizeMB = MBOfImageFiles;
-                constraints.Context = VProObj.eLOCATION_CONTEXT.CONTEXT_IMAGE;
+                constraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_WRITE;
                 bool cancel = false;
 
                 VProObj.FolderLocation[] newDestArr = (VProObj.FolderLocation[])arrOffsite.ToArray(typeof(VProObj.FolderLocation));
@@ -755,7 +752,7 @@ namespace Alvovio.VPro.VProUI
                     locationCounter++;
                     
                     //reset context to image for the next one
-                    constraints.Context = VProObj.eLOCATION_CONTEXT.CONTEXT_IMAGE;
+                    constraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_WRITE;
                     cancel = false;
 
 					// Check the ID here, if the child settings dialog was displayed....

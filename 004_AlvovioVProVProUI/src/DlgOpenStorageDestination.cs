@@ -7,13 +7,8 @@ using VProObj;
 using Alvovio.UI;
 using Alvovio.UI.Forms;
 using Alvovio.UI.Controls;
-using Alvovio.UI.Controls.Wizard;
 using Alvovio.VPro;
-using Alvovio.VPro.VProUI.Scm;
 using Alvovio.Resources;
-using Alvovio.VPro.SSF.Protector;
-using Alvovio.VPro.NetInterop.NetProtectorConfig;
-using Alvovio.VPro.NetInterop.NetContainerConfig;
 
 namespace Alvovio.VPro.VProUI
 {

@@ -9,7 +9,6 @@ using RM = Alvovio.Resources.StringTable;
 using AD = Alvovio.UI.Forms.AlertDialog;
 using VProObj;
 using Alvovio.VPro;
-using Alvovio.UI.Controls.HelpProvider;
 
 namespace Alvovio.VPro.VProUI
 {

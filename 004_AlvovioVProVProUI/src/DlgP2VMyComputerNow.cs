@@ -9,7 +9,6 @@ using System.Security.AccessControl;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Alvovio.UI.Controls;
-using Alvovio.UI.Win32;
 using Alvovio.UI.Forms;
 using Alvovio.Resources;
 using VProObj;
@@ -297,7 +296,7 @@ namespace Alvovio.VPro.VProUI
                             bool bInstalled = false;
                             IProtectorAuto4 protector = m_Connection.Protector as IProtectorAuto4;
                             if (protector != null)
-                                bInstalled = (ePPI_OSTYPE.eOSTYPE_XPE == protector.OSType) ? false : true;
+                                bInstalled = (ePPI_OSTYPE.PPI_OSTYPE_DESKTOP == protector.OSType) ? false : true;
                             if (!bInstalled)
                             {
                                 if (UIMainUtils.CheckControlAccess(m_Connection, this, false, false))

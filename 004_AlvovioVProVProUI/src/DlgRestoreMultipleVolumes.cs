@@ -291,7 +291,7 @@ namespace Alvovio.VPro.VProUI
             // 
             this.m_baseMenu.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("m_baseMenu.BackgroundImage")));
             this.m_baseMenu.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.m_baseMenu.HideItemsDirection = Alvovio.UI.Controls.MenuStatusStrip.HideItemsDirectionStyle.left;
+            this.m_baseMenu.HideItemsDirection = Alvovio.UI.Controls.MenuStatusStrip.HideItemsDirectionStyle.Left;
             this.m_baseMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.m_FileMenu,
             this.m_ToolsMenu,
@@ -679,7 +679,7 @@ namespace Alvovio.VPro.VProUI
 					// check.
 					if (job3 == null || job3.SourceValidated == false)
 					{
-						VProObj.Image image = ProtectorUtils.GetImageForFile(this, m_Connection.Protector, job.ID,
+						VProObj.Image image = ProtectorUtils.GetImageForFile(this, (VProAuto.IProtectorAuto4)m_Connection.Protector, job.ID,
 							ref password, ref imageLocation, this.Text);
 
 						// A null image means the user cancelled or validation failed, so the whole

@@ -4,10 +4,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Alvovio.Resources;
-using Alvovio.DotNetBase;
 using Alvovio.UI.Forms;
 using VProObj;
-using RestVolHistoryLib;
 
 namespace Alvovio.VPro.VProUI
 {
@@ -412,7 +410,7 @@ namespace Alvovio.VPro.VProUI
             // needed on success.
             try
             {
-                Protector protector = m_Connection.Protector;
+                VProAuto.IProtectorAuto protector = m_Connection.Protector;
                 DlgRecoveryPointProperties propertiesDlg = new DlgRecoveryPointProperties(protector, m_uCtrlRecPointSelection.SelectedRestorePointItem);
                 propertiesDlg.StartPosition = FormStartPosition.CenterParent;
                 propertiesDlg.ShowInTaskbar = false;

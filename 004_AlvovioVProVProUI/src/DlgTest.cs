@@ -483,8 +483,8 @@ namespace Alvovio.VPro.VProUI
                         }
                         loc.Parse( sPath );
 
-                        BackupLocationItem item = new BackupLocationItem( connection, loc, new VProObj.Volume(), false );
-                        DlgLocationManagementOptions dlg = new DlgLocationManagementOptions( connection, item );
+                        BackupLocationItem blItem = new BackupLocationItem( connection, loc, new VProObj.Volume(), false );
+                        DlgLocationManagementOptions dlg = new DlgLocationManagementOptions( connection, blItem );
                         dlg.ShowDialog();
                     }
                     break;

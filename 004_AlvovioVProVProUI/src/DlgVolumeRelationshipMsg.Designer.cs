@@ -38,7 +38,7 @@ namespace Alvovio.VPro.VProUI
             this.m_lvSuggestedVolumes = new global::System.Windows.Forms.ListView();
             this.m_rtbInfoWindow = new global::System.Windows.Forms.TextBox();
             this.pictureBox1 = new global::System.Windows.Forms.PictureBox();
-            this.m_llShowHideVolumes = new global::Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llShowHideVolumes = new global::Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.m_llIcon = new global::System.Windows.Forms.LinkLabel();
             this.rb_IncludeVolumes = new global::System.Windows.Forms.RadioButton();
             this.rb_IgnoreVolumes = new global::System.Windows.Forms.RadioButton();
@@ -76,7 +76,7 @@ namespace Alvovio.VPro.VProUI
             // btnOk
             // 
             this.btnOk.Anchor = global::System.Windows.Forms.AnchorStyles.Bottom | global::System.Windows.Forms.AnchorStyles.Right;
-            global::Alvovio.UI.Win32.BaseButtonBar.SetAutoResize508Button(this.btnOk, true);
+            global::Alvovio.UI.Forms.BaseButtonBar.SetAutoResize508Button(this.btnOk, true);
             this.btnOk.DialogResult = global::System.Windows.Forms.DialogResult.OK;
             this.btnOk.Location = new global::System.Drawing.Point(331, 10);
             this.btnOk.Margin = new global::System.Windows.Forms.Padding(3, 2, 3, 2);            
@@ -89,7 +89,7 @@ namespace Alvovio.VPro.VProUI
             // btnCancel
             // 
             this.btnCancel.Anchor = global::System.Windows.Forms.AnchorStyles.Bottom | global::System.Windows.Forms.AnchorStyles.Right;
-            global::Alvovio.UI.Win32.BaseButtonBar.SetAutoResize508Button(this.btnCancel, true);
+            global::Alvovio.UI.Forms.BaseButtonBar.SetAutoResize508Button(this.btnCancel, true);
             this.btnCancel.DialogResult = global::System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.Location = new global::System.Drawing.Point(412, 10);
             this.btnCancel.Margin = new global::System.Windows.Forms.Padding(3, 2, 3, 2);            
@@ -232,7 +232,7 @@ namespace Alvovio.VPro.VProUI
         protected System.Windows.Forms.ListView m_lvSuggestedVolumes;
         private System.Windows.Forms.TextBox m_rtbInfoWindow;
         private System.Windows.Forms.PictureBox pictureBox1;
-        private Alvovio.UI.Controls.MnemonicLinkLabel m_llShowHideVolumes;
+        private Alvovio.VPro.VProUI.MnemonicLinkLabel m_llShowHideVolumes;
         private System.Windows.Forms.LinkLabel m_llIcon;
         private System.Windows.Forms.RadioButton rb_IgnoreVolumes;
         private System.Windows.Forms.RadioButton rb_IncludeVolumes;        

@@ -5,11 +5,9 @@ using System.Text;
 using System.Windows.Forms;
 
 using Alvovio.UI.Controls;
-using Alvovio.UI.Win32;
 using Alvovio.UI.Forms;
 using Alvovio.Resources;
 using VProObj;
-using Alvovio.Zeus.GridControl;
 
 namespace Alvovio.VPro.VProUI
 {

@@ -6,7 +6,6 @@ using System.Security;
 
 using Alvovio.VPro;
 using Alvovio.Resources;
-using Alvovio.Resources.Icons;
 
 namespace Alvovio.VPro.VProUI
 {
@@ -106,7 +105,7 @@ namespace Alvovio.VPro.VProUI
 					switch(rcLvl)
 					{
 						// green
-						case VProSvc.eALERTPOLICY_LEVEL.ePOLICY_AVAILABLE:
+						case VProSvc.eALERTPOLICY_LEVEL.ALERTPOLICY_LEVEL_OK:
 					{
 						if(protectorauto.IsBackupLocation(m_Volume.ID))
 						{
@@ -121,21 +120,21 @@ namespace Alvovio.VPro.VProUI
 						break;
 					}
 						// grey
-						case VProSvc.eALERTPOLICY_LEVEL.eNO_ENFORCE_POLICY:
+						case VProSvc.eALERTPOLICY_LEVEL.ALERTPOLICY_LEVEL_IGNORE:
 					{
 						strProtection = StringTable.GetString("UIM_IGNORED");
 						ImageIndex = ImageService.GetImageIndex(ImageService.Image16.DRIVESTATUS_NO_PROTECTION_REQUIRED);
 						break;
 					}
 						// orange
-						case VProSvc.eALERTPOLICY_LEVEL.ePOLICY_UNAVAILABLE:
+						case VProSvc.eALERTPOLICY_LEVEL.ALERTPOLICY_LEVEL_NEEDS_ATTENTION:
 					{
 						strProtection = StringTable.GetString("COL_ATTENTION_NEEDED");
 						ImageIndex = ImageService.GetImageIndex(ImageService.Image16.DRIVESTATUS_ORANGE);
 						break;
 					}
 						// red
-						case VProSvc.eALERTPOLICY_LEVEL.ePOLICY_VIOLATED:
+						case VProSvc.eALERTPOLICY_LEVEL.ALERTPOLICY_LEVEL_URGENT:
 					{
 						strProtection = StringTable.GetString("COL_AT_RISK");
 						ImageIndex = ImageService.GetImageIndex(ImageService.Image16.DRIVESTATUS_RED);
@@ -226,11 +225,11 @@ namespace Alvovio.VPro.VProUI
 						// Each bit is added with += only after checking it is clear, so several
 						// jobs of the same type still add the bit once. Adding it twice would
 						// carry into the next flag.
-						if (imjob.Type == VProSvc.eIMAGE_TYPE.eFULL && ((nLevel &(int)DriveItem.FULL_JOB) == 0))
+						if (imjob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL && ((nLevel &(int)DriveItem.FULL_JOB) == 0))
 						{
 							nLevel += DriveItem.FULL_JOB;
 						}
-						else if (imjob.Type == VProSvc.eIMAGE_TYPE.eCONTINUOUS || imjob.Type == VProSvc.eIMAGE_TYPE.eFILE_FOLDER)
+						else if (imjob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FILE_INCREMENT || imjob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FILE_BASE)
 						{
 							if ((nLevel &(int)DriveItem.FILE_FOLDER_JOB) == 0)
 								nLevel += DriveItem.FILE_FOLDER_JOB; 
@@ -266,7 +265,7 @@ namespace Alvovio.VPro.VProUI
 					{
 						foreach (VProObj.IImageJob2 imjob in m_alFullJobs)
 						{
-							if (imjob.Type == VProSvc.eIMAGE_TYPE.eCONTINUOUS || imjob.Type == VProSvc.eIMAGE_TYPE.eFILE_FOLDER)
+							if (imjob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FILE_INCREMENT || imjob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FILE_BASE)
 							{
 								DateTime lastbackuptime = imjob.LastBackup;
 								// This constant marks a job that has no recorded backup. LastRun,
@@ -459,7 +458,7 @@ namespace Alvovio.VPro.VProUI
 					{
 						foreach (VProObj.IImageJob2 imjob in m_alFullJobs)
 						{
-							if ((imjob.Type == VProSvc.eIMAGE_TYPE.eCONTINUOUS || imjob.Type == VProSvc.eIMAGE_TYPE.eFILE_FOLDER)) 
+							if ((imjob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FILE_INCREMENT || imjob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FILE_BASE)) 
 							{
 								DateTime lastbackuptime = imjob.LastBackup;
 								DateTime baseTime = new DateTime(599264352000000000);

@@ -434,7 +434,7 @@ namespace Alvovio.VPro.VProUI
 					foreach( VProObj.ImageJob imageJob in driveItem.alFullJobs )
 					{
 						int type;
-						if(imageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_SNAPSHOT )
+						if(imageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FILE_BASE )
 						{
 							// if it's a local snapshot, pass USER_DEFINED flag so we the row gets highlighted
 							// differently.
@@ -658,9 +658,9 @@ namespace Alvovio.VPro.VProUI
 				VProObj.ImageJob imageJob = new VProObj.ImageJobClass();
 
 				// set default values
-				imageJob.Type              = VProSvc.eIMAGE_TYPE.IMAGE_NORML_FULL;
+				imageJob.Type              = VProSvc.eIMAGE_TYPE.IMAGE_FULL;
 				imageJob.IncrementalSupport= true;
-				imageJob.Reason = VProObj.eIMAGE_REASON.REASON_USER_DEFINED;
+				imageJob.Reason = VProObj.eIMAGE_REASON.REASON_USER;
 
 				if (m_VolumesListView.SelectedItems.Count > 0)
 				{

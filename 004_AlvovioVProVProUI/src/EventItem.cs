@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms; 
-using Alvovio.CWoc;
 using Alvovio.Resources;
 using VProObj;
 

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Collections;
 
 using Alvovio.Resources;
-using Alvovio.VPro.ProductUI;
-using Alvovio.VPro.UIControlLib;
 
 using System.Globalization;
 
@@ -175,15 +173,15 @@ namespace Alvovio.VPro.VProUI
                     // States other than the three listed give an empty string.
                     switch ( m_State )
                     {
-                        case VProObj.eIMAGE_STATE.IMAGE_STATE_NORMAL:
+                        case VProObj.eIMAGE_STATE.IMAGE_AVAILABLE:
                             s = StringTable.GetString( "IMAGE_STATE_NORMAL" );
                             break;
                     
-                        case VProObj.eIMAGE_STATE.IMAGE_STATE_DELETED:
+                        case VProObj.eIMAGE_STATE.IMAGE_DELETED:
                             s = StringTable.GetString( "IMAGE_STATE_DELETED" );
                             break;
                     
-                        case VProObj.eIMAGE_STATE.IMAGE_STATE_UNAVAILABLE:
+                        case VProObj.eIMAGE_STATE.IMAGE_UNAVAILABLE:
                             s = StringTable.GetString( "IMAGE_STATE_UNAVAILABLE");
                             break;
                     }
@@ -311,15 +309,15 @@ namespace Alvovio.VPro.VProUI
                                 
                 // Each known state maps to its folder icon; any other state uses the "not backed
                 // up" icon.
-                if (State == VProObj.eIMAGE_STATE.IMAGE_STATE_NORMAL)
+                if (State == VProObj.eIMAGE_STATE.IMAGE_AVAILABLE)
                 {
                     ImageIndex  = ImageService.GetImageIndex( ImageService.Image16.IMAGETYPE_FOLDER_BACKUP_DONE );
                 }
-                else if (State == VProObj.eIMAGE_STATE.IMAGE_STATE_UNAVAILABLE)
+                else if (State == VProObj.eIMAGE_STATE.IMAGE_UNAVAILABLE)
                 {
                     ImageIndex = ImageService.GetImageIndex(ImageService.Image16.IMAGETYPE_FOLDER_BACKUP_UNAVAILABLE);
                 }
-                else if (State == VProObj.eIMAGE_STATE.IMAGE_STATE_DELETED)
+                else if (State == VProObj.eIMAGE_STATE.IMAGE_DELETED)
                 {
                     ImageIndex = ImageService.GetImageIndex(ImageService.Image16.IMAGETYPE_FOLDER_BACKUP_DELETED);
                 }

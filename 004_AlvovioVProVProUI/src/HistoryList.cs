@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Collections;
-using SymUiLib;
 using VProObj;
 using System.Management;
 using VProAuto;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Alvovio.Diagnostics;
 using Alvovio.Resources;
 using VProObj;
 

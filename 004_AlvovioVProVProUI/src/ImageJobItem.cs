@@ -114,7 +114,7 @@ namespace Alvovio.VPro.VProUI
 					{
 						strNext = StringTable.GetString("MSG_DISABLED");
 					}
-					if (((VProObj.IImageJob)m_ImageJob).Type == VProSvc.eIMAGE_TYPE.PROTECTOR_IMAGE_TYPE_FILE_FOLDER)
+					if (((VProObj.IImageJob)m_ImageJob).Type == VProSvc.eIMAGE_TYPE.IMAGE_FILE_BASE)
 					{
 						strType = StringTable.GetString("IMAGEJOB_TYPE_FILE_FOLDER");
 					}

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Globalization;
 using System.Windows.Forms;
 using Alvovio.UI.Controls;
-using Alvovio.UI.Shell;
 using Alvovio.Resources;
 using VProObj;
 using VProSvc;
@@ -33,7 +32,7 @@ namespace Alvovio.VPro.VProUI
             this.img = img;
             ImageSet imageSet = new ImageSet(m_Connection, vol, img);
             m_alImageSets.Add(imageSet);
-            if (img.Type == eIMAGE_TYPE.eITIncremental)
+            if (img.Type == eIMAGE_TYPE.IMAGE_BASE)
             {
                 m_bIncrementals = true;
             }
@@ -559,7 +558,7 @@ namespace Alvovio.VPro.VProUI
                 // through IProtectorAuto4. A full image is removed on its own through
                 // IProtectorAuto2. An exception on any set stops the loop and leaves later sets
                 // undeleted.
-                if (imageSet.BaseImage.Type == eIMAGE_TYPE.eITIncremental)
+                if (imageSet.BaseImage.Type == eIMAGE_TYPE.IMAGE_BASE)
                 {
                     iProtAuto4 = (VProAuto.IProtectorAuto4)(m_Connection.Protector);
                     iProtAuto4.RemoveImageSet(imageSet.Volume.ID, imageSet.BaseImage.ID);

@@ -1,5 +1,4 @@
 using System;
-using Alvovio.DotNetSupport;
 
 namespace Alvovio.VPro.VProUI
 {

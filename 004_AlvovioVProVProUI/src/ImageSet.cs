@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using Alvovio.UI.Dialogs;
 using Alvovio.Resources;
 using VProObj;
 using VProAuto;

@@ -7,14 +7,10 @@ using System.Windows.Forms;
 using VProAuto;
 using VProSvc;
 using VProObj;
-using VProUI.VPConnection;
 
 using Alvovio.UI.Controls;
-using SDC = Alvovio.UI.Common;
 using SUF = Alvovio.UI.Forms;
-using Alvovio.DotNetBase;
 using Alvovio.Resources;
-using SRC = Alvovio.ResourceCollection;
 using System.Collections.Generic;
 
 #endregion Using directives
@@ -809,11 +805,11 @@ namespace Alvovio.VPro.VProUI {
                                                  false,
                                                  blockScheduling);
                     } else if (item.ImageJob.IncrementalSupport) {
-                        if (item.ImageJob.Type == eIMAGE_TYPE.kImageTypeIncrMonthly) {
+                        if (item.ImageJob.Type == eIMAGE_TYPE.IMAGE_INCREMENT) {
                             ProtectorUtils.RunJobDlg(m_Form.Handle,
                                                      m_Connection.Protector,
                                                      item.ImageJob,
-                                                     eIMAGE_TYPE.kImageTypeIncrMonthly,
+                                                     eIMAGE_TYPE.IMAGE_INCREMENT,
                                                      false,
                                                      blockScheduling);
                         } else {
@@ -821,14 +817,14 @@ namespace Alvovio.VPro.VProUI {
                                 ProtectorUtils.RunJobDlg(m_Form.Handle,
                                                          m_Connection.Protector,
                                                          item.ImageJob,
-                                                         eIMAGE_TYPE.kImageTypeIncremental,
+                                                         eIMAGE_TYPE.IMAGE_INCREMENT,
                                                          false,
                                                          blockScheduling);
                             } else {
                                 ProtectorUtils.RunJobDlg(m_Form.Handle,
                                                          m_Connection.Protector,
                                                          item.ImageJob,
-                                                         eIMAGE_TYPE.kImageTypeIncrWeekly,
+                                                         eIMAGE_TYPE.IMAGE_BASE,
                                                          false,
                                                          blockScheduling);
                             }
@@ -837,7 +833,7 @@ namespace Alvovio.VPro.VProUI {
                         ProtectorUtils.RunJobDlg(m_Form.Handle,
                                                  m_Connection.Protector,
                                                  item.ImageJob,
-                                                 eIMAGE_TYPE.kImageTypeFull,
+                                                 eIMAGE_TYPE.IMAGE_FULL,
                                                  false,
                                                  blockScheduling);
                     }
@@ -888,11 +884,11 @@ namespace Alvovio.VPro.VProUI {
                                                  false,
                                                  blockScheduling);
                     } else if (item.ImageJob.IncrementalSupport) {
-                        if (item.ImageJob.Type == eIMAGE_TYPE.kImageTypeIncrMonthly) {
+                        if (item.ImageJob.Type == eIMAGE_TYPE.IMAGE_INCREMENT) {
                             ProtectorUtils.RunJobDlg(m_Form.Handle,
                                                      m_Connection.Protector,
                                                      item.ImageJob,
-                                                     eIMAGE_TYPE.kImageTypeIncrMonthly,
+                                                     eIMAGE_TYPE.IMAGE_INCREMENT,
                                                      false,
                                                      blockScheduling);
                         } else {
@@ -900,14 +896,14 @@ namespace Alvovio.VPro.VProUI {
                                 ProtectorUtils.RunJobDlg(m_Form.Handle,
                                                          m_Connection.Protector,
                                                          item.ImageJob,
-                                                         eIMAGE_TYPE.kImageTypeIncremental,
+                                                         eIMAGE_TYPE.IMAGE_INCREMENT,
                                                          false,
                                                          blockScheduling);
                             } else {
                                 ProtectorUtils.RunJobDlg(m_Form.Handle,
                                                          m_Connection.Protector,
                                                          item.ImageJob,
-                                                         eIMAGE_TYPE.kImageTypeIncrWeekly,
+                                                         eIMAGE_TYPE.IMAGE_BASE,
                                                          false,
                                                          blockScheduling);
                             }
@@ -916,7 +912,7 @@ namespace Alvovio.VPro.VProUI {
                         ProtectorUtils.RunJobDlg(m_Form.Handle,
                                                  m_Connection.Protector,
                                                  item.ImageJob,
-                                                 eIMAGE_TYPE.kImageTypeFull,
+                                                 eIMAGE_TYPE.IMAGE_FULL,
                                                  false,
                                                  blockScheduling);
                     }
@@ -1090,7 +1086,7 @@ namespace Alvovio.VPro.VProUI {
                         // editing ESX2 P2V jobs is not yet supported
                         VProObj.IP2vSystemInfo2 sys_info = convItem.ConvertJob as VProObj.IP2vSystemInfo2;
                         VProObj.IVmdkDiskOptions vmdk_opts = sys_info.Options as VProObj.IVmdkDiskOptions;
-                        if ((vmdk_opts != null) && (vmdk_opts.TargetProduct == VProObj.eVMDK_TARGET_OPTIONS.kTargetESX2)) {
+                        if ((vmdk_opts != null) && (vmdk_opts.TargetProduct == VProObj.eVMDK_TARGET_OPTIONS.VMDK_TARGET_ESX)) {
                             SUF.AlertDialog.ShowError(m_Form.Text,
                                                       StringTable.GetString("ERR_EDIT_CONVERSION_ESX2"),
                                                       null,

@@ -2,11 +2,8 @@ using System;
 using System.Collections;
 using Alvovio.UI.Forms;
 using System.Windows.Forms;
-using Alvovio.UI.Application;
 using Alvovio.Resources;
 using Alvovio.UI.Controls;
-using Alvovio.UI.Helpers;
-using Alvovio.UI.Preferences;
 using Alvovio.VPro.VProUI;
 
 

@@ -2,10 +2,7 @@ using System;
 using System.Windows.Forms;
 using VProObj;
 using VProSvc;
-using VProCloneImageConstants;
-using VProCloneImageService;
 using Alvovio.Resources;
-using Alvovio.DotNetSupport;
 
 namespace Alvovio.VPro.VProUI
 {
@@ -116,7 +113,7 @@ namespace Alvovio.VPro.VProUI
 		/// </summary>
 		private void SetImageIcon()
 		{
-			if ( m_imageRangeItem.Image.Type == eIMAGE_TYPE.IT_HARD_DISK )
+			if ( m_imageRangeItem.Image.Type == eIMAGE_TYPE.IMAGE_FULL )
 			{
 				// The multiple-backup icon is used only when there are more than one restore
 				// point; one or zero points gives the single-backup icon.
@@ -155,7 +152,7 @@ namespace Alvovio.VPro.VProUI
 			{
 				// Software images always get the single-backup icons, whatever their restore-point
 				// count.
-				if ( m_imageRangeItem.Image.Type == eIMAGE_TYPE.IT_SOFTWARE )
+				if ( m_imageRangeItem.Image.Type == eIMAGE_TYPE.IMAGE_CONSOLIDATED )
 				{
 					switch (m_imageRangeItem.Image.State)
 					{
@@ -170,7 +167,7 @@ namespace Alvovio.VPro.VProUI
 							break;
 					}
 				}
-                else if (m_imageRangeItem.Image.Type == eIMAGE_TYPE.IT_ALVOVIO)
+                else if (m_imageRangeItem.Image.Type == eIMAGE_TYPE.IMAGE_BASE)
                 {
                     if (m_imageRangeItem.iRestorePoints > 1)
                     {
@@ -207,7 +204,7 @@ namespace Alvovio.VPro.VProUI
                 }
 				else
 				{
-					if ( m_imageRangeItem.Image.Type == eIMAGE_TYPE.IT_FOLDER )
+					if ( m_imageRangeItem.Image.Type == eIMAGE_TYPE.IMAGE_FILE_BASE )
 					{
 						switch (m_imageRangeItem.Image.State)
 						{

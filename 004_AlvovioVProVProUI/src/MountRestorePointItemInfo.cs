@@ -146,7 +146,7 @@ namespace Alvovio.VPro.VProUI
           // Either an encryption setting or an already stored encrypted password requires
           // validation; Validated is cached on the restore point, so the prompt appears only once
           // per point.
-          if (image4.Encryption != VProObj.eIMAGE_ENCRYPTION.eIMAGE_ENCRYPTION_NONE || image4.EncryptedPassword.Length > 0)
+          if (image4.Encryption != VProObj.eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_NONE || image4.EncryptedPassword.Length > 0)
           {
             if (!imageRp.Validated)
             {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Alvovio.UI.Controls;
 using System.Runtime.InteropServices;
 using Alvovio.UI;
-using ProtectorExtension;
 
 namespace Alvovio.VPro.VProUI
 {
@@ -46,7 +45,7 @@ namespace Alvovio.VPro.VProUI
         {
             this.clientPanel = new Alvovio.VPro.VProUI.PaneScheduleClientRect();
             this.pnlStatusTextAreaBorder = new System.Windows.Forms.Panel();
-            this.m_llCustomizeNote = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llCustomizeNote = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.m_lblStatusText = new System.Windows.Forms.LinkLabel();
             this.pnlStatusTextArea = new Alvovio.VPro.VProUI.PanelHomeStatusText();
             this.pnlIconArea = new System.Windows.Forms.Panel();

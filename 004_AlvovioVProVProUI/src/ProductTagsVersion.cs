@@ -3,7 +3,6 @@ using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 
-using Alvovio.VPro.VProUI.Shared.Controls;
 
 namespace Alvovio.VPro.VProUI
 {

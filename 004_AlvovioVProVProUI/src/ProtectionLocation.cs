@@ -110,7 +110,7 @@ namespace Alvovio.VPro.VProUI
 			//if optical location
 			if (flImageLocation is OpticalLocation)
 			{
-				if (m_ImageJob.Type == eIMAGE_TYPE.IMAGE_TYPE_FILE_FOLDER_BACKUP || m_ImageJob.Type == eIMAGE_TYPE.IMAGE_TYPE_FILE_FOLDER_ARCHIVE )
+				if (m_ImageJob.Type == eIMAGE_TYPE.IMAGE_BASE || m_ImageJob.Type == eIMAGE_TYPE.IMAGE_INCREMENT )
 				{
 					AlertDialog.Show (StringTable.GetString("UIM_ERR_NO_BASE_TO_OPTICAL"), ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return false;
@@ -547,7 +547,7 @@ namespace Alvovio.VPro.VProUI
 				{
 					// The job is run only after it has been saved. If the run fails, the page
 					// shows the same adding-protection error and does not finish.
-					ProtectorUtils.RunJobDlg( this.Handle, m_Connection.Protector, m_ImageJob, m_ImageJob.Type, false );
+					ProtectorUtils.RunJobDlg( this.Handle, m_Connection.Protector, m_ImageJob, m_ImageJob.Type, false, false );
 				}
 			}
 			catch( Exception exc )

@@ -16,6 +16,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.ServiceProcess;
 using Alvovio.UI.Forms;
+using Alvovio.Logging;
 
 namespace Alvovio.VPro.VProUI
 {
@@ -803,7 +804,7 @@ namespace Alvovio.VPro.VProUI
                 }
 
                 VProObj.LocationConstraints constraints = new VProObj.LocationConstraintsClass();
-                constraints.Context = VProObj.eLOCATION_CONTEXT.LOC_CONTEXT_RESTORE_IMAGE;
+                constraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_READ;
 
                 bool bValidated = false;
                 // The loop only repeats if an error handler chooses to retry. As it stands, every
@@ -890,15 +891,15 @@ namespace Alvovio.VPro.VProUI
                 String compression = null;
                 switch (imageJob.Compression)
                 {
-                    case VProObj.eIMAGE_COMPRESSION.IMG_COMPRESSION_LOW:
+                    case VProObj.eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_LOW:
                         compression = StringTable.GetString("IMAGE_COMPRESSION_LOW");
                         break;
-                    case VProObj.eIMAGE_COMPRESSION.IMG_COMPRESSION_MED:
+                    case VProObj.eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_MEDIUM:
                     // The power compressor setting is shown with the medium label.
-                    case VProObj.eIMAGE_COMPRESSION.IMG_COMPRESSION_NORTON_POWER_COMPRESSOR:
+                    case VProObj.eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_DATA:
                         compression = StringTable.GetString("IMAGE_COMPRESSION_MEDIUM");
                         break;
-                    case VProObj.eIMAGE_COMPRESSION.IMG_COMPRESSION_HIGH:
+                    case VProObj.eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_HIGH:
                         compression = StringTable.GetString("IMAGE_COMPRESSION_HIGH");
                         break;
                     default:
@@ -947,13 +948,13 @@ namespace Alvovio.VPro.VProUI
                 String encryptLvl = "";
                 switch (imageJob.Encryption)
                 {
-                    case VProObj.eIMAGE_ENCRYPTION.IMG_ENCRYPTION_STANDARD:
+                    case VProObj.eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_AES:
                         encryptLvl = StringTable.GetString("IMAGE_ENCRYPTION_STANDARD");
                         break;
-                    case VProObj.eIMAGE_ENCRYPTION.IMG_ENCRYPTION_MEDIUM:
+                    case VProObj.eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_AES_MEDIUM:
                         encryptLvl = StringTable.GetString("IMAGE_ENCRYPTION_MEDIUM");
                         break;
-                    case VProObj.eIMAGE_ENCRYPTION.IMG_ENCRYPTION_HIGH:
+                    case VProObj.eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_AES_HIGH:
                         encryptLvl = StringTable.GetString("IMAGE_ENCRYPTION_HIGH");
                         break;
                     default:
@@ -994,6 +995,48 @@ namespace Alvovio.VPro.VProUI
         public static String GetCreateFinishInfo(VProConnection conn, VProObj.ImageJob imageJob, bool bCreateJob)
         {
             return GetCreateFinishInfo(conn, imageJob, bCreateJob, false);
+        }
+
+        /// <summary>
+        /// Summary of a backup job for the finish pages: its name, each drive with its backup
+        /// location, its schedule and its options; a new job made outside the manager gets the note.
+        /// </summary>
+        public static String GetCreateFinishInfo(VProConnection conn, VProObj.ImageJob imageJob, bool bCreateJob, bool bCalledFromManager)
+        {
+            String info = "";
+            try
+            {
+                info += StringTable.GetString("LABEL_FINISH_JOB_NAME") + ": " + imageJob.DisplayName + "\r\n\r\n";
+                info += StringTable.GetString("LABEL_FINISH_DRIVES_AND_BACKUP_LOC") + ":" + "\r\n";
+                foreach (string volId in (object[])imageJob.Volumes)
+                {
+                    VProObj.Volume vol = conn.GetVolume(volId);
+                    info += "\t" + ((vol != null) ? VProUtils.GetVolumeDisplayText(vol) : volId) + "\t"
+                        + VProUtils.GetLocationDisplayPath(imageJob.get_Location(volId) as VProObj.IImageLocation) + "\r\n";
+                }
+                VProObj.IImageJob2 ij2 = imageJob as VProObj.IImageJob2;
+                VProScheduler.eINTERVAL baseInterval = (ij2 != null) ? (VProScheduler.eINTERVAL)ij2.BaseInterval : VProScheduler.eINTERVAL.eINTERVAL_MONTHLY;
+                info += "\r\n" + StringTable.GetString("UIM_LABEL_SUMMARY_SCHEDULE") + ":" + "\r\n\t"
+                    + VProUtils.GetScheduleSummaryText(imageJob.Type, baseInterval, imageJob.Task as VProScheduler.Task, true,
+                        imageJob.IncrementalTask as VProScheduler.Task, true, (object[])imageJob.EventMonitors).Replace("\n", "\n\t") + "\r\n";
+                info += StringTable.GetString("LABEL_CREATEIMAGE_OPTIONS_TITLE") + ":" + "\r\n";
+                info += "\t" + StringTable.GetString("LABEL_FINISH_COMPRESSION_LEVEL") + ": " + StringTable.GetString(
+                    (imageJob.Compression == VProObj.eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_LOW) ? "IMAGE_COMPRESSION_LOW"
+                    : (imageJob.Compression == VProObj.eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_HIGH) ? "IMAGE_COMPRESSION_HIGH"
+                    : (imageJob.Compression == VProObj.eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_NONE) ? "IMAGE_COMPRESSION_NONE"
+                    : "IMAGE_COMPRESSION_MEDIUM") + "\r\n";
+                info += "\t" + (imageJob.VerifyImage ? "[X]" : "[  ]") + " " + StringTable.GetString("LABEL_FINISH_VERIFY_BACKUP_FILES") + "\r\n";
+                info += "\t" + (imageJob.PasswordProtected ? "[X]" : "[  ]") + " " + StringTable.GetString("LABEL_FINISH_USE_PASSWORD") + "\r\n";
+                info += "\t" + StringTable.GetString("LABEL_FINISH_MAX_FILE_SIZE") + ": " + ((imageJob.SpanSizeMB > 0)
+                    ? StringTable.Format("SIZE_MB", "" + imageJob.SpanSizeMB) : StringTable.GetString("LABEL_CREATEJOB_FINISH_NONE")) + "\r\n";
+                if (bCreateJob && !bCalledFromManager)
+                    info += "\r\n" + StringTable.GetString("LABEL_FINISH_NOTE");
+            }
+            catch (Exception e)
+            {
+                VProUtils.ShowErrorMessage(IntPtr.Zero, StringTable.GetString("TITLE_ERROR"), StringTable.GetString("ERR_GENERIC"), e.Message, VProUtils.MessageFlags.Error);
+            }
+            return FixLineFeeds(info);
         }
 
         public static String FixLineFeeds(String sIn)
@@ -1087,10 +1130,10 @@ namespace Alvovio.VPro.VProUI
 
                         switch (((VProScheduler.IPQTask)taskBase).RepeatInterval)
                         {
-                            case VProScheduler.eINTERVAL.SCHEDULE_INTERVAL_NONE:
+                            case VProScheduler.eINTERVAL.eINTERVAL_NONE:
                         incPerSet = 0;
                         break;
-                            case VProScheduler.eINTERVAL.SCHEDULE_INTERVAL_WEEKLY:
+                            case VProScheduler.eINTERVAL.eINTERVAL_WEEKLY:
                         taskConfigEntryTask_RepOn = (uint)((VProScheduler.IPQTask)taskBase).RepeatOn;
 
                         days = 0;
@@ -1113,7 +1156,7 @@ namespace Alvovio.VPro.VProUI
                         // days. Example: 30 per week with the base running on 2 days gives 15.
                         incPerSet = incPerWeek / days;
                         break;
-                            case VProScheduler.eINTERVAL.SCHEDULE_INTERVAL_MONTHLY:
+                            case VProScheduler.eINTERVAL.eINTERVAL_MONTHLY:
                         {
                             taskConfigEntryTask_RepOn = (uint)((VProScheduler.IPQTask)taskBase).RepeatOn;
                                     int months = 0;
@@ -1135,12 +1178,12 @@ namespace Alvovio.VPro.VProUI
                             incPerSet = incPerWeek * 4 / months;
                         }
                         break;
-                            case VProScheduler.eINTERVAL.SCHEDULE_INTERVAL_QUATERLY:
+                            case VProScheduler.eINTERVAL.eINTERVAL_QUARTERLY:
                         // A quarter is taken as 13 weeks and a year (below) as 52 weeks, with no
                         // division by the base's run days.
                         incPerSet = incPerWeek * 13;
                         break;
-                            case VProScheduler.eINTERVAL.SCHEDULE_INTERVAL_YEARLY:
+                            case VProScheduler.eINTERVAL.eINTERVAL_ANNUAL:
                         incPerSet = incPerWeek * 52;
                         break;
                         default:
@@ -2589,7 +2632,7 @@ namespace Alvovio.VPro.VProUI
                     // Switching the context and retrying revalidates the missing folder under the
                     // restore context. A second DirectoryNotFoundException with bCreateFolder
                     // already set loops again without prompting.
-                    constraints.Context = VProObj.eLOCATION_CONTEXT.LOC_CONTEXT_RESTORE;
+                    constraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_READ;
                     continue;
 
                 }
@@ -2645,7 +2688,7 @@ namespace Alvovio.VPro.VProUI
             {
                 VProObj.LocationConstraints constraints = new VProObj.LocationConstraintsClass();
                 constraints.Filename = iLoc.DisplayFilename;
-                constraints.Context = VProObj.eLOCATION_CONTEXT.LOC_CONTEXT_DONT_CARE;
+                constraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_NONE;
                 try
                 {
                     conn.Protector.ValidateLocation(iLoc, constraints);

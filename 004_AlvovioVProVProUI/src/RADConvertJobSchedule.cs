@@ -6,9 +6,7 @@ using System.Windows.Forms;
 
 
 using Alvovio.UI.Forms;
-using Alvovio.UI.Dialogs;
 using Alvovio.UI.Controls;
-using Alvovio.UI.Helpers;
 using Alvovio.Resources;
 
 using VProAuto;
@@ -202,7 +200,7 @@ namespace Alvovio.VPro.VProUI
 
             // Verify permission
             //
-            if (false == AdvUIMgmt.CheckControlAccess(m_Connection, this, true))
+            if (false == UIMainUtils.CheckControlAccess(m_Connection, this, true))
             {
                 this.Close();
                 return;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using VProAuto;
-using Alvovio.Resources.Helpers;
 
 namespace Alvovio.VPro.VProUI
 {

@@ -9,9 +9,6 @@ using System.Windows.Forms;
 
 using Alvovio.UI;
 using Alvovio.UI.Forms;
-using Alvovio.UI.Widgets.ListView;
-using Alvovio.MelriTor;
-using Alvovio.RSE.Web.WebControls.Framework;
 using Alvovio.Resources;
 
 namespace Alvovio.VPro.VProUI

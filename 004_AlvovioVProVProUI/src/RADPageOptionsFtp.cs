@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Alvovio.UI;
 using Alvovio.Resources;
-using Alvovio.Ess.Interop;
 
 namespace Alvovio.VPro.VProUI
 {

@@ -282,7 +282,7 @@ namespace Alvovio.VPro.VProUI
             {
                 bool bUseFiller = false;
                 LocationConstraints constraints = new LocationConstraints();
-                constraints.Context = eLOCATION_CONTEXT.eLOCATION_DEFAULT;
+                constraints.Context = eLOCATION_CONTEXT.eLOCATION_CONTEXT_NONE;
 
                 // External locations are checked against their display name, and the others
                 // against the next file name to be generated. An empty name falls back to the
@@ -297,7 +297,7 @@ namespace Alvovio.VPro.VProUI
                     constraints.Filename = newDefaultLoc.DisplayFilename;
                 }
 
-                if (!ProtectorUtils.ValidateLocation(m_Connection, parentForm, newDefaultLoc, constraints, out bUseFiller, null))
+                if (!ProtectorUtils.ValidateLocation(m_Connection, parentForm, newDefaultLoc, constraints, ref bUseFiller, null))
                 {
                     // This is marshalled through Invoke so the edit dialog opens on the control's
                     // UI thread after validation fails.

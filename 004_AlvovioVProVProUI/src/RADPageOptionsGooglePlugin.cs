@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using Alvovio.Resources;
-using D2DTrace;
 
 namespace Alvovio.VPro.VProUI
 {
@@ -115,7 +114,7 @@ namespace Alvovio.VPro.VProUI
                 catch (UnauthorizedAccessException uAccessEx)
                 {
                     Result res = new Result("MSG_NO_PERMISSIONS");
-                    VPro.VProUtils.ShowErrorMessage(Handle, StringTable.GetString("TITLE_ERROR"), res, uAccessEx.Message, VPro.VProUtils.MessageFlags.Error);                
+                    VProUtils.ShowErrorMessage(Handle, StringTable.GetString("TITLE_ERROR"), res, uAccessEx.Message, VProUtils.MessageFlags.Error);                
                     // Returning false keeps isDirty set, so a later Apply or ValidatePage retries
                     // the save.
                     return false;
@@ -123,7 +122,7 @@ namespace Alvovio.VPro.VProUI
                 catch (Exception ex)
                 {
                     Result res = new Result("ERR_GENERIC");
-                    VPro.VProUtils.ShowErrorMessage(this.Handle, Text, res, ex.Message, VPro.VProUtils.MessageFlags.Error);
+                    VProUtils.ShowErrorMessage(this.Handle, Text, res, ex.Message, VProUtils.MessageFlags.Error);
                     return false;
                 }
             }

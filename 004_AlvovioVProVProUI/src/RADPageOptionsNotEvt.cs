@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Alvovio.Resources;
-using Alvovio.Ess.Interop;
 
 
 namespace Alvovio.VPro.VProUI
@@ -366,8 +365,8 @@ namespace Alvovio.VPro.VProUI
             // test out the settings
             try
             {
-                protector.Notify(VProSvc.ePQ_NOTIFY_TYPE.ePQ_NOTIFY_TYPE_TEST,
-                                 VProSvc.ePQ_NOTIFY_PRIORITY.ePQ_NOTIFY_PRIORITY_LOW,
+                protector.Notify(VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_TEST,
+                                 VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_LOW,
                                  0,
                                  StringTable.GetString("NOTIFY_TEST_SUBJECT"),
                                  StringTable.GetString("NOTIFY_TEST_SOURCE"));

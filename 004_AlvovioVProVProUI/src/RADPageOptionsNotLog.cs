@@ -415,7 +415,7 @@ namespace Alvovio.VPro.VProUI
 
                 bool abortAction = false;
                 LocationConstraints constraints = new LocationConstraints();
-                constraints.Context = eLOCATION_CONTEXT.PROTECTED_OS;
+                constraints.Context = eLOCATION_CONTEXT.eLOCATION_CONTEXT_OTHER;
                 // A new GUID serves as the file spec for each Apply, and the constraint file name
                 // is taken from it. External locations use DisplayFilename, all others use
                 // NextFilename.

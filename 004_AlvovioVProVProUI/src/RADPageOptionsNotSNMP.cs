@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Alvovio.Resources;
 using Alvovio.UI.Forms;
-using Alvovio.Win32.UI.Dialogs;
 using NotifyHandler;
 
 namespace Alvovio.VPro.VProUI
@@ -277,7 +276,7 @@ namespace Alvovio.VPro.VProUI
 			{
 				// A test trap is sent at high priority; if it fails the user may still accept the
 				// saved settings by answering Yes.
-				protector.Notify(VProSvc.ePQ_NOTIFY_TYPE.PQ_NOTIFY_TYPE_INFORMATION, VProSvc.ePQ_NOTIFY_PRIORITY.PQ_NOTIFY_PRIORITY_HIGH, 0, StringTable.GetString("NOTIFY_TEST_SUBJECT"), StringTable.GetString("NOTIFY_TEST_SOURCE"));
+				protector.Notify(VProSvc.ePQ_NOTIFY_TYPE.NOTIFY_TYPE_INFO, VProSvc.ePQ_NOTIFY_PRIORITY.NOTIFY_PRIORITY_HIGH, 0, StringTable.GetString("NOTIFY_TEST_SUBJECT"), StringTable.GetString("NOTIFY_TEST_SOURCE"));
 			}
 			catch (Exception ex)
 			{

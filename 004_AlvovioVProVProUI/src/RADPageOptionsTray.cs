@@ -210,7 +210,7 @@ namespace Alvovio.VPro.VProUI
                 IProtectorAuto4 iPro4 = (IProtectorAuto4)m_Protector;
                 // A failure here resets the visibility and message boxes as well, overwriting
                 // whatever the first block read.
-                m_chkBoxTrayOptions.Checked = iPro4.GetTrayOptions(VProSvc.eTRAY_OPTIONS.eTRAY_OPTIONS_REPLACE_IMAGE);
+                m_chkBoxTrayOptions.Checked = iPro4.GetTrayOptions(VProSvc.eTRAY_OPTIONS.TRAY_TOASTER_QUESTIONS);
             }
             catch
             {
@@ -288,7 +288,7 @@ namespace Alvovio.VPro.VProUI
                     bValue = m_chkBoxMissedBackups.Checked;
                     iPro4.MissedBackupVisibility = bValue;
                     bValue = m_chkBoxTrayOptions.Checked;
-                    iPro4.SetTrayOptions(VProSvc.eTRAY_OPTIONS.eTRAY_OPTIONS_REPLACE_IMAGE, bValue);
+                    iPro4.SetTrayOptions(VProSvc.eTRAY_OPTIONS.TRAY_TOASTER_QUESTIONS, bValue);
                 }
                 catch (UnauthorizedAccessException x)
                 {

@@ -334,7 +334,7 @@ namespace Alvovio.VPro.VProUI
 
 			// Monthly is used only as a fallback value; with no schedule and no base interval,
 			// bSetDays stays false and "no schedule" is selected.
-			VProScheduler.eINTERVAL baseInterval = VProScheduler.eINTERVAL.INTERVAL_MONTHLY;
+			VProScheduler.eINTERVAL baseInterval = VProScheduler.eINTERVAL.eINTERVAL_MONTHLY;
 			bool bSetDays = false;
 
 			if (schedule != null)
@@ -343,7 +343,7 @@ namespace Alvovio.VPro.VProUI
 				baseInterval = schedule.RepeatInterval;
 				bSetDays = true;
 			}
-			else if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_FORMTED )
+			else if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT )
 			{
 				// The schedule is not OK because it is null, but since we are
 				// on a secondary image setting the base interval will tie them
@@ -366,27 +366,27 @@ namespace Alvovio.VPro.VProUI
 			{
 				switch (baseInterval)
 				{
-					case VProScheduler.eINTERVAL.INTERVAL_ONCE:
+					case VProScheduler.eINTERVAL.eINTERVAL_ONCE:
 						m_cbxBase.SelectedItem = m_sCOB_ONCE;
 						m_uctBaseSchedOnce.SetTaskProperties(schedule);
 						break;
 
-					case VProScheduler.eINTERVAL.INTERVAL_MONTHLY:
+					case VProScheduler.eINTERVAL.eINTERVAL_MONTHLY:
 						m_cbxBase.SelectedItem = m_sCOB_MONTHLY;
 						m_uctBaseSchedMonth.SetTaskProperties(schedule);
 						break;
 
-					case VProScheduler.eINTERVAL.INTERVAL_WEEKLY:
+					case VProScheduler.eINTERVAL.eINTERVAL_WEEKLY:
 						m_cbxBase.SelectedItem = m_sCOB_WEEKLY;
 						m_uctBaseSchedWeek.SetTaskProperties(schedule);
 						break;
 
                     // Quarterly and yearly carry no day details, so only the combo box is set.
-                    case VProScheduler.eINTERVAL.INTERVAL_QUARTERLY:
+                    case VProScheduler.eINTERVAL.eINTERVAL_QUARTERLY:
                         m_cbxBase.SelectedItem = m_sCOB_QUARTERLY;
                         break;
 
-                    case VProScheduler.eINTERVAL.INTERVAL_YEARLY:
+                    case VProScheduler.eINTERVAL.eINTERVAL_ANNUAL:
                         m_cbxBase.SelectedItem = m_sCOB_YEARLY;
                         break;
 				}
@@ -398,7 +398,7 @@ namespace Alvovio.VPro.VProUI
 
 			// Incremental images that already have a task open with details checked, which enables
 			// the matching detail control through CheckedChanged.
-			if (!m_bBaseOnly && m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL && m_ImageJob.Task != null)
+			if (!m_bBaseOnly && m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_BASE && m_ImageJob.Task != null)
 			{
 				m_ckbxDetails.Checked = true;
 			}
@@ -419,7 +419,7 @@ namespace Alvovio.VPro.VProUI
             m_tbScheduleSummary.Visible = true;
 
 			// m_btnSetDefault is only available for base image
-			if (m_ImageJob.Type != VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
+			if (m_ImageJob.Type != VProSvc.eIMAGE_TYPE.IMAGE_FULL)
 			{
 				m_btnSetDefault.Visible = false;
 			}
@@ -477,7 +477,7 @@ namespace Alvovio.VPro.VProUI
 						{
 							// A base image cannot be saved with no days chosen; the page stays
 							// open by returning false.
-							if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
+							if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL)
 							{
 								baseTask = null;									
 								AlertDialog.Show(StringTable.GetString("UIM_ERR_SCHEDULE_SELECT_DAY"), PageTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -497,7 +497,7 @@ namespace Alvovio.VPro.VProUI
 					// if not specify details, default using weekly weekday 
 					if (!m_ckbxDetails.Checked)
 					{
-						baseTask.RepeatInterval = VProScheduler.eINTERVAL.INTERVAL_WEEKLY;
+						baseTask.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_WEEKLY;
 						// Without details, the task repeats weekly with repeat day 0 added, so the
 						// schedulers' default day is used rather than days from the weekly
 						// control.
@@ -511,7 +511,7 @@ namespace Alvovio.VPro.VProUI
 						bReturn = m_uctBaseSchedMonth.GetTaskProperties(ref baseTask);
 						if (!m_uctBaseSchedMonth.AnyDaysSelected())
 						{
-							if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
+							if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL)
 							{
 								baseTask = null;
 								AlertDialog.Show(StringTable.GetString("ERR_SCHEDULE_SELECT_VALID_DAYS_OF_MONTH"), PageTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -531,7 +531,7 @@ namespace Alvovio.VPro.VProUI
 					// if not specify details, default using monthly 
 					if (!m_ckbxDetails.Checked)
 					{
-						baseTask.RepeatInterval = VProScheduler.eINTERVAL.INTERVAL_MONTHLY;
+						baseTask.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_MONTHLY;
 						baseTask.AddRepeatDay(0);
 					}					
 				}
@@ -540,13 +540,13 @@ namespace Alvovio.VPro.VProUI
                     // Quarterly and yearly have no detail controls, so details are forced off;
                     // this also makes the image type below formed after for non-base images.
                     m_ckbxDetails.Checked = false;
-                    baseTask.RepeatInterval = VProScheduler.eINTERVAL.INTERVAL_QUARTERLY;
+                    baseTask.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_QUARTERLY;
                     baseTask.AddRepeatDay(0);
                 }
                 else if (sCOB_Selected == this.m_sCOB_YEARLY)
                 {
                     m_ckbxDetails.Checked = false;
-                    baseTask.RepeatInterval = VProScheduler.eINTERVAL.INTERVAL_YEARLY;
+                    baseTask.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_ANNUAL;
                     baseTask.AddRepeatDay(0);
                 }
 				else
@@ -559,12 +559,12 @@ namespace Alvovio.VPro.VProUI
 			    // For the new type user interface, base interval has been removed.  We will set the image type
 			    // to eIMAGE_TYPE_FORMTED (i.e. the image is formed after the even base image) if the specify details
 			    // checkbox is unchecked and the current image type is not a base image or secondary image.
-                if (m_ImageJob.Type != VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_SECONDARY && m_ImageJob.Type != VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
+                if (m_ImageJob.Type != VProSvc.eIMAGE_TYPE.IMAGE_FOR_LROVER && m_ImageJob.Type != VProSvc.eIMAGE_TYPE.IMAGE_FULL)
                 {
                     // Only images that are neither base nor secondary switch type: with details
                     // checked they become incremental, without details they become formed after
                     // the base, which ties them to the base interval.
-                    m_Type = (m_ckbxDetails.Checked ? VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL : VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_FORMTED);
+                    m_Type = (m_ckbxDetails.Checked ? VProSvc.eIMAGE_TYPE.IMAGE_BASE : VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT);
                 }
 
                 // If enterprise (which would be case if IProtectorTask2 is implemented), set distribute strategy minutes
@@ -691,7 +691,7 @@ namespace Alvovio.VPro.VProUI
 			//data to all other pages 
 			m_ImageJob.Task = m_BaseTask;
 
-            if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_FORMTED)
+            if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT)
             {
                 VProObj.IImageJob2 ij2 = m_ImageJob as VProObj.IImageJob2;
                 // This dereferences m_BaseTask, so the formed-after type must only be reached
@@ -730,7 +730,7 @@ namespace Alvovio.VPro.VProUI
         {
             switch (baseInterval)
             {
-                case VProScheduler.eINTERVAL.INTERVAL_ONCE:
+                case VProScheduler.eINTERVAL.eINTERVAL_ONCE:
                     m_cbxBase.SelectedItem = m_sCOB_ONCE;
                     if (baseTask != null)
                     {
@@ -738,22 +738,22 @@ namespace Alvovio.VPro.VProUI
                     }
                     break;
 
-                case VProScheduler.eINTERVAL.INTERVAL_MONTHLY:
+                case VProScheduler.eINTERVAL.eINTERVAL_MONTHLY:
                     m_cbxBase.SelectedItem = m_sCOB_MONTHLY;
                     // Unlike the once case, baseTask is passed without a null check.
                     m_uctBaseSchedMonth.SetTaskProperties(baseTask);
                     break;
 
-                case VProScheduler.eINTERVAL.INTERVAL_WEEKLY:
+                case VProScheduler.eINTERVAL.eINTERVAL_WEEKLY:
                     m_cbxBase.SelectedItem = m_sCOB_WEEKLY;
                     m_uctBaseSchedWeek.SetTaskProperties(baseTask);
                     break;
 
-                case VProScheduler.eINTERVAL.INTERVAL_QUARTERLY:
+                case VProScheduler.eINTERVAL.eINTERVAL_QUARTERLY:
                     m_cbxBase.SelectedItem = m_sCOB_QUARTERLY;
                     break;
 
-                case VProScheduler.eINTERVAL.INTERVAL_YEARLY:
+                case VProScheduler.eINTERVAL.eINTERVAL_ANNUAL:
                     m_cbxBase.SelectedItem = m_sCOB_YEARLY;
                     break;
             }
@@ -797,7 +797,7 @@ namespace Alvovio.VPro.VProUI
                     m_uctBaseSchedWeek.GetTaskProperties(ref task);
 					if (!m_uctBaseSchedWeek.AnyDaysSelected())
 					{
-						if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
+						if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL)
 						{
 							// Base image with no days chosen: the summary is built from a null
 							// task instead of an error.
@@ -815,7 +815,7 @@ namespace Alvovio.VPro.VProUI
 				{
 					// When specifyDetails is still true here, task cannot be null, because it is
 					// only set to null inside the details branch where specifyDetails stays true.
-					task.RepeatInterval = VProScheduler.eINTERVAL.INTERVAL_WEEKLY;
+					task.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_WEEKLY;
 					task.AddRepeatDay(0);
 				}					
 			}
@@ -826,7 +826,7 @@ namespace Alvovio.VPro.VProUI
 					hasDays = m_uctBaseSchedMonth.GetTaskProperties(ref task);
 					if (!hasDays)
 					{
-						if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
+						if (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL)
 						{
 							task = null;
                             hasDays = true;
@@ -841,34 +841,34 @@ namespace Alvovio.VPro.VProUI
 				// if not specify details, default using monthly 
 				if (!specifyDetails)
 				{
-					task.RepeatInterval = VProScheduler.eINTERVAL.INTERVAL_MONTHLY;
+					task.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_MONTHLY;
 					task.AddRepeatDay(0);
 				}					
 			}
 			else if (sCOB_Selected == this.m_sCOB_QUARTERLY)
 			{
                 specifyDetails = false;
-                task.RepeatInterval = VProScheduler.eINTERVAL.INTERVAL_QUARTERLY;
+                task.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_QUARTERLY;
                 task.AddRepeatDay(0);
 			}
 			else if (sCOB_Selected == this.m_sCOB_YEARLY)
 			{
                 specifyDetails = false;
-                task.RepeatInterval = VProScheduler.eINTERVAL.INTERVAL_YEARLY;
+                task.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_ANNUAL;
                 task.AddRepeatDay(0);
 			}
 
             // Determine type of image to use for summary
             VProSvc.eIMAGE_TYPE summaryType = m_ImageJob.Type;
-            if (m_ImageJob.Type != VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_SECONDARY && m_ImageJob.Type != VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_BASE)
+            if (m_ImageJob.Type != VProSvc.eIMAGE_TYPE.IMAGE_FOR_LROVER && m_ImageJob.Type != VProSvc.eIMAGE_TYPE.IMAGE_FULL)
             {
                 // Matches the type choice Apply makes, so the summary describes the type that
                 // would be saved.
-                summaryType = (specifyDetails ? VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL : VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_FORMTED);
+                summaryType = (specifyDetails ? VProSvc.eIMAGE_TYPE.IMAGE_BASE : VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT);
             }
 
             // Get summary text
-            string text = VProUtils.GetScheduleSummaryText(summaryType, VProScheduler.eINTERVAL.INTERVAL_MONTHLY, task, true, null, false, null);
+            string text = VProUtils.GetScheduleSummaryText(summaryType, VProScheduler.eINTERVAL.eINTERVAL_MONTHLY, task, true, null, false, null);
             m_tbScheduleSummary.Text = ProtectorUtils.FixLineFeeds(text);
         }
  

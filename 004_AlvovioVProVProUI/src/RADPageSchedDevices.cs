@@ -6,7 +6,6 @@ using Alvovio.UI.Controls;
 using System.Text;
 
 
-using Alvovio.UI.Controls.SymHyperLink;
 
 using Alvovio.Resources;
 using Alvovio.UI.Forms;

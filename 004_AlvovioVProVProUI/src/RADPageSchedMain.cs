@@ -142,7 +142,7 @@ namespace Alvovio.VPro.VProUI {
             // A single EM_SETTABSTOPS value sets a tab stop every 8 dialog units in the summary
             // box.
             int[] lineInfo = new int[1]{8};
-            VProUtils.SendMessage(m_tbScheduleSummary.Handle, VProConstant.EM_SETTABSTOPS, 1, lineInfo);
+            VProUtils.SendMessage(m_tbScheduleSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, lineInfo);
         }
         #endregion
 
@@ -244,7 +244,7 @@ namespace Alvovio.VPro.VProUI {
                 start = new DateTime(startDateTime.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, 9, 0, 0);
                 DateTime endDateTime = DateTime.Now;
                 end = new DateTime(endDateTime.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, 9, 0, 0);
-                VProScheduler.eINTERVAL interval = VProScheduler.eINTERVAL.IntervalMonthly;
+                VProScheduler.eINTERVAL interval = VProScheduler.eINTERVAL.eINTERVAL_MONTHLY;
                 if(baseTask == null)
                 {
                     VProObj.IImageJob2 ij2 = m_ImageJob as VProObj.IImageJob2;
@@ -255,31 +255,31 @@ namespace Alvovio.VPro.VProUI {
                     interval = baseTask.RepeatInterval;
                 }
 
-                if(m_Type == VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL) {
+                if(m_Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT) {
                     switch(interval) {
-                         case VProScheduler.eINTERVAL.IntervalMonthly:
+                         case VProScheduler.eINTERVAL.eINTERVAL_MONTHLY:
                                 m_cbxBase.SelectedItem = m_sCOB_MONTHLY;
                                 break;
-                        case VProScheduler.eINTERVAL.IntervalWeekly:
+                        case VProScheduler.eINTERVAL.eINTERVAL_WEEKLY:
                                 m_cbxBase.SelectedItem = m_sCOB_WEEKLY;
                                 break;
-                        case VProScheduler.eINTERVAL.IntervalQuarterly:
+                        case VProScheduler.eINTERVAL.eINTERVAL_QUARTERLY:
                                 m_cbxBase.SelectedItem = m_sCOB_QUARTERLY;
                                 break;
-                        case VProScheduler.eINTERVAL.IntervalYearly:
+                        case VProScheduler.eINTERVAL.eINTERVAL_ANNUAL:
                                 m_cbxBase.SelectedItem = m_sCOB_YEARLY;
                                 break;
                     }
                                 
-                } else if(m_Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL_ONLY) { 
+                } else if(m_Type == VProSvc.eIMAGE_TYPE.IMAGE_BASE) { 
 
                     if(baseTask != null) {
 
                         string item = m_sCOB_CUSTOM_MONTHLY;
-                        if(baseTask.RepeatInterval == VProScheduler.eINTERVAL.IntervalWeekly) {
+                        if(baseTask.RepeatInterval == VProScheduler.eINTERVAL.eINTERVAL_WEEKLY) {
                             m_taskCustomWeekly = baseTask;
                             item = m_sCOB_CUSTOM_WEEKLY;
-                        } else if (baseTask.RepeatInterval == VProScheduler.eINTERVAL.IntervalMonthly) {
+                        } else if (baseTask.RepeatInterval == VProScheduler.eINTERVAL.eINTERVAL_MONTHLY) {
                             m_taskCustomMonthly = baseTask;
                             item = m_sCOB_CUSTOM_MONTHLY;
                         } 
@@ -361,12 +361,12 @@ namespace Alvovio.VPro.VProUI {
                 }
 
                 bool bScheduled = false;
-                if(m_Type == VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL) {
+                if(m_Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT) {
                     if(incTask != null) {
                         bScheduled = true;
                     }
-                } else if((m_Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL_ONLY) ||
-                    (m_Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL_INC)) {
+                } else if((m_Type == VProSvc.eIMAGE_TYPE.IMAGE_BASE) ||
+                    (m_Type == VProSvc.eIMAGE_TYPE.V_IMAGE_DIFFERENTIAL)) {
                         if (incTask != null) {
                         bScheduled = true;
                         }   
@@ -496,7 +496,7 @@ namespace Alvovio.VPro.VProUI {
             {
                 task.Description = StringTable.GetString("UIM_MSG_SET_SCHEDULE");
                 task.Enabled = false;
-                task.RepeatInterval = VProScheduler.eINTERVAL.IntervalMonthly;
+                task.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_MONTHLY;
                 task.AddRepeatDay(0);
                 task.StartDateTime = DateTime.UtcNow;
                 return task;
@@ -519,37 +519,37 @@ namespace Alvovio.VPro.VProUI {
             task.StartDateTime = DateTime.UtcNow;
 
             if(W == m_sCOB_WEEKLY) {
-                task.RepeatInterval = VProScheduler.eINTERVAL.IntervalWeekly;
+                task.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_WEEKLY;
                 task.AddRepeatDay(0);
                 // Picking a fixed base period turns the job into the non-incremental type.
-                m_Type = VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL;
+                m_Type = VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT;
             }
             else if(W == m_sCOB_MONTHLY) {
-                task.RepeatInterval = VProScheduler.eINTERVAL.IntervalMonthly;
+                task.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_MONTHLY;
                 task.AddRepeatDay(0);
-                m_Type = VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL;
+                m_Type = VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT;
             }
             else if(W == m_sCOB_QUARTERLY) {
-                task.RepeatInterval = VProScheduler.eINTERVAL.IntervalQuarterly;
+                task.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_QUARTERLY;
                 task.AddRepeatDay(0);
-                m_Type = VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL;
+                m_Type = VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT;
             } else if(W == m_sCOB_YEARLY) {
-                task.RepeatInterval = VProScheduler.eINTERVAL.IntervalYearly;
+                task.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_ANNUAL;
                 task.AddRepeatDay(0);
-                m_Type = VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL;
+                m_Type = VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT;
             } else if(W == m_sCOB_CUSTOM_WEEKLY) {
                 // Without a task captured from the job or the customize dialog, the job's current
                 // base task is reused as it is.
                 if(m_taskCustomWeekly != null) {
                     task = m_taskCustomWeekly;
-                    m_Type = VProSvc.eIMAGE_TYPE.IMAGE_FULL_ONLY;
+                    m_Type = VProSvc.eIMAGE_TYPE.IMAGE_BASE;
                 } else {
                     task =(m_ImageJob.Task as VProScheduler.Task);
                 }
             } else if(W == m_sCOB_CUSTOM_MONTHLY) {
                 if(m_taskCustomMonthly != null) {
                     task = m_taskCustomMonthly;
-                    m_Type = VProSvc.eIMAGE_TYPE.IMAGE_FULL_ONLY;
+                    m_Type = VProSvc.eIMAGE_TYPE.IMAGE_BASE;
                 } else {
                     task = (m_ImageJob.Task as VProScheduler.Task);
                 }
@@ -634,7 +634,7 @@ namespace Alvovio.VPro.VProUI {
         }
 
         private void UpdateSummaryText(VProScheduler.Task baseTask, VProScheduler.Task incTask) {
-            VProScheduler.eINTERVAL interval = VProScheduler.eINTERVAL.IntervalMonthly;
+            VProScheduler.eINTERVAL interval = VProScheduler.eINTERVAL.eINTERVAL_MONTHLY;
             if (baseTask == null)
             {
                 VProObj.IImageJob2 ij2 = m_ImageJob as VProObj.IImageJob2;
@@ -797,7 +797,7 @@ namespace Alvovio.VPro.VProUI {
             // Without an incremental task, a non-incremental or LROVER job gets no base task
             // either.
             if(m_IncTask == null) {
-                if((m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL) || 
+                if((m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT) || 
                 (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FOR_LROVER)) {
                     m_ImageJob.Task = null;
                 }
@@ -806,7 +806,7 @@ namespace Alvovio.VPro.VProUI {
             m_ImageJob.IncrementalTask = m_IncTask;
             m_ImageJob.ConsolidateFrequency = m_ConFreq;
             
-            if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_NON_INCREMENTAL &&
+            if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT &&
                 m_BaseTask != null) {
                 VProObj.IImageJob2 ij2 = m_ImageJob as VProObj.IImageJob2;
                 // A non-incremental job keeps its base period as BaseInterval, and its base task

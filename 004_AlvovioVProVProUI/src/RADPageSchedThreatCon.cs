@@ -5,12 +5,12 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 
-using ATRPAMINTLib;
-using EasySetupINTLib;
+using RPAM;
+using EasySetupInt;
 using VProAuto;
 using VProObj;
 using VProScheduler;
-using VProSreApi;
+using SreAPICom;
 using NotifyHandler;
 using ComLicense;
 using ObjectPicker;
@@ -307,7 +307,7 @@ namespace Alvovio.VPro.VProUI {
 					break;
 			}
 
-			m_picLevel.Image = (Image) bitmap;
+			m_picLevel.Image = (System.Drawing.Image) bitmap;
 			m_lLevelDesc.Text = description;
 		}
 

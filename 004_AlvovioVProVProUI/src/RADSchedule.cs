@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using Alvovio.UI.Framework;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using Alvovio.Resources;
@@ -308,7 +307,7 @@ namespace Alvovio.VPro.VProUI
 			{
 				// Incremental and IntelliScan jobs skip the main page check. For other types a
 				// failed check brings the main page forward and keeps the dialog open.
-				if ((m_ImageJob.Type != eIMAGE_TYPE.iIncremental)&&(m_ImageJob.Type != eIMAGE_TYPE.iIntelliScan))
+				if ((m_ImageJob.Type != eIMAGE_TYPE.IMAGE_FILE_INCREMENT)&&(m_ImageJob.Type != eIMAGE_TYPE.IMAGE_FILE_BASE))
 				{
 					if (!m_mainPage.ApplyCheck())
 					{

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Collections;
 using Alvovio.Resources;
-using Alvovio.VPro.ProductUI;
-using Alvovio.VPro.UIControlLib;
 using System.IO;
 
 namespace Alvovio.VPro.VProUI

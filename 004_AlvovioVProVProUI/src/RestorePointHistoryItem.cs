@@ -62,7 +62,7 @@ namespace Alvovio.VPro.VProUI
 					// Image groups go through IProtectorAuto4 and single images through
 					// IProtectorAuto2; the cast throws if the protector lacks that interface, and
 					// the general catch then swallows it.
-					if(imgRestorePoint.Image.Type == VProSvc.eIMAGE_TYPE.IMAGE_GROUP)
+					if(imgRestorePoint.Image.Type == VProSvc.eIMAGE_TYPE.IMAGE_BASE)
 					{
 						iProtector4 = (VProAuto.IProtectorAuto4) m_Connection.Protector;
 						iProtector4.RemoveImageSet(imgRestorePoint.Volume.ID, imgRestorePoint.Image.ID);

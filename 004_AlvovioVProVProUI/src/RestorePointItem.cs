@@ -10,10 +10,7 @@ using System.Text;
 using System.Windows.Forms;
 using Alvovio;
 using Alvovio.Resources;
-using Alvovio.Win32;
-using Alvovio.UI.Graphics;
 using Alvovio.UI.Forms;
-using UIM_64;
 
 namespace Alvovio.VPro.VProUI
 {
@@ -123,11 +120,11 @@ namespace Alvovio.VPro.VProUI
 			m_ImageDescription = img.Description;
 			m_Icon = GetImgIndex(imageRP);
 
-			if (img.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL || img.Type == VProSvc.eIMAGE_TYPE.IMAGE_COPY)
+			if (img.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL || img.Type == VProSvc.eIMAGE_TYPE.IMAGE_COPIED_FULL)
 				m_Type = RestorePointType.FULL;
 			else if (img.Type == VProSvc.eIMAGE_TYPE.IMAGE_BASE)
 				m_Type = RestorePointType.BASE;
-			else if (img.Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENTAL)
+			else if (img.Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT)
 				m_Type = RestorePointType.INCREMENTAL;
 			else if (img.Type == VProSvc.eIMAGE_TYPE.IMAGE_CONSOLIDATED)
 				m_Type = RestorePointType.CONSOLIDATED;
@@ -526,16 +523,16 @@ namespace Alvovio.VPro.VProUI
 							case VProSvc.eIMAGE_TYPE.IMAGE_BASE:
 								sType = StringTable.GetString("UIM_TYPE_BASE_AND_INCREMENTAL");
 								break;
-							case VProSvc.eIMAGE_TYPE.IMAGE_INCREMENTAL:
+							case VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT:
 								sType = StringTable.GetString("UIM_TYPE_BASE_AND_INCREMENTAL");
 								break;
 							case VProSvc.eIMAGE_TYPE.IMAGE_CONSOLIDATED:
 								sType = StringTable.GetString("UIM_TYPE_CONSOLIDATED");
 								break;
-							case VProSvc.eIMAGE_TYPE.IMAGE_COPY:
+							case VProSvc.eIMAGE_TYPE.IMAGE_COPIED_FULL:
 								sType = StringTable.GetString("UIM_TYPE_COPIED_FULL");
 								break;
-							case VProSvc.eIMAGE_TYPE.IMAGE_FILELIST:
+							case VProSvc.eIMAGE_TYPE.IMAGE_FILE_BASE:
 								sType = StringTable.GetString("UIM_TYPE_FILE_FOLDER");
 								break;
 						}//switch(Type)
@@ -1080,7 +1077,7 @@ namespace Alvovio.VPro.VProUI
 			switch (iType) //1.6.9 b54
 			{
 				case VProSvc.eIMAGE_TYPE.IMAGE_FULL:
-				case VProSvc.eIMAGE_TYPE.IMAGE_COPY:
+				case VProSvc.eIMAGE_TYPE.IMAGE_COPIED_FULL:
 				case VProSvc.eIMAGE_TYPE.IMAGE_CONSOLIDATED:
 					{
 						if (iStatus == VProObj.eIMAGE_STATE.IMAGE_AVAILABLE)
@@ -1097,7 +1094,7 @@ namespace Alvovio.VPro.VProUI
 					}//case IMAGE_FULL
 
 				case VProSvc.eIMAGE_TYPE.IMAGE_BASE:
-				case VProSvc.eIMAGE_TYPE.IMAGE_INCREMENTAL:
+				case VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT:
 					{
 						if (iStatus == VProObj.eIMAGE_STATE.IMAGE_AVAILABLE)
 							nIndex = ImageService.GetImageIndex(ImageService.Image16.IMAGETYPE_IMAGE_INCREMENTAL_BACKUP_DONE);

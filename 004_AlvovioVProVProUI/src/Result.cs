@@ -16,10 +16,6 @@ namespace Alvovio.VPro.VProUI
 			m_args = args;
 		}
 
-		public string Key {
-			get { return m_sKey; }
-		}
-
 		/// <summary>
 		/// The key's text filled with the values; the key itself when the table has no text for it.
 		/// </summary>

@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 
 using Alvovio.Resources;
-using Alvovio.Win32;
 using Alvovio.UI.Forms;
-using Alvovio.Win32.UI.Dialogs;
 
 
 namespace Alvovio.VPro.VProUI

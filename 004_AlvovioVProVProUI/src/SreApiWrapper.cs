@@ -7,8 +7,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Net;
 
-using Alvovio.Win32;
-using Alvovio.Sep.ClientCommon;
 using Alvovio.UI.Forms;
 using Alvovio.Resources;
 
@@ -798,6 +796,18 @@ namespace Alvovio.VPro.VProUI
         #region Operations
 
         /// <summary>
+        /// Hooks the library's messages and initializes it; the staging paths arrive as STAGING_READY.
+        /// </summary>
+        public void Initialize(string pathToSupportFiles, string stagingPath)
+        {
+            m_currentOperationStatus = SreApiState.Initializing;
+            PathToSupportFiles = pathToSupportFiles;
+            m_mainCallback = new SreAPICom._ISreAPIEvents_APIEventHandler(this.SreApiEventHandler);
+            m_SreApiClass.APIEvent += m_mainCallback;
+            m_SreApiClass.SreInitialize(pathToSupportFiles, stagingPath);
+        }
+
+        /// <summary>
         ///  Returns whether SreApi reports that it is running inside an SVHD.
         ///  </summary>
         public bool IsInsideSVHD()
@@ -911,8 +921,9 @@ namespace Alvovio.VPro.VProUI
         {
             // For example, "C:\Windows\system32" gives the root "C:\" and the folder "C:\Srd".
             string systemDir = Environment.SystemDirectory;
-            string systemDrive = System.IO.Path.GetPathRoot(systemDir);
-            string srdDir = System.IO.Path.Combine(systemDrive, "Srd");
+            // Mono off Windows has no system directory (and no drive roots); the drive is then C:\.
+            string systemDrive = (systemDir.Length > 0) ? System.IO.Path.GetPathRoot(systemDir) : "C:\\";
+            string srdDir = systemDrive + "Srd";
             return srdDir;
         }
 

@@ -1,5 +1,4 @@
 using System.Text;
-using Alvovio.VPro.Engine;
 using Alvovio.Resources;
 using Alvovio.VPro.VProUI.Properties;
 
@@ -96,22 +95,22 @@ namespace Alvovio.VPro.VProUI
             switch(threatConThreshold)
             {
                 case 4:
-                    entity.AssociateImage = Resources.threatcon_level_4;
+                    entity.AssociateImage = Properties.Resources.threatcon_level_4;
                     entity.Description = StringTable.GetString("UIM_LABEL_THREATCON_LEVEL4_DESC");
                     entity.Name = StringTable.GetString("UIM_LABEL_THREATCON_LEVEL4");
                     break;
                 case 3:
-                    entity.AssociateImage = Resources.threatcon_level_3;
+                    entity.AssociateImage = Properties.Resources.threatcon_level_3;
                     entity.Description = StringTable.GetString("UIM_LABEL_THREATCON_LEVEL3_DESC");
                     entity.Name = StringTable.GetString("UIM_LABEL_THREATCON_LEVEL3");
                     break;
                 case 2:
-                    entity.AssociateImage = Resources.threatcon_level_2;
+                    entity.AssociateImage = Properties.Resources.threatcon_level_2;
                     entity.Description = StringTable.GetString("UIM_LABEL_THREATCON_LEVEL2_DESC");
                     entity.Name = StringTable.GetString("UIM_LABEL_THREATCON_LEVEL2");
                     break;
                 case 1:
-                    entity.AssociateImage = Resources.threatcon_level_1;
+                    entity.AssociateImage = Properties.Resources.threatcon_level_1;
                     entity.Description = StringTable.GetString("UIM_LABEL_THREATCON_LEVEL1_DESC");
                     entity.Name = StringTable.GetString("UIM_LABEL_THREATCON_LEVEL1");
                     break;
@@ -129,7 +128,7 @@ namespace Alvovio.VPro.VProUI
         private static ThreatConEntity GetEmptyThreatConEntity()
         {
             ThreatConEntity entity = new ThreatConEntity();
-            entity.AssociateImage = Resources._32_status_red;
+            entity.AssociateImage = Properties.Resources._32_status_red;
             entity.Description = StringTable.GetString("UIM_LABEL_THREATCON_LEVEL0_DESC");
             // The unknown status has no separate name string, so its description doubles as its
             // name.

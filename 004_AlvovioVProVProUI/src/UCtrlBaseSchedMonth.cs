@@ -174,7 +174,7 @@ namespace Alvovio.VPro.VProUI
 			}
 
 			((IPQTask)task).StartDateTime = dateTimePickerStartTimeBase.Value.ToUniversalTime();
-			((IPQTask)task).RepeatInterval = eINTERVAL.MONTH;
+			((IPQTask)task).RepeatInterval = eINTERVAL.eINTERVAL_MONTHLY;
 
 			// The task is filled in even when no day is checked; only the return value reports
 			// that nothing was selected.

@@ -6,7 +6,6 @@ using System.Data;
 using System.Threading;
 
 using Alvovio.UI.Controls;
-using Alvovio.UI.Helpers;
 using Alvovio.Resources;
 
 using VProAuto;
@@ -123,7 +122,7 @@ namespace Alvovio.VPro.VProUI
 
 			// Convert to UTC date/time
 			((IPQTask)task).StartDateTime = m_dtpStartTimeWeek.Value.ToUniversalTime();
-			((IPQTask)task).RepeatInterval = eINTERVAL.INTERVAL_WEEK;
+			((IPQTask)task).RepeatInterval = eINTERVAL.eINTERVAL_WEEKLY;
 
 			return true;
         }

@@ -11,7 +11,6 @@ using VProAuto;
 using Alvovio.Resources;
 using Alvovio.UI.Forms;
 using System.ServiceProcess;
-using Alvovio.Installer;
 
 namespace Alvovio.VPro.VProUI
 {

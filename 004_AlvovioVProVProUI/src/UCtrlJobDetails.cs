@@ -396,7 +396,7 @@ namespace Alvovio.VPro.VProUI
 					// Catalog (TOC) state is shown only for non-incremental jobs whose object
 					// implements IImageJob4; otherwise sTOC stays null and AddJobProperty leaves
 					// that row out.
-					if (im is VProObj.IImageJob4 && m_ImageJob.Type != VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL)
+					if (im is VProObj.IImageJob4 && m_ImageJob.Type != VProSvc.eIMAGE_TYPE.IMAGE_FILE_BASE)
 					{
 						if (im.GenerateTOC) 
 						{
@@ -420,7 +420,7 @@ namespace Alvovio.VPro.VProUI
 					VProScheduler.Task task = m_ImageJob.Task as VProScheduler.Task;
 					VProScheduler.Task itask = m_ImageJob.IncrementalTask as VProScheduler.Task;
 
-					if ( m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL )
+					if ( m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FILE_BASE )
 					{
 						sScheduleLabel = "LABEL_IMAGEJOBPROPERTY_QUOTA_FF";
 						sImageType = Alvovio.Resources.StringTable.GetString( "IMAGEJOB_TYPE_FILE_FOLDER" );
@@ -432,7 +432,7 @@ namespace Alvovio.VPro.VProUI
 						m_lblBottomSchedule.Visible = false;
 						m_txtBottomSchedule.Visible = false;
 					}
-					else if ( m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTALSET )
+					else if ( m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT )
 					{
 						sScheduleLabel = "LABEL_IMAGEJOBPROPERTY_QUOTA_SET";
 						sImageType = Alvovio.Resources.StringTable.GetString( "UIM_TYPE_BASE_AND_INCREMENTAL" );
@@ -456,7 +456,7 @@ namespace Alvovio.VPro.VProUI
 							m_txtBottomSchedule.Text = sBaseIntervalSummary;
 						}
 					}
-					else if ( m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_FULL )
+					else if ( m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL )
 					{
 						sScheduleLabel = "LABEL_IMAGEJOBPROPERTY_QUOTA_FULL";
 						sImageType = Alvovio.Resources.StringTable.GetString( "UIM_TYPE_FULL_BACKUP" );
@@ -497,7 +497,7 @@ namespace Alvovio.VPro.VProUI
 						sQuota = Alvovio.Resources.StringTable.GetString( "MSG_RECOVERY_POINT_SET_LIMIT" );
 					}
 
-					if ( m_ImageJob.Type != VProSvc.eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL ) 
+					if ( m_ImageJob.Type != VProSvc.eIMAGE_TYPE.IMAGE_FILE_BASE ) 
 					{
 						// Image Verification
 						if ( m_ImageJob.VerifyImage ) 

@@ -569,12 +569,12 @@ namespace Alvovio.VPro.VProUI
 
 		private void	EnableUploadImportLocation(bool bEnable)
 		{
-			if(m_systemInfo.DestinationConversionType == VProObj.eP2V_CONVERSION_TYPES.eP2V_CONVERSION_TYPES_VMDK)
+			if(m_systemInfo.DestinationConversionType == VProObj.eP2V_CONVERSION_TYPES.P2V_CONVERSION_VMDK)
 			{
 				VProObj.IP2vSystemInfo2	systemInfo2 = m_systemInfo as VProObj.IP2vSystemInfo2;
 				VProObj.IVmdkDiskOptions vmdDiskOptions  = systemInfo2.Options as VProObj.IVmdkDiskOptions;
 
-				if (vmdDiskOptions.TargetProduct == VProObj.eVMDK_TARGET_OPTIONS.eVMDK_TARGET_OPTIONS_ESX2)
+				if (vmdDiskOptions.TargetProduct == VProObj.eVMDK_TARGET_OPTIONS.VMDK_TARGET_ESX)
 				{
 					// The flag is only ever set to true, so it stays set for the life of the
 					// control.

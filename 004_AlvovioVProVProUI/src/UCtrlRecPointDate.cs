@@ -122,7 +122,7 @@ namespace Alvovio.VPro.VProUI
 					RestorePointItem item = m_alRecPoints[i] as RestorePointItem;
 					if (item == null)
 						continue;
-					if (!m_bViewAll && item.ImageState == VProObj.eIMAGE_STATE.IST_FULL_Valid_DELETED)
+					if (!m_bViewAll && item.ImageState == VProObj.eIMAGE_STATE.IMAGE_DELETED)
 						continue;
 					if (item.ListView != null)
 						item.ListView.Items.Remove(item);

@@ -561,7 +561,7 @@ namespace Alvovio.VPro.VProUI
 
                 foreach (RestorePointItem item in restorePointItems)
                 {
-                    if (item.ImageState != eIMAGE_STATE.IST_FULL_Valid_DELETED)
+                    if (item.ImageState != eIMAGE_STATE.IMAGE_DELETED)
                     {
                         // Compares calendar days only, so every point taken on the selected day
                         // counts, whatever its time of day.
@@ -635,7 +635,7 @@ namespace Alvovio.VPro.VProUI
                         // Use the latest recovery point of the system instead
                         foreach (RestorePointItem item in restorePointItems)
                         {
-                            if (item.ImageState != eIMAGE_STATE.IST_FULL_Valid_DELETED)
+                            if (item.ImageState != eIMAGE_STATE.IMAGE_DELETED)
                             {
                                 foreach (ImageRestorePoint irPoint in item.alImageRestorePoints)
                                 {

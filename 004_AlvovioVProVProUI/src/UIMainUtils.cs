@@ -668,7 +668,7 @@ namespace Alvovio.VPro.VProUI
 				{
 				
 					IImageJob ij = ici.ImageJob;
-					if(ij.Type == eIMAGE_TYPE.eIMAGE_FILE)
+					if(ij.Type == eIMAGE_TYPE.IMAGE_FILE_BASE)
 					{	
 						return true;
 					}
@@ -1111,9 +1111,9 @@ namespace Alvovio.VPro.VProUI
 			job.BeginImage = beginImage.ID;
 			job.EndImage = endImage.ID;
 			job.EncryptedPassword = encryptedPassword;
-			job.Reason = eIMAGE_REASON.eREASON_USER;
+			job.Reason = eIMAGE_REASON.REASON_USER;
 
-			ProtectorUtils.RunJobDlg(owner.Handle, sProtectorAuto, job, eIMAGE_TYPE.eIMAGE_SNAPSHOT, false, false);
+			ProtectorUtils.RunJobDlg(owner.Handle, sProtectorAuto, job, eIMAGE_TYPE.IMAGE_CONSOLIDATED, false, false);
 		}
 
 		#region GetShortString
@@ -1479,6 +1479,11 @@ namespace Alvovio.VPro.VProUI
 		public static bool CheckControlAccess(VProConnection conn, Form parentForm)
 		{
 			return CheckControlAccess(conn, parentForm, false, true);
+		}
+
+		public static bool CheckControlAccess(VProConnection conn)
+		{
+			return CheckControlAccess(conn, null);
 		}
 		
 		public static string GetFFHDestination(string sffbDestination)
@@ -1994,7 +1999,7 @@ namespace Alvovio.VPro.VProUI
         {
 			// The job type and flags are reset on every call, even when the FileBackup already
 			// exists.
-			ij.Type = VProSvc.eIMAGE_TYPE.eIMAGE_FILE;
+			ij.Type = VProSvc.eIMAGE_TYPE.IMAGE_FILE_BASE;
 			ij.IncrementalSupport = false;
 			ij.Task = null;
 			ij.IncrementalTask = null;
@@ -2370,7 +2375,7 @@ namespace Alvovio.VPro.VProUI
 				{
 					foreach (VProObj.ImageJob ij in ojs1)
 					{
-						if (ij.Type == eIMAGE_TYPE.eIMAGE_FILE)
+						if (ij.Type == eIMAGE_TYPE.IMAGE_FILE_BASE)
 						{
 							IImageLocation iLoc = ProtectorUtils.GetBackupLocationObject(ij);
 							VProObj.IFolderLocation fl = iLoc as IFolderLocation;
@@ -2410,7 +2415,7 @@ namespace Alvovio.VPro.VProUI
 				{
 					foreach (VProObj.ImageJob ij in ojs1)
 					{
-						if (ij.Type == eIMAGE_TYPE.eIMAGE_FILE)
+						if (ij.Type == eIMAGE_TYPE.IMAGE_FILE_BASE)
 						{
 							IImageLocation iLoc = ProtectorUtils.GetBackupLocationObject(ij);
 							VProObj.IFolderLocation fl = iLoc as IFolderLocation;

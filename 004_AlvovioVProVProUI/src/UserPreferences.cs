@@ -3,7 +3,6 @@ using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
 using Microsoft.Win32;
-using Alvovio.CWoc;
 using Alvovio.Resources;
 using System.Windows.Forms;
 

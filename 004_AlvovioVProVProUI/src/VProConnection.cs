@@ -188,12 +188,13 @@ namespace Alvovio.VPro.VProUI
 		}
 
 		/// <summary>
-		/// Creates the engine when there is none, then connects on a background thread: status
-		/// events come while it reads the computer, ComputerConnectionChanged when it is done.
+		/// Connects on a background thread: status events come while it reads the computer,
+		/// ComputerConnectionChanged when it is done. The local engine is created at once (callers
+		/// read Protector right after), a remote one on that thread.
 		/// </summary>
 		public void ConnectComputer()
 		{
-			if (m_Protector == null)
+			if (m_Protector == null && IsLocalComputer)
 				m_Protector = CreateProtector();
 			m_State = ConnectionState.Connecting;
 			Thread t = new Thread(new ThreadStart(this.Connect));
@@ -217,6 +218,8 @@ namespace Alvovio.VPro.VProUI
 				bRetry = false;
 				try
 				{
+					if (m_Protector == null)
+						m_Protector = CreateProtector();
 					AgentInfo info = (AgentInfo)m_Protector.About;
 					m_sAgentName = info.ProductName ?? "";
 					m_sAgentVersion = info.ProductVersion ?? "";
@@ -242,8 +245,7 @@ namespace Alvovio.VPro.VProUI
 					if (!IsLocalComputer && ask != null && ask(this))
 					{
 						m_Protector = null;
-						try { m_Protector = CreateProtector(); bRetry = true; }
-						catch (Exception ex2) { ProtectorUtils.OutputDebugInfo("VProConnection.Connect " + ex2.Message); }
+						bRetry = true;
 					}
 				}
 				catch (Exception ex)
@@ -274,6 +276,16 @@ namespace Alvovio.VPro.VProUI
 				ProtectorUtils.OutputDebugInfo("VProConnection.ValidateConnection " + ex.Message);
 				LostConnection();
 			}
+		}
+
+		/// <summary>
+		/// After a call to the engine failed: the connection is checked, so that a failure because
+		/// the engine is gone marks it disconnected.
+		/// </summary>
+		public void ValidateConnection(Exception e)
+		{
+			ProtectorUtils.OutputDebugInfo("VProConnection.ValidateConnection " + m_sComputerName + ": " + e.Message);
+			ValidateConnection();
 		}
 
 		private void LostConnection()
@@ -348,16 +360,16 @@ namespace Alvovio.VPro.VProUI
 				m_ComputerPolicy = (aPolicies != null && aPolicies.Length > 0) ? (IAlertPolicy)aPolicies[0] : null;
 				switch (level)
 				{
-					case eALERTPOLICY_LEVEL.ePOLICY_AVAILABLE:
+					case eALERTPOLICY_LEVEL.ALERTPOLICY_LEVEL_OK:
 						m_nOverallStatus = (int)eALERTSTATUS.eALERT_GREEN;
 						break;
-					case eALERTPOLICY_LEVEL.eNO_ENFORCE_POLICY:
+					case eALERTPOLICY_LEVEL.ALERTPOLICY_LEVEL_IGNORE:
 						m_nOverallStatus = (int)eALERTSTATUS.eALERT_IGNORED;
 						break;
-					case eALERTPOLICY_LEVEL.ePOLICY_UNAVAILABLE:
+					case eALERTPOLICY_LEVEL.ALERTPOLICY_LEVEL_NEEDS_ATTENTION:
 						m_nOverallStatus = (int)eALERTSTATUS.eALERT_YELLOW;
 						break;
-					case eALERTPOLICY_LEVEL.ePOLICY_VIOLATED:
+					case eALERTPOLICY_LEVEL.ALERTPOLICY_LEVEL_URGENT:
 						m_nOverallStatus = (int)eALERTSTATUS.eALERT_RED;
 						break;
 					default:
@@ -585,6 +597,11 @@ namespace Alvovio.VPro.VProUI
 					try
 					{
 						wait();
+					}
+					catch (ThreadAbortException)
+					{
+						// The program is ending.
+						return;
 					}
 					catch (Exception ex)
 					{

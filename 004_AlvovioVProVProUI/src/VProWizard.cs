@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Alvovio.UI.Forms;
 using Alvovio.UI.Wizards;
-using Alvovio.VPro.Utils.Windows;
 
 namespace Alvovio.VPro.VProUI
 {

@@ -9,7 +9,6 @@ using System.ServiceProcess;
 using VProObj;
 using System.IO;
 using Microsoft.Win32;
-using Alvovio.VPro.VProUI.Util;
 using Alvovio.Resources;
 using Alvovio.UI;
 using Alvovio.UI.Themes;
@@ -179,7 +178,7 @@ namespace Alvovio.VPro.VProUI
                         if (protector != null)
                         {
                             // if we are not on the primary OS, turn off easy setup link
-                            bAllowEasy = (protector.OSType == VProSvc.ePPI_OSTYPE.ePPI_OSPRIMARY);
+                            bAllowEasy = (protector.OSType == VProSvc.ePPI_OSTYPE.PPI_OSTYPE_DESKTOP);
                         }
                     }
                 }

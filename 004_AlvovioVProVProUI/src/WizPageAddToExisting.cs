@@ -7,7 +7,6 @@ using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using Alvovio.UI.Wizards;
 using Alvovio.Resources;
-using Alvovio.VPro.VProUI.Protector;
 using Alvovio.VPro;
 using VProObj;
 using VProAuto;

@@ -8,7 +8,6 @@ using Alvovio.Resources;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using Alvovio.UI.Wizards;
-using VProProto;
 
 namespace Alvovio.VPro.VProUI {
     /// <summary>
@@ -66,7 +65,7 @@ namespace Alvovio.VPro.VProUI {
                         continue;
                     }
 
-                    char chDriveName = m_pTmpP2vVolume.DriveLetter;
+                    string chDriveName = m_pTmpP2vVolume.DriveLetter;
 
                     /// for COQ or Dedupe dest folder is mandatory, for import archive dest folder will be set only if dedupe source.
                     VProObj.FolderLocation pTmpFolder = m_pTmpP2vVolume.DestinationLocation as VProObj.FolderLocation;
@@ -84,7 +83,7 @@ namespace Alvovio.VPro.VProUI {
 
                     if (bIsArchiveDedupeLocation)
                     {
-                        m_pTmpP2vVolume.DestinationConversionType = VProObj.eP2V_CONVERSION_TYPES.eIMPORT_ARCHIVE_TYPE;
+                        m_pTmpP2vVolume.DestinationConversionType = VProObj.eP2V_CONVERSION_TYPES.P2V_CONVERSION_V2I;
                     }
                     else
                     {
@@ -354,11 +353,11 @@ namespace Alvovio.VPro.VProUI {
             // folder-create confirmation instead of plain location confirmation.
             if (m_bCreateFolder)
             {
-                pConstraints.Context = VProObj.eLOCATION_CONTEXT.eCONFIRM_FOLDER_CREATE;
+                pConstraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_CREATE;
             }
             else
             {
-                pConstraints.Context = VProObj.eLOCATION_CONTEXT.eCONFIRM_LOCATION;
+                pConstraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_WRITE;
             }
 
             // This covers all volumes, including excluded ones that keep an older

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Resources;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Wizards;
-using Alvovio.UI.Framework;
 using Alvovio.Resources;
 using Alvovio.VPro.VProUI;
 

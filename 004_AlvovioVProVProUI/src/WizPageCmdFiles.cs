@@ -6,12 +6,10 @@ using System.Windows.Forms;
 using Alvovio.Resources;
 using Alvovio.UI.Wizards;
 using Alvovio.UI.Controls;
-using Alvovio.UI.Components;
 using Alvovio.UI.Themes;
 
 using Alvovio.VPro;
 using Alvovio.VPro.VProUI;
-using Alvovio.VPro.VProUI.CustomControls;
 
 using VProAuto;
 
@@ -506,7 +504,7 @@ namespace Alvovio.VPro.VProUI
 						{
 							bool success = false;
 							VProObj.LocationConstraints locConstraints = new VProObj.LocationConstraintsClass();
-							locConstraints.Context = VProObj.eLOCATION_CONTEXT.eLC_Default;
+							locConstraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_NONE;
 
 							// Give priority to file name if it exists.  We only want to validate a directory.
 							string fileName = (loc is VProObj.ExternalLocation) ? loc.DisplayFilename : loc.NextFilename;

@@ -7,19 +7,11 @@ using System.Security.Permissions;
 
 using Alvovio.VPro;
 using Alvovio.UI;
-using Alvovio.UI.Logic;
-using Alvovio.UI.Theming;
 using Alvovio.UI.Themes;
 using Alvovio.UI.Wizards;
-using Alvovio.VPro.WinConsoleControls.Pages;
-using Alvovio.VPro.Dark.DriveBackup;
-using Alvovio.VPro.CoreUI;
 
 using VProAuto;
 using VProObj;
-using Alvovio.VPro.Dark;
-using Alvovio.VPro.Dark.HtmlHelpIntegration;
-using Alvovio.VPro.Dark.HtmlHelpTopics;
 
 namespace Alvovio.VPro.VProUI
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Alvovio.CWProtect.Utilities;
 using Alvovio.UI.Forms;
 using VProAuto;
 using VProSvc;
@@ -83,9 +82,9 @@ namespace Alvovio.VPro.VProUI
 
             this.cbxCompression.Items.AddRange(new CompressionOption[] {
                 new CompressionOption( StringTable.GetString("IMAGE_COMPRESSION_NONE"),   eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_NONE),
-                new CompressionOption( StringTable.GetString("IMAGE_COMPRESSION_LOW") + " " + StringTable.GetString("STR_RECOMMENDED"),    eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_FILE),
-                new CompressionOption( StringTable.GetString("IMAGE_COMPRESSION_MEDIUM"), eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_EFS_FILE),
-                new CompressionOption( StringTable.GetString("IMAGE_COMPRESSION_HIGH"),   eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_EFS)
+                new CompressionOption( StringTable.GetString("IMAGE_COMPRESSION_LOW") + " " + StringTable.GetString("STR_RECOMMENDED"),    eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_LOW),
+                new CompressionOption( StringTable.GetString("IMAGE_COMPRESSION_MEDIUM"), eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_MEDIUM),
+                new CompressionOption( StringTable.GetString("IMAGE_COMPRESSION_HIGH"),   eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_HIGH)
             });
 
             // With compression licensed, Low, the recommended entry, is the default; otherwise
@@ -126,7 +125,7 @@ namespace Alvovio.VPro.VProUI
                 // command file ability.
                 m_btnCmdFiles.Visible = HasManagedHyperVTasks;
             
-                if (this.imgJob.Type == eIMAGE_TYPE.eIMAGE_TYPE_FULL)
+                if (this.imgJob.Type == eIMAGE_TYPE.IMAGE_FULL)
                 {
                     this.ckbxLimitSets.Text = StringTable.GetString("CB_CREATEIMAGE_OPTIONS_QUOTA_FULL");
                 }
@@ -165,9 +164,9 @@ namespace Alvovio.VPro.VProUI
                     // Dedupe locations take no compression, and only no encryption or file
                     // encryption is kept; any other encryption is dropped with its password.
                     imgJob.Compression = eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_NONE;
-                    if (imgJob.Encryption != eIMAGE_ENCRYPTION.eIMAGE_ENCRYPTION_NONE && imgJob.Encryption != eIMAGE_ENCRYPTION.eIMAGE_ENCRYPTION_FILE)
+                    if (imgJob.Encryption != eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_NONE && imgJob.Encryption != eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_BADPASSWORD)
                     {
-                        imgJob.Encryption = eIMAGE_ENCRYPTION.eIMAGE_ENCRYPTION_NONE;
+                        imgJob.Encryption = eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_NONE;
                         imgJob.Password = null;
                     }
                 }
@@ -180,9 +179,9 @@ namespace Alvovio.VPro.VProUI
                         // A TTR job is moved to EFS_FILE before matching, so it lands on the
                         // Medium entry; since the job itself is changed, saving writes Medium
                         // back.
-                        if (this.imgJob.Compression == eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_TTR)
+                        if (this.imgJob.Compression == eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_DATA)
                         {
-                            this.imgJob.Compression = eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_EFS_FILE;
+                            this.imgJob.Compression = eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_MEDIUM;
                         }
 
                         // If no entry matches, the selection keeps its previous value, Low when
@@ -337,7 +336,7 @@ namespace Alvovio.VPro.VProUI
 
                     if (containsEncrypted)
                     {
-                        if (this.imgJob.Encryption == eIMAGE_ENCRYPTION.eIMAGE_ENCRYPTION_NONE)
+                        if (this.imgJob.Encryption == eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_NONE)
                         {
                             String myStringEnc = StringTable.GetString("QUES_SUGGEST_ENCRYPTION");
 

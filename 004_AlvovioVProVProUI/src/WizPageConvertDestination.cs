@@ -396,11 +396,11 @@ namespace Alvovio.VPro.VProUI
                 DestinationPath = strPath;
                 if (m_bCreateFolder)
                 {
-                    constraints.Context = eLOCATION_CONTEXT.LOCATION_CONTEXT_CREATE_FOLDER;
+                    constraints.Context = eLOCATION_CONTEXT.eLOCATION_CONTEXT_CREATE;
                 }
                 else
                 {
-                    constraints.Context = eLOCATION_CONTEXT.LOCATION_CONTEXT_DEFAULT;
+                    constraints.Context = eLOCATION_CONTEXT.eLOCATION_CONTEXT_NONE;
                 }
                 constraints.RequiredSizeMB = 0;
 

@@ -86,7 +86,7 @@ namespace Alvovio.VPro.VProUI
 
                     // A job that only runs on demand has no first scheduled run, so the option is
                     // hidden and cleared so that it has no effect.
-                    if ((task != null) && (task.RepeatInterval == eINTERVAL.ON_DEMAND))
+                    if ((task != null) && (task.RepeatInterval == eINTERVAL.eINTERVAL_NONE))
                     {
                         m_cbRunConvertNow.Checked = false;
                         m_cbRunConvertNow.Visible = false;
@@ -179,8 +179,8 @@ namespace Alvovio.VPro.VProUI
             Cursor tmpCursor = Cursor;
 
             WizardConvert wizParent = (WizardConvert)wizardParent;
-            if ((wizParent.ConversionType == ConversionType.P2V)
-              || (wizParent.ConversionType == ConversionType.V2I))
+            if ((wizParent.ConversionType == WizardConvert.CVT_SYSTEM_TO_VIRTDISK)
+              || (wizParent.ConversionType == WizardConvert.CVT_VIRTDISK_TO_VOL))
             {
                 return CallConvertSystem();
             }

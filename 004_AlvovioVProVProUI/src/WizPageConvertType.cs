@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Alvovio.UI.Wizards;
 using Alvovio.Resources;
-using Alvovio.VPro.VPAuto;
 
 
 namespace Alvovio.VPro.VProUI
@@ -223,7 +222,7 @@ namespace Alvovio.VPro.VProUI
 				WizardConvert ParentWizard = (WizardConvert)wizardParent;
 				if(ParentWizard != null)
 				{
-					ParentWizard.ConversionType = ConversionTypes.ConvertSystemToVD;
+					ParentWizard.ConversionType = WizardConvert.CVT_SYSTEM_TO_VIRTDISK;
 				}
 			}
 		}
@@ -235,7 +234,7 @@ namespace Alvovio.VPro.VProUI
 				WizardConvert ParentWizard = (WizardConvert)wizardParent;
 				if(ParentWizard != null)
 				{
-					ParentWizard.ConversionType = ConversionTypes.ConvertRPToVD;
+					ParentWizard.ConversionType = WizardConvert.CVT_VOL_TO_VIRTDISK;
 				}
 			}
 		}
@@ -247,7 +246,7 @@ namespace Alvovio.VPro.VProUI
 				WizardConvert ParentWizard = (WizardConvert)wizardParent;
 				if(ParentWizard != null)
 				{
-					ParentWizard.ConversionType = ConversionTypes.ConvertVdToVd;
+					ParentWizard.ConversionType = WizardConvert.CVT_VIRTDISK_TO_VIRTDISK;
 				}
 			}
 		}
@@ -259,7 +258,7 @@ namespace Alvovio.VPro.VProUI
 				WizardConvert ParentWizard = (WizardConvert)wizardParent;
 				if(ParentWizard != null)
 				{
-					ParentWizard.ConversionType = ConversionTypes.ConvertVdToRP;
+					ParentWizard.ConversionType = WizardConvert.CVT_VIRTDISK_TO_VOL;
 				}
 			}
 		}

@@ -1,11 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Alvovio.VPro.Auto;
-using Alvovio.VPro.Actions;
-using Alvovio.VPro.Events;
-using Alvovio.VPro.Data.Model;
-using Alvovio.VPro.UICore;
 using Alvovio.VPro.VProUI;
 using VProObj;
 
@@ -133,20 +128,20 @@ namespace Alvovio.VPro.VProUI
 
                 if (vmdkVersion == VMDK_WORKSTATION_4)
                 {
-                    vmdkOptions.TargetProduct = eVMDK_TARGET_OPTIONS.VMDK_WORKSTATION_4;
+                    vmdkOptions.TargetProduct = eVMDK_TARGET_OPTIONS.VMDK_TARGET_WORKSTATION_4;
                 }
                 else if (vmdkVersion == VMDK_WORKSTATION_5)
                 {
-                    vmdkOptions.TargetProduct = eVMDK_TARGET_OPTIONS.VMDK_WORKSTATION_5;
+                    vmdkOptions.TargetProduct = eVMDK_TARGET_OPTIONS.VMDK_TARGET_WORKSTATION_5;
                 }
                 else if (vmdkVersion == VMDK_WORKSTATION_6)
                 {
                     // The "Workstation 6" entry maps to the VMDK_WORKSTATION_65 target.
-                    vmdkOptions.TargetProduct = eVMDK_TARGET_OPTIONS.VMDK_WORKSTATION_65;
+                    vmdkOptions.TargetProduct = eVMDK_TARGET_OPTIONS.VMDK_TARGET_WORKSTATION_6;
                 }
                 else if (vmdkVersion == VMDK_SERVER)
                 {
-                    vmdkOptions.TargetProduct = eVMDK_TARGET_OPTIONS.VMDK_SERVER_20;
+                    vmdkOptions.TargetProduct = eVMDK_TARGET_OPTIONS.VMDK_TARGET_SERVER;
                 }
             }
             else if (m_rbEsxServer.Checked)
@@ -163,22 +158,22 @@ namespace Alvovio.VPro.VProUI
 
                 if (esxVersion == ESX_2_0)
                 {
-                    vmdkOptions.TargetProduct = eVMDK_TARGET_OPTIONS.VMDK_ESX_20;
+                    vmdkOptions.TargetProduct = eVMDK_TARGET_OPTIONS.VMDK_TARGET_ESX;
                 }
                 else if (esxVersion == ESX_3_0)
                 {
-                    vmdkOptions.TargetProduct = eVMDK_TARGET_OPTIONS.VMDK_ESX_30;
+                    vmdkOptions.TargetProduct = eVMDK_TARGET_OPTIONS.VMDK_TARGET_ESX_3;
                 }
                 else if (esxVersion == ESXI)
                 {
                     // ESXI maps to the same target as ESX_3_0. The ESX label and combo start
                     // hidden, so the preselected ESXI entry is what this branch reads.
-                    vmdkOptions.TargetProduct = eVMDK_TARGET_OPTIONS.VMDK_ESX_30;
+                    vmdkOptions.TargetProduct = eVMDK_TARGET_OPTIONS.VMDK_TARGET_ESX_3;
                 }
             }
             else if (m_rbVhd.Checked)
             {
-                jobInfo.DestinationConversionType = eP2V_CONVERSION_TYPES.P2V_CONVERSION_TO_VHD;
+                jobInfo.DestinationConversionType = eP2V_CONVERSION_TYPES.P2V_CONVERSION_VHD;
                 // VHD takes no disk options, so VMDK options left from an earlier pass are
                 // dropped.
                 jobInfo2.Options = null;

@@ -267,7 +267,7 @@ namespace Alvovio.VPro.VProUI
 			}
 			catch( Exception e )
 			{
-				Alvovio.VPro.Result hr = new Alvovio.VPro.Result("ERR_DESTINATION_PROPERTIES" );
+				Result hr = new Result("ERR_DESTINATION_PROPERTIES" );
 				VProUtils.ShowErrorMessage( Handle, Text, hr, e.Message, VProUtils.MessageFlags.Error );
 			}
 		}
@@ -307,7 +307,7 @@ namespace Alvovio.VPro.VProUI
 			}
 			catch( Exception e )
 			{
-				Alvovio.VPro.Result hr = new Alvovio.VPro.Result("ERR_UPDATING_SETTINGS" );
+				Result hr = new Result("ERR_UPDATING_SETTINGS" );
 				VProUtils.ShowErrorMessage(Handle, ParentForm.Text, hr, e.Message, VProUtils.MessageFlags.Error );
 				return false;
 			}

@@ -5,7 +5,6 @@ using System.Drawing;
 using Alvovio.UI;
 using Alvovio.UI.Forms;
 using Alvovio.UI.Wizards;
-using Alvovio.UI.Dialogs;
 using Alvovio.UI.Themes;
 
 using VProObj;
@@ -13,7 +12,6 @@ using VProSvc;
 using VProAuto;
 
 using Alvovio.Resources;
-using Alvovio.Win32;
 
 namespace Alvovio.VPro.VProUI
 {
@@ -147,7 +145,7 @@ namespace Alvovio.VPro.VProUI
 		{
 			// Set the default tab object to every 8 characters
 			int[] intArray = new int[1] { 0x08 };
-			VProUtils.SendMessage(tbSummary.Handle, (uint)NativeAPI.EM_SETTABSTOPS, 1, intArray);
+			VProUtils.SendMessage(tbSummary.Handle, (uint)VProUtils.EM_SETTABSTOPS, 1, intArray);
 	
 			string sSource = "";
 			Volume voSource = m_Connection.GetVolume(copyJob.SourceVolumeID);
@@ -196,7 +194,7 @@ namespace Alvovio.VPro.VProUI
 			}
 			catch (Exception x)
 			{
-				Alvovio.VPro.Result hr = new Alvovio.VPro.Result("ERR_DESTINATION_UNAVAILABLE");
+				Result hr = new Result("ERR_DESTINATION_UNAVAILABLE");
 				VProUtils.ShowErrorMessage(Handle, ParentForm.Text, hr, x.Message, VProUtils.MessageFlags.Error);
 			}
 
@@ -237,7 +235,7 @@ namespace Alvovio.VPro.VProUI
 				MessageBoxIcon.Warning)) {
 				return false;
 			}
-			ProtectorUtils.RunJobDlg(this.Handle, protector, copyJob, eIMAGE_TYPE.eIMAGE_TYPE_RECOVERY_POINT, false, false);
+			ProtectorUtils.RunJobDlg(this.Handle, protector, copyJob, eIMAGE_TYPE.IMAGE_BASE, false, false);
 			return true;
 		}
 

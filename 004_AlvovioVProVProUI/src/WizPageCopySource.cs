@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Alvovio.UI.Controls;
-using Alvovio.VPro.importedcode;
 using VProAuto;
 using VProObj;
 using Alvovio.UI.Forms;
@@ -428,22 +427,15 @@ namespace Alvovio.VPro.VProUI
 		}
 
 		/// <summary>
-		/// A rescan (F5) or any other drive change refills the list while the page is open;
-		/// UpdateVolList moves itself onto the UI thread.
+		/// Starts waiting for drive changes on the agent; OnVolumesChanged refills the list after
+		/// each change (a rescan with F5 among them) and waits again.
 		/// </summary>
 		private void WizPageCopySource_Load(object sender, System.EventArgs e)
 		{
-			if (m_vproConn == null)
+			if (protector == null)
 				return;
-			VProConnection.VolumesChangedDelegate del = new VProConnection.VolumesChangedDelegate(this.OnConnectionVolumesChanged);
-			m_vproConn.VolumesChanged += del;
-			this.Disposed += delegate { m_vproConn.VolumesChanged -= del; };
-		}
-
-		private void OnConnectionVolumesChanged(VProConnection vProConn)
-		{
-			if (this.IsHandleCreated)
-				UpdateVolList();
+			MethodInvoker del = new MethodInvoker(protector.WaitForVolumeChanges);
+			del.BeginInvoke(new AsyncCallback(this.OnVolumesChanged), null);
 		}
 
 		private void OnVolumesChanged( IAsyncResult ar )

@@ -155,10 +155,10 @@ namespace Alvovio.VPro.VProUI
                 if (VProUtils.IsDedupeLocation(imgLocation))
                 {
                     imgJob.Compression = VProObj.eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_NONE;
-                    if (imgJob.Encryption != VProObj.eIMAGE_ENCRYPTION.eIMAGE_ENCRYPTION_NONE &&
-                        imgJob.Encryption != VProObj.eIMAGE_ENCRYPTION.eIMAGE_ENCRYPTION_ALLOW_UNRECOGNIZED)
+                    if (imgJob.Encryption != VProObj.eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_NONE &&
+                        imgJob.Encryption != VProObj.eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_BADPASSWORD)
                     {
-                        imgJob.Encryption = VProObj.eIMAGE_ENCRYPTION.eIMAGE_ENCRYPTION_NONE;
+                        imgJob.Encryption = VProObj.eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_NONE;
                         imgJob.Password = null;
                     }
                 }
@@ -307,7 +307,7 @@ namespace Alvovio.VPro.VProUI
                         // if the image job contains EFS volume(s) and encryption checkbox is not
                         // selected, display a warning message to select the checkbox.
                         if (bEncryptedJob == true &&
-                            imgJob.Encryption == VProObj.eIMAGE_ENCRYPTION.eIMAGE_ENCRYPTION_NONE)
+                            imgJob.Encryption == VProObj.eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_NONE)
                         {
                             string strMessage;
                             strMessage = StringTable.GetString("QUES_SUGGEST_ENCRYPTION");

@@ -11,8 +11,6 @@ using System.Xml;
 using Alvovio.Resources;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
-using Alvovio.VPro.Licensing;
-using Alvovio.VPro.ProductHelpers;
 
 namespace Alvovio.VPro.VProUI
 {

@@ -223,7 +223,7 @@ namespace Alvovio.VPro.VProUI
                     m_ImageJob.Description = m_tbDescription.Text;
 
                     IImageJob3 imageJob = m_ImageJob as IImageJob3;
-                    FileBackupJob fileBackup = imageJob.FileBackup;
+                    FileBackup.FileBackup fileBackup = imageJob.FileBackup;
 
 
                     string folderName;

@@ -519,11 +519,11 @@ namespace Alvovio.VPro.VProUI
 
                     if (m_bCreateFolder)
                     {
-                        constraints.Context = VProObj.eLOCATION_CONTEXT.CreateFolderDestination;
+                        constraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_CREATE;
                     }
                     else
                     {
-                        constraints.Context = VProObj.eLOCATION_CONTEXT.BackupDestination;
+                        constraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_WRITE;
                     }
                     
                     int j = 0;
@@ -806,7 +806,7 @@ namespace Alvovio.VPro.VProUI
             this.m_lblOffsiteCopy = new System.Windows.Forms.Label();
             this.m_tbOffsiteSummary = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.m_llRenameFileSpec = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llRenameFileSpec = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.m_pbOffsite = new System.Windows.Forms.PictureBox();
             this.m_ucDestination = new Alvovio.VPro.VProUI.UCtrlDestinationDetails();
             ((System.ComponentModel.ISupportInitialize)(this.m_pbOffsite)).BeginInit();

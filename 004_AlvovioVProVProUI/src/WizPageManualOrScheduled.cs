@@ -12,17 +12,11 @@ namespace Alvovio.VPro.VProUI
 	using Alvovio.UI.Wizards;
 	using Alvovio.UI.Forms;
 	using Alvovio.UI.Controls;
-	using Alvovio.RemoteAgents;
-	using Alvovio.Web.Protector;
 	using Alvovio.VPro;
 	using EsxSupport;
 	using System.Security.Cryptography;
-	using Alvovio.Protector.VMWare;
 	using VProObj;
 	using VProScheduler;
-	using EBLIB.EPS.APIWrapper;
-	using Alvovio.BASE.Utils.Win32;
-	using Classic20.Interfaces;
 
 	public class WizPageManualOrScheduled : ClassicWizardPage
 	{
@@ -58,8 +52,8 @@ namespace Alvovio.VPro.VProUI
 		private string														m_sCOB_CUSTOM_WEEKLY		= Alvovio.Resources.StringTable.GetString("MSG_CUSTOM_WEEKLY");
 		private string														m_sCOB_CUSTOM_MONTHLY		= Alvovio.Resources.StringTable.GetString("MSG_CUSTOM_MONTHLY");
 		private Alvovio.UI.Controls.SymButton								m_btnCustomize;
-		private Alvovio.UI.Controls.MnemonicLinkLabel						m_llRunMoreThanOnce;
-		private Alvovio.UI.Controls.MnemonicLinkLabel						m_llSelectEventTriggers;
+		private Alvovio.VPro.VProUI.MnemonicLinkLabel						m_llRunMoreThanOnce;
+		private Alvovio.VPro.VProUI.MnemonicLinkLabel						m_llSelectEventTriggers;
 		private NumericUpDown												m_nudDistribute;
 		private Label														m_lblDistribute;
 
@@ -179,7 +173,7 @@ namespace Alvovio.VPro.VProUI
 				return true;
 			try 
 			{
-				if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base)
+				if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL)
 				{
 					string selectedItem = (string)m_cbxBase.SelectedItem;
 					if(selectedItem == m_sCOB_WEEKLY)
@@ -269,7 +263,7 @@ namespace Alvovio.VPro.VProUI
 		/// </summary>
 		private void UpdateLayout()
 		{
-			if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base)
+			if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL)
 			{
 				m_lblStartNewBase.Text = Alvovio.Resources.StringTable.GetString("UIM_MSG_AUTOMATICALLY_CREATE_POINT");
 				m_lblStartNewBase.Visible = true;
@@ -313,7 +307,7 @@ namespace Alvovio.VPro.VProUI
 				this.m_llSelectEventTriggers.Visible = false;
 				
 			}
-			else if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Custom)
+			else if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FOR_LROVER)
 			{
 				m_chkScheduled.Visible = true;
 				m_uctrlWeek.Visible = true;
@@ -415,7 +409,7 @@ namespace Alvovio.VPro.VProUI
 					baseInterval						= baseTask.RepeatInterval;
 					haveBase							= true;
 				}
-				else if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Incremental_Based)
+				else if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT)
 				{
 					VProObj.IImageJob2 ij2              = m_ImageJob as VProObj.IImageJob2;
 					if(ij2 != null) 
@@ -478,7 +472,7 @@ namespace Alvovio.VPro.VProUI
 				}
 
 				bool bDistribEnabled					= false;
-				if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base)
+				if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL)
 				{
 					if(baseTask != null)
 					{
@@ -491,21 +485,21 @@ namespace Alvovio.VPro.VProUI
 						bDistribEnabled	= true;
 					}
 				}
-				else if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Incremental_Based)
+				else if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT)
 				{
 					if(incrTask != null)
 					{
 						bDistribEnabled	= true;
 					}
 				}
-				else if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Incremental || m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Differential)
+				else if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_BASE || m_ImageJob.Type == VProSvc.eIMAGE_TYPE.V_IMAGE_DIFFERENTIAL)
 				{
 					if(incrTask != null)
 					{
 						bDistribEnabled	= true;
 					}
 				}
-				else if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Custom)
+				else if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FOR_LROVER)
 				{
 					if(incrTask != null)
 					{
@@ -547,7 +541,7 @@ namespace Alvovio.VPro.VProUI
 			if(VProUtils.IsJobLockedOrManaged(this, WizParent.Text, m_Connection, m_ImageJob) == true)
 				return;
 
-			if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base) 
+			if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL) 
 			{
 				// Base jobs open the dialog with the base-only flag set and without the trigger or
 				// run-more-than-once pages chosen.
@@ -560,8 +554,8 @@ namespace Alvovio.VPro.VProUI
 					UpdateDescriptionText();
 				}
 			}
-			else if((m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Incremental) || (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Incremental_Based) ||
-				(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Custom))
+			else if((m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_BASE) || (m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT) ||
+				(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FOR_LROVER))
 			{
 				RADSchedule advanced = new RADSchedule(m_Connection, m_ImageJob, false, false, m_bDistributeSchedule,
 					bIsCalledFromManager, bIsFoundOlderVersion, bIsNewServer);
@@ -595,7 +589,7 @@ namespace Alvovio.VPro.VProUI
 		private void m_cbxBase_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			bool bEnableDistribute		= false;
-			if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base)
+			if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL)
 			{
 				bEnableDistribute		= true;
 			}
@@ -673,7 +667,7 @@ namespace Alvovio.VPro.VProUI
 				newTask.Description						= Alvovio.Resources.StringTable.GetString("UIM_MSG_SET_SCHEDULE");
 				newTask.StartDateTime					= DateTime.UtcNow;
 				
-				if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Custom)
+				if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FOR_LROVER)
 				{
 					// Custom jobs always get a monthly base interval with repeat day 0; the combo
 					// box is hidden for this type.
@@ -693,7 +687,7 @@ namespace Alvovio.VPro.VProUI
 					}
 					else if(selectedItem == m_sCOB_WEEKLY)
 					{
-						if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base)
+						if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL)
 						{
 							m_uctBaseSchedWeek.GetTaskProperties(ref newTask);
 							if (!m_uctBaseSchedWeek.AnyDaysSelected()) 
@@ -711,12 +705,12 @@ namespace Alvovio.VPro.VProUI
 							// Choosing weekly, monthly, quarterly or yearly on a non-base job
 							// changes the job type to incremental-based; the base task then only
 							// carries the interval and a repeat day of 0.
-							m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.eType_Incremental_Based;
+							m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT;
 						}
 					}
 					else if(selectedItem == m_sCOB_MONTHLY)
 					{
-						if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base)
+						if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL)
 						{
 							m_uctBaseSchedMonth.GetTaskProperties(ref newTask);
 							if(!m_uctBaseSchedMonth.AnyDaysSelected()) 
@@ -729,7 +723,7 @@ namespace Alvovio.VPro.VProUI
 							newTask.RepeatInterval			= VProScheduler.eINTERVAL.eINTERVAL_MONTHLY;
 							newTask.AddRepeatDay(0);
 
-							m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.eType_Incremental_Based;
+							m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT;
 						}
 					}
 					else if(selectedItem == m_sCOB_QUARTERLY)
@@ -737,14 +731,14 @@ namespace Alvovio.VPro.VProUI
 						newTask.RepeatInterval				= VProScheduler.eINTERVAL.eINTERVAL_QUARTERLY;
 						newTask.AddRepeatDay(0);
 
-						m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.eType_Incremental_Based;
+						m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT;
 					}
 					else if(selectedItem == m_sCOB_YEARLY)
 					{
 						newTask.RepeatInterval				= VProScheduler.eINTERVAL.eINTERVAL_ANNUAL;
 						newTask.AddRepeatDay(0);
 
-						m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.eType_Incremental_Based;
+						m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT;
 					}
 					else if(selectedItem == m_sCOB_CUSTOM_WEEKLY)
 					{
@@ -754,7 +748,7 @@ namespace Alvovio.VPro.VProUI
 							// is reused and the job type becomes incremental, otherwise the job's
 							// current task is kept.
 							newTask							= m_taskCustomWeekly;
-							m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.eType_Incremental;
+							m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.IMAGE_BASE;
 						}
 						else
 						{
@@ -766,7 +760,7 @@ namespace Alvovio.VPro.VProUI
 						if(m_taskCustomMonthly != null)
 						{
 							newTask							= m_taskCustomMonthly;
-							m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.eType_Incremental;
+							m_ImageJob.Type					= VProSvc.eIMAGE_TYPE.IMAGE_BASE;
 						}
 						else
 						{
@@ -791,7 +785,7 @@ namespace Alvovio.VPro.VProUI
 				// IImageJob2.BaseInterval and the task itself is disabled, so only the interval is
 				// used. newTask is not null on this path because the no-schedule choice leaves the
 				// job as a base job.
-				if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Incremental_Based || m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Custom)
+				if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT || m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FOR_LROVER)
 				{
 					VProObj.IImageJob2 ij2                      = m_ImageJob as VProObj.IImageJob2;
 					ij2.BaseInterval                            = (uint)newTask.RepeatInterval;
@@ -844,7 +838,7 @@ namespace Alvovio.VPro.VProUI
 						{
 							// A single daily incremental uses daily consolidation, an hour
 							// interval of 0 and an end time equal to the start.
-							m_ImageJob.ConsolidateFrequency		= VProObj.eCONSOLIDATE_FREQUENCY.eCONSOLIDATE_DAILY;
+							m_ImageJob.ConsolidateFrequency		= VProObj.eCONSOLIDATE_FREQUENCY.CF_DAY;
 							
 							existingTask.SetRepeatHourInterval(0);
 							existingTask.RepeatHourEndTime		= existingTask.StartDateTime;
@@ -864,8 +858,8 @@ namespace Alvovio.VPro.VProUI
 				
 				// A job that is neither base nor incremental and has no incremental task keeps no
 				// base task either, so the job is not left with an interval and nothing to run.
-				if( (m_ImageJob.Type != (VProSvc.eIMAGE_TYPE.eType_Base)) && 
-					(existingTask == null) && (m_ImageJob.Type != (VProSvc.eIMAGE_TYPE.eType_Incremental)))
+				if( (m_ImageJob.Type != (VProSvc.eIMAGE_TYPE.IMAGE_FULL)) && 
+					(existingTask == null) && (m_ImageJob.Type != (VProSvc.eIMAGE_TYPE.IMAGE_BASE)))
 				{
 					m_ImageJob.Task						= null;
 				}
@@ -881,7 +875,7 @@ namespace Alvovio.VPro.VProUI
 
 		private void SetDefault_Click(object sender, System.EventArgs e)
 		{
-			if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Base)
+			if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL)
 			{
 				VProScheduler.Task defaultSchedule	= new VProScheduler.TaskClass();
 				VProUtils.GetDefaultSchedule(m_ImageJob.Type, null, defaultSchedule, null);
@@ -919,7 +913,7 @@ namespace Alvovio.VPro.VProUI
 		/// </summary>
 		private void SetSelectedItem(VProScheduler.eINTERVAL baseInterval, VProScheduler.Task baseTask)
 		{
-			if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eType_Incremental)
+			if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_BASE)
 			{
 				string schedule						= m_sCOB_CUSTOM_MONTHLY;
 				if(baseTask.RepeatInterval == VProScheduler.eINTERVAL.eINTERVAL_WEEKLY) 
@@ -1030,8 +1024,8 @@ namespace Alvovio.VPro.VProUI
 			this.m_btnCustomize = new Alvovio.UI.Controls.SymButton();
 			this.m_nudDistribute = new System.Windows.Forms.NumericUpDown();
 			this.m_lblDistribute = new System.Windows.Forms.Label();
-			this.m_llSelectEventTriggers = new Alvovio.UI.Controls.MnemonicLinkLabel();
-			this.m_llRunMoreThanOnce = new Alvovio.UI.Controls.MnemonicLinkLabel();
+			this.m_llSelectEventTriggers = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
+			this.m_llRunMoreThanOnce = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
 			this.m_uctrlWeek = new Alvovio.VPro.VProUI.UCtrlBaseSchedWeek();
 			this.m_pnlBaseSched.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.m_nudDistribute)).BeginInit();

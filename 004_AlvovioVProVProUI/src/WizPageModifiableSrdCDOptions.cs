@@ -8,16 +8,11 @@ namespace Alvovio.VPro.VProUI
     using System.Reflection;
     using System.Windows.Forms;
 
-    using Alvovio.Cpl.Logging;
     using Alvovio.UI.Forms;
     using Alvovio.Resources;
     using Alvovio.UI.Controls;
     using Alvovio.VPro.VProUI.Properties;
-    using Alvovio.Recovery.Upgrades;
-    using Alvovio.VPro.ScriptIntegration;
     using System.Collections.Generic;
-    using Alvovio.Recovery.ProAPIHelper;
-    using Alvovio.Cpl;
     using System.Text;
     #endregion
 

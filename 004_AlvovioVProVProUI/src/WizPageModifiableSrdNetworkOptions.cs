@@ -10,7 +10,6 @@ using NetFwTypeLib;
 using Alvovio.Resources;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
-using Alvovio.Win32;
 
 namespace Alvovio.VPro.VProUI
 {

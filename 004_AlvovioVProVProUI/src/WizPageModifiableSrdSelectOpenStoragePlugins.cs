@@ -6,13 +6,7 @@ using System.Windows.Forms;
 
 using Alvovio.Resources;
 using Alvovio.UI.Controls;
-using Alvovio.UI.Controls.Wizards;
 using Alvovio.UI.Forms;
-using Alvovio.UI.Forms.Wizards;
-using Alvovio.UI.Util;
-using Alvovio.Utils;
-using Alvovio.VProCore.Common;
-using Alvovio.WinUtils.Util;
 
 namespace Alvovio.VPro.VProUI
 {

@@ -232,7 +232,7 @@ namespace Alvovio.VPro.VProUI
 
         private void uCtrlDestinationBrowseButton_BrowseClick(UCtrlModifiableSRDSourceBrowse.BrowseType browseType)
         {
-            if (browseType == UCtrlModifiableSRDSourceBrowse.BrowseType.Folder)
+            if (browseType == UCtrlModifiableSRDSourceBrowse.BrowseType.FOLDER)
             {
                 BrowseForFolder();
             }
@@ -315,7 +315,7 @@ namespace Alvovio.VPro.VProUI
                 {   // make pro-active sanity check
                     // Folder mode still accepts nothing that is not a directory. An existing file
                     // only changes which error text the user sees.
-                    if (this.uCtrlDestinationBrowseButton.CurrentBrowseType == UCtrlModifiableSRDSourceBrowse.BrowseType.Folder)
+                    if (this.uCtrlDestinationBrowseButton.CurrentBrowseType == UCtrlModifiableSRDSourceBrowse.BrowseType.FOLDER)
                     {
                         if (!Directory.Exists(sourceFolder))
                         {

@@ -167,7 +167,8 @@ namespace Alvovio.VPro.VProUI
 
             // scan the current set of time zone settings in the system
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion\\Time Zones");
-            string[] subKeys = key.GetSubKeyNames();
+            // Mono off Windows has no Time Zones key; the fallback below then takes the first zone.
+            string[] subKeys = (key != null) ? key.GetSubKeyNames() : new string[0];
             Microsoft.Win32.RegistryKey currentKey;
             foreach (string subKey in subKeys)
             {

@@ -2,7 +2,6 @@ namespace Alvovio.VPro.VProUI {
 	using System.ComponentModel;
 	using System.Drawing;
 	using System.Windows.Forms;
-	using Alvovio.UI.Resources;
 	using Alvovio.UI.Themes;
 	using Alvovio.Resources;
 

@@ -2,22 +2,14 @@ using System;
 using System.Windows.Forms; 
 using System.IO;
 using System.Security.Principal;
-using VProCtrl;
-using VProRegistry;
-using Alvovio.CWoc;
-using Alvovio.Win32.Desktop;
 using Alvovio.Resources;
 using VProObj;
 using Microsoft.Win32;
-using VProLicense;
-using AutomationSupport;
-using NagScreen;
 using System.Collections;
 using Alvovio.VPro.VProUI.Properties;
 using System.Drawing;
 using System.Drawing.Text;
-using ServiceMgr;
-using VProEasySetup;
+using EasySetupInt;
 
 namespace Alvovio.VPro.VProUI
 {
@@ -140,7 +132,7 @@ namespace Alvovio.VPro.VProUI
 		{
 			try
 			{
-                if ( m_ImageJob.Type != VProSvc.eIMAGE_TYPE.SYSTEM )
+                if ( m_ImageJob.Type != VProSvc.eIMAGE_TYPE.IMAGE_FULL )
 					return base.Finish();
 
                 // The first volume's location decides the split; with three volumes on an optical

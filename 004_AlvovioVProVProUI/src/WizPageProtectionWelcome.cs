@@ -58,7 +58,7 @@ namespace Alvovio.VPro.VProUI
 			this.m_labelTitle = new System.Windows.Forms.Label();
 			this.pictureBox2 = new System.Windows.Forms.PictureBox();
 			this.pictureBox3 = new System.Windows.Forms.PictureBox();
-			this.m_llHelpMeChoose = new Alvovio.UI.Controls.MnemonicLinkLabel();
+			this.m_llHelpMeChoose = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox3)).BeginInit();
 			this.SuspendLayout();

@@ -170,7 +170,7 @@ namespace Alvovio.VPro.VProUI
 				return false;
 			}
 
-			ProtectorUtils.RunJobDlg( ParentForm.Handle, m_Connection.Protector, restoreJob, eIMAGE_TYPE.IMAGE_BASE, false, false );
+			ProtectorUtils.RunJobDlg( ParentForm.Handle, m_Connection.Protector, restoreJob, VProSvc.eIMAGE_TYPE.IMAGE_BASE, false, false );
 			return true;
 		}
 	}

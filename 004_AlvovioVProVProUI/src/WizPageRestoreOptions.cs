@@ -7,15 +7,12 @@ using System.Windows.Forms;
 
 using Alvovio.VPro;
 using Alvovio.VPro.VProUI;
-using Alvovio.VPro.SrvrBkupSvcs;
 using VProObj;
 using VProAuto;
 using Alvovio.UI.Forms;
 using Alvovio.UI.Controls;
-using Alvovio.UI.Helpers;
 using Alvovio.UI.Wizards;
 using Alvovio.Resources;
-using Alvovio.VPro.CommonUI;
 using Alvovio.UI;
 
 namespace Alvovio.VPro.VProUI

@@ -9,7 +9,6 @@ using System.Collections;
 
 using Alvovio.UI.Forms;
 using Alvovio.Resources;
-using VProUILib;
 
 using VProObj;
 using Alvovio.Logging;

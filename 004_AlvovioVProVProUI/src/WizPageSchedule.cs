@@ -299,7 +299,7 @@ namespace Alvovio.VPro.VProUI
                 Task task = ((IP2vSystemInfo2)m_ConvertJob).Task as Task;
                 m_bInitializing = true;
 
-                eINTERVAL baseInterval = VProScheduler.eINTERVAL.MONTHLY;
+                eINTERVAL baseInterval = VProScheduler.eINTERVAL.eINTERVAL_MONTHLY;
 
                 bool bTaskExists = false;
                 if (task != null)
@@ -625,12 +625,12 @@ namespace Alvovio.VPro.VProUI
                 }
                 else if (item == m_sCOB_QUARTERLY)
                 {
-                    task.RepeatInterval = eINTERVAL.QUARTERLY;
+                    task.RepeatInterval = eINTERVAL.eINTERVAL_QUARTERLY;
                     task.AddRepeatDay(0);
                 }
                 else if (item == m_sCOB_YEARLY)
                 {
-                    task.RepeatInterval = eINTERVAL.YEARLY;
+                    task.RepeatInterval = eINTERVAL.eINTERVAL_ANNUAL;
                     task.AddRepeatDay(0);
                 }
                 else if (item == m_sCOB_CUSTOM_WEEKLY)
@@ -702,25 +702,25 @@ namespace Alvovio.VPro.VProUI
             // intervals leave the current selection as it is.
             switch (baseInterval)
             {
-                case eINTERVAL.ONCE:
+                case eINTERVAL.eINTERVAL_ONCE:
                     m_cbxBase.SelectedItem = m_sCOB_ONCE;
                     if (baseTask != null)
                     {
                         m_uctBaseSchedOnce.SetTaskProperties(baseTask);
                     }
                     break;
-                case eINTERVAL.MONTHLY:
+                case eINTERVAL.eINTERVAL_MONTHLY:
                     m_cbxBase.SelectedItem = m_sCOB_MONTHLY;
                     m_uctBaseSchedMonth.SetTaskProperties(baseTask);
                     break;
-                case eINTERVAL.WEEKLY:
+                case eINTERVAL.eINTERVAL_WEEKLY:
                     m_cbxBase.SelectedItem = m_sCOB_WEEKLY;
                     m_uctBaseSchedWeek.SetTaskProperties(baseTask);
                     break;
-                case eINTERVAL.QUARTERLY:
+                case eINTERVAL.eINTERVAL_QUARTERLY:
                     m_cbxBase.SelectedItem = m_sCOB_QUARTERLY;
                     break;
-                case eINTERVAL.YEARLY:
+                case eINTERVAL.eINTERVAL_ANNUAL:
                     m_cbxBase.SelectedItem = m_sCOB_YEARLY;
                     break;
                 default:

@@ -5,10 +5,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.ComponentModel;
 
-using VProNative;
 using VProObj;
-using Alvovio.UI.Win32;
-using Alvovio.ConsoleTrust;
 using Alvovio.UI.Forms;
 using Alvovio.Resources;
 

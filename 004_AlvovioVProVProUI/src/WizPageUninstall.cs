@@ -8,11 +8,8 @@ using Microsoft.Win32;
 using System.ComponentModel;
 using System.Management;
 
-using Alvovio.FireDragonCommonUtil.Process;
 
 using Alvovio.Resources;
-using Alvovio.VPro.VProUI.Util;
-using Alvovio.UI.Components;
 
 
 namespace Alvovio.VPro.VProUI

@@ -9,7 +9,6 @@ using Alvovio.UI.Forms;
 using Alvovio.UI.Wizards;
 
 using Alvovio.Resources;
-using Alvovio.VPro.VProInterop;
 
 namespace Alvovio.VPro.VProUI
 {

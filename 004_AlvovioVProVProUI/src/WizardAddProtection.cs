@@ -5,9 +5,7 @@ using System.Collections;
 
 using Alvovio.Resources;
 using Alvovio.UI.Forms;
-using Alvovio.UI.RemoteManagementCommon;
 using Alvovio.UI.Wizards;
-using VProProto;
 
 namespace Alvovio.VPro.VProUI
 {
@@ -126,10 +124,10 @@ namespace Alvovio.VPro.VProUI
 					bCreateJob = true;
 					m_ImageJob = new VProObj.ImageJobClass();
 
-					m_ImageJob.Type = VProSvc.eIMAGE_TYPE.eTYPE_VOLUME;
+					m_ImageJob.Type = VProSvc.eIMAGE_TYPE.IMAGE_FULL;
 					m_ImageJob.IncrementalSupport = false;
 					m_ImageJob.RunOnce = false;
-					m_ImageJob.Reason = VProObj.eIMAGE_REASON.eREASON_MANUALINTERVENT;
+					m_ImageJob.Reason = VProObj.eIMAGE_REASON.REASON_USER;
 				}
 
 				if(bCreateJob)
@@ -193,7 +191,7 @@ namespace Alvovio.VPro.VProUI
                 WizPageFileFolderProperties wizProperties = null;
                 // When creating a job, both the file-and-folder pages and the volume pages are
                 // added. For an existing job only the branch matching its Type is used.
-                if (bCreateJob || m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eTYPE_FILE_FOLDER)
+                if (bCreateJob || m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FILE_BASE)
                 {
                     WizPageFileFolderLocations wizFileFolders = new WizPageFileFolderLocations(m_Connection, m_ImageJob);
                     alWizPages.Add(wizFileFolders);
@@ -213,7 +211,7 @@ namespace Alvovio.VPro.VProUI
 
                 if (!bFileFolderOnly)
                 {
-                    if (bCreateJob  || m_ImageJob.Type != VProSvc.eIMAGE_TYPE.eTYPE_FILE_FOLDER)
+                    if (bCreateJob  || m_ImageJob.Type != VProSvc.eIMAGE_TYPE.IMAGE_FILE_BASE)
                     {
                         wizVolumes = new WizPageProtectionVolumes(this, m_Connection, m_ImageJob, bCreateJob);
                         alWizPages.Add(wizVolumes);
@@ -337,7 +335,7 @@ namespace Alvovio.VPro.VProUI
 			// off. Volume jobs hide the events page and all other types show it.
 			if(sender.GetType().Name == "WizPageCreateJobType")
 			{
-				if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.eTYPE_VOLUME)
+				if(m_ImageJob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL)
 				{
 					foreach(ClassicWizardPage wpage in  this.WizardPages)
 					{

@@ -4,14 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Alvovio.UI.Forms;
-using Alvovio.UI.Widgets;
 using Alvovio.VPro;
-using Alvovio.VPro.UI;
-using Alvovio.VPro.Scheduler;
 using Alvovio.VPro.VProUI;
 
-using VProAPI=Alvovio.VPro.ProtectorAPI;
-using VProObjAPI=Alvovio.VPro.ObjectAPI;
 
 namespace Alvovio.VPro.VProUI
 {

@@ -153,7 +153,7 @@ namespace Alvovio.VPro.VProUI
 			{
 				m_bCreateJob = true;
 				P2vSystemInfo = new P2vSystemInfoClass();
-				P2vSystemInfo.DestinationConversionType = eP2V_CONVERSION_TYPES.eP2V_TYPE_TO_VIRTDISK;
+				P2vSystemInfo.DestinationConversionType = eP2V_CONVERSION_TYPES.P2V_CONVERSION_VMDK;
 			}
 
 			IsAgentVersion85 = VProUtils.AgentVersionSupportsScheduledP2V(m_Connection.AgentVersion);

@@ -4,11 +4,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Alvovio.VPro.VProUI.Commands;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using Alvovio.UI.Wizards;
-using Alvovio.UI.Utils;
 using VProAuto;
 
 

@@ -11,6 +11,7 @@ using VProSvc;
 using VProAuto;
 using Alvovio.UI.Themes;
 using System.Diagnostics;
+using Alvovio.Resources;
 
 namespace Alvovio.VPro.VProUI
 {

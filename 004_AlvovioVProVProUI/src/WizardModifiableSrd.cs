@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Alvovio.UI.Forms;
-using Alvovio.UI.Forms.Base.Design;
 using Alvovio.Resources;
 
 namespace Alvovio.VPro.VProUI
@@ -46,7 +45,7 @@ namespace Alvovio.VPro.VProUI
             //
             InitializeComponent();
 
-            Alvovio.UI.Forms.VProUtils.SetWizardSidebarIcon(this);
+            VProUtils.SetWizardSidebarIcon(this);
             this.ProductUrl = VProUtils.GetProductLogoUrl();
 
             m_SupportFilesPath = pathToSupportFiles;

@@ -4,18 +4,8 @@ using System.IO;
 using System.Management;
 using System.Windows.Forms;
 
-using Alvovio.Utils;
 using Alvovio.UI.Controls;
-using Alvovio.UI.Controls.Wizards;
-using Alvovio.UI.Forms.Wizards;
-using Alvovio.UI.Util;
-using Alvovio.UI.VariableBinding;
-using Alvovio.Win32.Disk;
 using Alvovio.Resources;
-using Alvovio.WinUtils.Util;
-using Alvovio.WinUtils;
-using Alvovio.VPro.Utility;
-using Alvovio.VProCore.Common;
 
 namespace Alvovio.VPro.VProUI
 {

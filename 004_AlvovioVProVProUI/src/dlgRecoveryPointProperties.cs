@@ -6,10 +6,8 @@ using System.Windows.Forms;
 
 using Alvovio;
 using Alvovio.Resources;
-using Alvovio.UI.Runtime;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
-using Alvovio.CWoC;
 
 using VProAuto;
 

@@ -3,6 +3,7 @@ namespace NotifyHandler
 {
     using System;
     using System.Text;
+    using System.Xml.Serialization;
     using VProStandIn;
     using VProSvc;
 
@@ -138,6 +139,7 @@ namespace NotifyHandler
         /// <summary>The password as the engine stores it (encoded); setting it keeps it as given.</summary>
         public string EncryptedPassword { get; set; }
 
+        [XmlIgnore]
         public string Password
         {
             get

@@ -55,24 +55,25 @@ namespace RPAM
             get { return EngineState.Current.Records.FindAll(o => o is MountClass).ToArray(); }
         }
 
-        /// <summary>Mounts the recovery point file at mountpoint (the first free letter from E: when none is given).</summary>
+        /// <summary>Mounts the recovery point file at the letter the caller chose, or at the first letter from E: that no volume or mount uses.</summary>
         public IMount CreateMount(string fileSpec, string password, string mountpoint, object options)
         {
             EngineState state = EngineState.Current;
-            List<string> used = new List<string>();
-            foreach (VolumeClass v in state.Volumes)
-            {
-                if (v.MountPoint != null)
-                {
-                    used.Add(v.MountPoint.TrimEnd('\\').ToUpperInvariant());
-                }
-            }
+            List<string> mounted = new List<string>();
             foreach (MountClass m in state.Records.FindAll(o => o is MountClass))
             {
-                used.Add(m.Mountpoint.TrimEnd('\\').ToUpperInvariant());
+                mounted.Add(m.Mountpoint.TrimEnd('\\').ToUpperInvariant());
             }
             if (mountpoint == null || mountpoint.Length == 0)
             {
+                List<string> used = new List<string>(mounted);
+                foreach (VolumeClass v in state.Volumes)
+                {
+                    if (v.MountPoint != null)
+                    {
+                        used.Add(v.MountPoint.TrimEnd('\\').ToUpperInvariant());
+                    }
+                }
                 for (char c = 'E'; c <= 'Z' && mountpoint == null; c++)
                 {
                     if (!used.Contains(c + ":"))
@@ -85,9 +86,9 @@ namespace RPAM
                     throw new COMException("No drive letter is free.", unchecked((int)0x80070055));
                 }
             }
-            else if (used.Contains(mountpoint.TrimEnd('\\').ToUpperInvariant()))
+            else if (mounted.Contains(mountpoint.TrimEnd('\\').ToUpperInvariant()))
             {
-                throw new COMException("The drive " + mountpoint + " is in use.", unchecked((int)0x80070055));
+                throw new COMException("A recovery point is already mounted at " + mountpoint + ".", unchecked((int)0x80070055));
             }
             MountClass mount = new MountClass();
             mount.FileSpec = fileSpec;

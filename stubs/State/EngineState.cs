@@ -37,6 +37,7 @@ namespace VProStandIn
             this.Events = new List<EventLogRecordClass>();
             this.Options = new List<StateOption>();
             this.Records = new List<object>();
+            this.ConversionJobs = new List<P2vSystemInfoClass>();
         }
 
         public string ComputerName { get; set; }
@@ -46,6 +47,12 @@ namespace VProStandIn
 
         /// <summary>The backup jobs, each with its schedule, destination and last run.</summary>
         public List<ImageJobClass> ImageJobs { get; set; }
+
+        /// <summary>The conversion (to virtual disk) jobs.</summary>
+        public List<P2vSystemInfoClass> ConversionJobs { get; set; }
+
+        /// <summary>Where new jobs back up to unless told otherwise.</summary>
+        public IImageLocation DefaultImageLocation { get; set; }
 
         /// <summary>The recovery points (image sets are the points of one job and volume).</summary>
         public List<ImageClass> Images { get; set; }
@@ -191,7 +198,7 @@ namespace VProStandIn
             ImageJobClass job = (jobId != null) ? this.FindImageJob(jobId) : null;
             if (job != null)
             {
-                job.LastRunTime = DateTime.Now;
+                job.LastRunTime = DateTime.UtcNow;
                 job.LastRunSucceeded = succeeded;
             }
             this.AddEvent(succeeded ? eEVENTLOG_TYPE.EVENTLOG_INFORMATION_TYPE : eEVENTLOG_TYPE.EVENTLOG_ERROR_TYPE, "Engine", description);

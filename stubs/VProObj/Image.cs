@@ -3,10 +3,12 @@ namespace VProObj
 {
     using System;
     using System.Runtime.InteropServices;
+    using System.Xml.Serialization;
     using VProSvc;
 
     public enum eIMAGE_STATE
     {
+        eIS_NONE = -1,
         IMAGE_AVAILABLE = 0,
         IMAGE_UNAVAILABLE = 1,
         IMAGE_DELETED = 2,
@@ -68,7 +70,7 @@ namespace VProObj
 
         int SpanCount { get; set; }
 
-        uint SpanSizeMB { get; set; }
+        int SpanSizeMB { get; set; }
 
         ulong VolumeSize { get; set; }
     }
@@ -81,7 +83,8 @@ namespace VProObj
 
         object OffsiteCopies { get; set; }
 
-        eIMAGE_QUIESCED_STATE QuiescedState { get; set; }
+        /// <summary>An eIMAGE_QUIESCED_STATE, or -1 when the recovery point does not say.</summary>
+        dynamic QuiescedState { get; set; }
     }
 
     [ComImport, Guid("3C0B6F7E-3A5C-5D88-9C52-1E6A5C1D0B01"), CoClass(typeof(ImageClass))]
@@ -132,7 +135,7 @@ namespace VProObj
 
         public int SpanCount { get; set; }
 
-        public uint SpanSizeMB { get; set; }
+        public int SpanSizeMB { get; set; }
 
         public ulong VolumeSize { get; set; }
 
@@ -145,6 +148,13 @@ namespace VProObj
 
         public object OffsiteCopies { get; set; }
 
-        public eIMAGE_QUIESCED_STATE QuiescedState { get; set; }
+        public eIMAGE_QUIESCED_STATE Quiesced { get; set; }
+
+        [XmlIgnore]
+        public dynamic QuiescedState
+        {
+            get { return this.Quiesced; }
+            set { this.Quiesced = (eIMAGE_QUIESCED_STATE)(int)(object)value; }
+        }
     }
 }

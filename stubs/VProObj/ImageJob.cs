@@ -5,11 +5,20 @@ namespace VProObj
     using System.Collections.Generic;
     using System.Runtime.InteropServices;
     using VProStandIn;
+    using System.Xml.Serialization;
     using VProSvc;
 
     public interface IImageJob
     {
         string ID { get; set; }
+
+        /// <summary>When the job last ran (UTC), and whether that run succeeded.</summary>
+        DateTime LastRunTime { get; set; }
+
+        bool LastRunSucceeded { get; set; }
+
+        /// <summary>How many incremental points follow the job's newest base point.</summary>
+        int IncrementalIndex { get; }
 
         string DisplayName { get; set; }
 
@@ -17,7 +26,8 @@ namespace VProObj
 
         eIMAGE_TYPE Type { get; set; }
 
-        Array Volumes { get; set; }
+        /// <summary>The IDs of the volumes the job backs up (an object[]).</summary>
+        dynamic Volumes { get; set; }
 
         bool Enabled { get; set; }
 
@@ -27,9 +37,9 @@ namespace VProObj
 
         bool IncrementalSupport { get; set; }
 
-        object Task { get; set; }
+        VProScheduler.Task Task { get; set; }
 
-        object IncrementalTask { get; set; }
+        VProScheduler.Task IncrementalTask { get; set; }
 
         object EventMonitors { get; set; }
 
@@ -55,7 +65,10 @@ namespace VProObj
 
         bool VerifyImage { get; set; }
 
-        uint SpanSizeMB { get; set; }
+        int SpanSizeMB { get; set; }
+
+        /// <summary>The destination of a volume (the same as get_Location).</summary>
+        IImageLocation this[string VolumeID] { get; set; }
 
         IImageLocation get_Location(string VolumeID);
 
@@ -80,14 +93,14 @@ namespace VProObj
 
         bool OverSizeQuotaAutoCleanup { get; set; }
 
-        uint Quota { get; set; }
+        int Quota { get; set; }
 
         uint SizeQuotaMB { get; set; }
     }
 
     public interface IImageJob3 : IImageJob2
     {
-        object FileBackup { get; set; }
+        global::FileBackup.FileBackup FileBackup { get; set; }
     }
 
     public interface IImageJob4 : IImageJob3
@@ -109,7 +122,7 @@ namespace VProObj
 
         bool Managed { get; set; }
 
-        object OffsiteCopyLocations { get; set; }
+        object[] OffsiteCopyLocations { get; set; }
 
         eVSSBACKUP_TYPE VssBackupType { get; set; }
 
@@ -141,7 +154,7 @@ namespace VProObj
         {
             this.ID = "{" + Guid.NewGuid().ToString().ToUpperInvariant() + "}";
             this.Type = eIMAGE_TYPE.IMAGE_BASE;
-            this.Volumes = new object[0];
+            this.VolumeIDs = new object[0];
             this.Enabled = true;
             this.Valid = true;
             this.SmartSector = true;
@@ -158,7 +171,15 @@ namespace VProObj
 
         public eIMAGE_TYPE Type { get; set; }
 
-        public Array Volumes { get; set; }
+        /// <summary>The IDs of the volumes the job backs up.</summary>
+        public object[] VolumeIDs { get; set; }
+
+        [XmlIgnore]
+        public dynamic Volumes
+        {
+            get { return this.VolumeIDs; }
+            set { this.VolumeIDs = ToArray((object)value); }
+        }
 
         public bool Enabled { get; set; }
 
@@ -168,9 +189,9 @@ namespace VProObj
 
         public bool IncrementalSupport { get; set; }
 
-        public object Task { get; set; }
+        public VProScheduler.Task Task { get; set; }
 
-        public object IncrementalTask { get; set; }
+        public VProScheduler.Task IncrementalTask { get; set; }
 
         public object EventMonitors { get; set; }
 
@@ -199,7 +220,7 @@ namespace VProObj
 
         public bool VerifyImage { get; set; }
 
-        public uint SpanSizeMB { get; set; }
+        public int SpanSizeMB { get; set; }
 
         public uint BaseInterval { get; set; }
 
@@ -209,11 +230,11 @@ namespace VProObj
 
         public bool OverSizeQuotaAutoCleanup { get; set; }
 
-        public uint Quota { get; set; }
+        public int Quota { get; set; }
 
         public uint SizeQuotaMB { get; set; }
 
-        public object FileBackup { get; set; }
+        public global::FileBackup.FileBackup FileBackup { get; set; }
 
         public bool CreateDirectory { get; set; }
 
@@ -227,14 +248,27 @@ namespace VProObj
 
         public bool Managed { get; set; }
 
-        public object OffsiteCopyLocations { get; set; }
+        public object[] OffsiteCopyLocations { get; set; }
 
         public eVSSBACKUP_TYPE VssBackupType { get; set; }
 
-        /// <summary>When the job last ran, and whether that run succeeded.</summary>
+        /// <summary>When the job last ran (UTC), and whether that run succeeded.</summary>
         public DateTime LastRunTime { get; set; }
 
         public bool LastRunSucceeded { get; set; }
+
+        public int IncrementalIndex
+        {
+            get
+            {
+                int n = 0;
+                foreach (ImageClass i in EngineState.Current.Images)
+                {
+                    n = (i.JobID != this.ID) ? n : (i.Type == eIMAGE_TYPE.IMAGE_INCREMENT) ? n + 1 : 0;
+                }
+                return n;
+            }
+        }
 
         /// <summary>The destination of each volume (Name = volume ID).</summary>
         public List<NamedValue> Locations { get; set; }
@@ -250,6 +284,12 @@ namespace VProObj
                 VProScheduler.IPQTask task = (this.Task ?? this.IncrementalTask) as VProScheduler.IPQTask;
                 return (this.Enabled && task != null) ? task.NextRunTime : DateTime.MinValue;
             }
+        }
+
+        public IImageLocation this[string VolumeID]
+        {
+            get { return this.get_Location(VolumeID); }
+            set { this.set_Location(VolumeID, value); }
         }
 
         public IImageLocation get_Location(string VolumeID)
@@ -301,6 +341,18 @@ namespace VProObj
         public object Copy()
         {
             return StateXml.Clone(this);
+        }
+
+        private static object[] ToArray(object value)
+        {
+            Array a = value as Array;
+            if (a == null)
+            {
+                return new object[0];
+            }
+            object[] ids = new object[a.Length];
+            a.CopyTo(ids, 0);
+            return ids;
         }
     }
 }

@@ -121,7 +121,7 @@ namespace VProObj
 
         uint Disk { get; set; }
 
-        uint SizeMB { get; }
+        int SizeMB { get; }
 
         bool Allocated { get; set; }
 
@@ -154,9 +154,9 @@ namespace VProObj
 
         public uint Disk { get; set; }
 
-        public uint SizeMB
+        public int SizeMB
         {
-            get { return (uint)(this.Size / 1048576UL); }
+            get { return (int)(this.Size / 1048576UL); }
         }
 
         public bool Allocated { get; set; }
@@ -172,7 +172,7 @@ namespace VProObj
     {
         string SourceVolumeID { get; set; }
 
-        object Destinations { get; set; }
+        object[] Destinations { get; set; }
 
         string DestinationMountPoint { get; set; }
 
@@ -211,7 +211,7 @@ namespace VProObj
 
         public string SourceVolumeID { get; set; }
 
-        public object Destinations { get; set; }
+        public object[] Destinations { get; set; }
 
         public string DestinationMountPoint { get; set; }
 

@@ -20,7 +20,7 @@ namespace VProObj
 
         void Parse(string Location);
 
-        object Copy();
+        IImageLocation Copy();
     }
 
     public interface IFolderLocation : IImageLocation
@@ -119,7 +119,7 @@ namespace VProObj
     }
 
     [ComImport, Guid("3C0B6F7E-3A5C-5D88-9C52-1E6A5C1D0D02"), CoClass(typeof(NetworkLocationClass))]
-    public interface NetworkLocation : INetworkLocation3, IFolderLocation2
+    public interface NetworkLocation : INetworkLocation3, FolderLocation
     {
         new string Path { get; set; }
     }
@@ -223,9 +223,9 @@ namespace VProObj
             }
         }
 
-        public object Copy()
+        public IImageLocation Copy()
         {
-            return StateXml.Clone(this);
+            return (IImageLocation)StateXml.Clone(this);
         }
 
         internal static string Encode(string password)
@@ -293,6 +293,7 @@ namespace VProObj
 
     public interface IOstLsuInfo
     {
+        string Name { get; }
     }
 
     public enum eLOCATION_CONTEXT

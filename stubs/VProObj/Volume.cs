@@ -5,6 +5,7 @@ namespace VProObj
     using System.Collections.Generic;
     using System.Runtime.InteropServices;
     using VProStandIn;
+    using System.Xml.Serialization;
     using VProSvc;
 
     public interface IVolume
@@ -31,9 +32,9 @@ namespace VProObj
 
         ulong FreeSpace { get; set; }
 
-        uint SizeMB { get; }
+        int SizeMB { get; set; }
 
-        uint FreeSpaceMB { get; }
+        int FreeSpaceMB { get; set; }
 
         int State { get; set; }
 
@@ -41,11 +42,11 @@ namespace VProObj
 
         string GeneratedFilename { get; }
 
-        object Images { get; }
+        Image[] Images { get; }
 
         int ImageCount { get; }
 
-        object LastImage { get; }
+        Image LastImage { get; }
 
         object Segments { get; }
 
@@ -130,14 +131,18 @@ namespace VProObj
         /// <summary>The disk segments the volume lies on.</summary>
         public List<SegmentClass> SegmentList { get; set; }
 
-        public uint SizeMB
+        [XmlIgnore]
+        public int SizeMB
         {
-            get { return (uint)(this.Size / 1048576UL); }
+            get { return (int)(this.Size / 1048576UL); }
+            set { this.Size = (ulong)value * 1048576UL; }
         }
 
-        public uint FreeSpaceMB
+        [XmlIgnore]
+        public int FreeSpaceMB
         {
-            get { return (uint)(this.FreeSpace / 1048576UL); }
+            get { return (int)(this.FreeSpace / 1048576UL); }
+            set { this.FreeSpace = (ulong)value * 1048576UL; }
         }
 
         public string GeneratedFilename
@@ -145,9 +150,9 @@ namespace VProObj
             get { return EngineState.Current.ComputerName + "_" + (this.MountPoint ?? this.ID).TrimEnd('\\', ':').Replace(":", ""); }
         }
 
-        public object Images
+        public Image[] Images
         {
-            get { return EngineState.Current.Images.FindAll(i => i.VolumeID == this.ID).ToArray(); }
+            get { return EngineState.Current.Images.FindAll(i => i.VolumeID == this.ID).ConvertAll(i => (Image)i).ToArray(); }
         }
 
         public int ImageCount
@@ -155,7 +160,7 @@ namespace VProObj
             get { return EngineState.Current.Images.FindAll(i => i.VolumeID == this.ID).Count; }
         }
 
-        public object LastImage
+        public Image LastImage
         {
             get
             {

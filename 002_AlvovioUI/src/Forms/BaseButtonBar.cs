@@ -40,5 +40,29 @@ namespace Alvovio.UI.Forms
 				((Button)button).AutoSizeMode = AutoSizeMode.GrowOnly;
 			}
 		}
+
+		/// <summary>
+		/// With autoResize, the label grows in height whenever its font or text needs a taller
+		/// line (large fonts); it never shrinks.
+		/// </summary>
+		public void SetAutoResize508Label(Label label, bool autoResize)
+		{
+			label.FontChanged -= new EventHandler(FitLabelHeight);
+			label.TextChanged -= new EventHandler(FitLabelHeight);
+			if (autoResize)
+			{
+				label.FontChanged += new EventHandler(FitLabelHeight);
+				label.TextChanged += new EventHandler(FitLabelHeight);
+			}
+		}
+
+		private static void FitLabelHeight(object sender, EventArgs e)
+		{
+			Label label = (Label)sender;
+			if (label.PreferredHeight > label.Height)
+			{
+				label.Height = label.PreferredHeight;
+			}
+		}
 	}
 }

@@ -25,6 +25,14 @@ namespace Alvovio.UI.Forms
 			}
 		}
 
+		/// <summary>
+		/// The theme's background colour of a dialog's content area.
+		/// </summary>
+		public static Color ContentAreaBackgroundColor
+		{
+			get { return Enterprise.BaseDialog.ContentAreaBackgroundColor; }
+		}
+
 		public Panel ContentArea
 		{
 			get { return contentArea; }
@@ -43,7 +51,7 @@ namespace Alvovio.UI.Forms
 			// 
 			// contentArea
 			// 
-			this.contentArea.BackColor = Enterprise.BaseDialog.ContentAreaBackgroundColor;
+			this.contentArea.BackColor = ContentAreaBackgroundColor;
 			this.contentArea.Dock = DockStyle.Fill;
 			this.contentArea.Name = "ContentArea";
 			this.contentArea.TabIndex = 0;

@@ -115,12 +115,41 @@ namespace Alvovio.UI.Forms
 		/// </summary>
 		public void ShowPage(string pageName)
 		{
+			RandomAccessOrWizardBasePage page = FindPage(pageName);
+			if (page != null)
+			{
+				SelectPage(page);
+			}
+		}
+
+		/// <summary>
+		/// The page with the given name, or null.
+		/// </summary>
+		public RandomAccessOrWizardBasePage FindPage(string pageName)
+		{
 			foreach (RandomAccessOrWizardBasePage page in pages)
 			{
 				if (page.Name == pageName)
 				{
-					SelectPage(page);
-					return;
+					return page;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Greys the named page out: its title in the list and its controls no longer take input.
+		/// </summary>
+		public void DisablePage(string pageName)
+		{
+			RandomAccessOrWizardBasePage page = FindPage(pageName);
+			if (page != null)
+			{
+				page.PageEnabled = false;
+				page.Enabled = false;
+				if (page.ListViewIndex >= 0 && page.ListViewIndex < lvPages.Items.Count)
+				{
+					lvPages.Items[page.ListViewIndex].ForeColor = SystemColors.GrayText;
 				}
 			}
 		}
@@ -161,10 +190,15 @@ namespace Alvovio.UI.Forms
 			lblHeaderTitle.Text = page.HeaderTitle;
 			lblHeaderDescription.Text = page.HeaderDescription;
 			page.Enabled = page.PageEnabled;
-			page.Visible = true;
 			if (previous != null)
 			{
 				previous.Visible = false;
+			}
+			// Showing a page the first time loads it, and its Load may bring another page forward.
+			page.Visible = true;
+			if (currentPage != page)
+			{
+				return true;
 			}
 			SelectListItem(page);
 			page.Activate();

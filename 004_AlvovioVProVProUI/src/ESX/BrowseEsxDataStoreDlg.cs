@@ -426,7 +426,7 @@ namespace Alvovio.VPro.VProUI.ESX
                 node.ImageIndex = (folder.Parent == null) ? IMAGE_SERVER : IMAGE_FOLDERCLOSED;
                 if (node.ImageIndex == IMAGE_SERVER)
                 {
-                    node.Text = node.Text + String.Format(" ({0} {1})", StringTable.GetString("LABEL_VAC_FREESPACE"), Alvovio.UI.Forms.UIMainUtils.GetSizeString((ulong)(folder.FreeSpace), 0));
+                    node.Text = node.Text + String.Format(" ({0} {1})", StringTable.GetString("LABEL_VAC_FREESPACE"), UIMainUtils.GetSizeString((ulong)(folder.FreeSpace), 0));
                 }
 
                 node.SelectedImageIndex = node.ImageIndex;

@@ -25,7 +25,7 @@ namespace Alvovio.VPro.VProUI.UserControls {
         private void InitializeComponent() {
             this.m_lblDescription = new System.Windows.Forms.Label();
             this.m_llIcon = new System.Windows.Forms.LinkLabel();
-            this.m_llName = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llName = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             this.SuspendLayout();
             // 
             // m_lblDescription
@@ -80,6 +80,6 @@ namespace Alvovio.VPro.VProUI.UserControls {
 
         private System.Windows.Forms.Label m_lblDescription;
         private System.Windows.Forms.LinkLabel m_llIcon;
-        private Alvovio.UI.Controls.MnemonicLinkLabel m_llName;
+        private Alvovio.VPro.VProUI.MnemonicLinkLabel m_llName;
     }
 }

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Alvovio.VPro.VProUI.Panels;
-using Alvovio.VPro.VProUI.Resources.Properties;
 
 using Alvovio.UI.Controls;
 using Alvovio.UI.Themes;

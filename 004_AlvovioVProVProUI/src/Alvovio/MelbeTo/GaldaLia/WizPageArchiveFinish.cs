@@ -122,7 +122,7 @@ namespace Alvovio.VPro.VProUI
             disk.Description = m_imgJob.Description;
             // The password hash is copied only when the job is encrypted or already has one;
             // otherwise the new object's default is kept.
-            if (m_imgJob.Encryption != MelbeToObj.eIMAGE_ENCRYPTION.IE_NONE || m_imgJob.EncryptedPassword != null)
+            if (m_imgJob.Encryption != MelbeToObj.eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_NONE || m_imgJob.EncryptedPassword != null)
             {
                 disk.EncryptedPassword = m_imgJob.EncryptedPassword;    // use the password hash (if we have one)
             }

@@ -63,7 +63,7 @@ using Alvovio.UI.Forms;
             this.m_rbDoNotAnyDrives = new RadioButton();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.m_tbNote = new System.Windows.Forms.TextBox();
-            this.m_llTellMeMore = new Alvovio.UI.Controls.MnemonicLinkLabel();
+            this.m_llTellMeMore = new Alvovio.VPro.VProUI.MnemonicLinkLabel();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             base.SuspendLayout();
             this.m_rtbInfoWindow.BackColor = System.Drawing.SystemColors.Window;
