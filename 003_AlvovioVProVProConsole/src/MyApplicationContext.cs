@@ -11,16 +11,22 @@ namespace Alvovio.VPro.VProConsole
 	public class MyApplicationContext : ApplicationContext
 	{
 		private Form m_Form;
+		private Timer m_StartTimer;
 
 		public MyApplicationContext( Form form )
 		{
 			m_Form = form;
-			Application.Idle += new EventHandler( this.OnFirstIdle );
+			// The timer's first tick comes from the message loop that runs this context.
+			m_StartTimer = new Timer();
+			m_StartTimer.Interval = 1;
+			m_StartTimer.Tick += new EventHandler( this.OnStart );
+			m_StartTimer.Start();
 		}
 
-		private void OnFirstIdle( object sender, EventArgs e )
+		private void OnStart( object sender, EventArgs e )
 		{
-			Application.Idle -= new EventHandler( this.OnFirstIdle );
+			m_StartTimer.Stop();
+			m_StartTimer.Dispose();
 			m_Form.ShowDialog();
 			ExitThread();
 		}

@@ -950,6 +950,9 @@ namespace Alvovio.VPro.VProUI
         /// </param>
         private void EnableCloseButton(bool state)
         {
+            // Mono off Windows has no user32 system menu; the window's Close command stays as it is.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                return;
             if (state)
             {
                 // The second argument false returns the window's current system menu. SC_CLOSE is

@@ -1548,7 +1548,7 @@ namespace Alvovio.VPro.VProUI
                 // Placeholders are %*Name*% tokens. The search resumes after each token's opening
                 // marker, so an unknown token is left in place and the loop still moves on instead
                 // of finding it again forever.
-                int iMacroStart = sPath.IndexOf(MACRO_START, iSearchOffset);
+                int iMacroStart = sPath.IndexOf(MACRO_START, Math.Min(iSearchOffset, sPath.Length));
                 if (iMacroStart != -1)
                 {
                     bResolveMore = true;

@@ -371,7 +371,7 @@ namespace VProAuto
 
         public string LicensingModel
         {
-            get { return string.Empty; }
+            get { return this.state.GetOption("config/V2iProtector::LicenseModel", "SN"); }
         }
 
         public string OptionLicensingModel
