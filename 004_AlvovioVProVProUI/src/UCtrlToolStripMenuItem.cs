@@ -14,7 +14,9 @@ namespace Alvovio.VPro.VProUI
 
 		public ToolStripMenuItem Clone()
 		{
-			ToolStripMenuItem clone = new ToolStripMenuItem(Text, Image);
+			ToolStripMenuItem clone = new UCtrlToolStripMenuItem();
+			clone.Text = Text;
+			clone.Image = Image;
 			clone.Name = Name;
 			clone.Enabled = Enabled;
 			clone.Visible = Visible;

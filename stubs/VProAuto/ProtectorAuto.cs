@@ -395,8 +395,13 @@ namespace VProAuto
             throw new COMException("The license could not be installed.", E_FAIL);
         }
 
+        /// <summary>A user with read-only access (state option AccessLevel "ReadOnly") is refused full control.</summary>
         public void CheckAccessLevel(bool StatusOnly)
         {
+            if (!StatusOnly && this.state.GetOption("AccessLevel", "ReadWrite") == "ReadOnly")
+            {
+                throw new UnauthorizedAccessException("The current user has read-only access to the engine.");
+            }
         }
 
         public void Cancel()
