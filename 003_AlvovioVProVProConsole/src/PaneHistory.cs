@@ -15,7 +15,6 @@ namespace Alvovio.VPro.VProConsole
 	{
 		private System.ComponentModel.IContainer components = null;
 		private System.Windows.Forms.Label m_lblLocation;
-		private Alvovio.VPro.VProUI.UCtrlVolAllocationChart m_chartStorage;
 		private System.Windows.Forms.Label m_lblBackupSize;
 		private System.Windows.Forms.Label m_lblUsedNonBackup;
 		private System.Windows.Forms.Label m_lblFreeSpace;
@@ -35,7 +34,6 @@ namespace Alvovio.VPro.VProConsole
 		private void InitializeComponent()
 		{
 			this.m_lblLocation = new System.Windows.Forms.Label();
-			this.m_chartStorage = new Alvovio.VPro.VProUI.UCtrlVolAllocationChart();
 			this.m_lblBackupSize = new System.Windows.Forms.Label();
 			this.m_lblUsedNonBackup = new System.Windows.Forms.Label();
 			this.m_lblFreeSpace = new System.Windows.Forms.Label();
@@ -47,7 +45,6 @@ namespace Alvovio.VPro.VProConsole
 			this.ContentPanel.Controls.Add( this.m_lblFreeSpace );
 			this.ContentPanel.Controls.Add( this.m_lblUsedNonBackup );
 			this.ContentPanel.Controls.Add( this.m_lblBackupSize );
-			this.ContentPanel.Controls.Add( this.m_chartStorage );
 			this.ContentPanel.Controls.Add( this.m_lblLocation );
 			this.ContentPanel.Padding = new System.Windows.Forms.Padding( 3 );
 			this.ContentPanel.Size = new System.Drawing.Size( 253, 156 );
@@ -61,39 +58,32 @@ namespace Alvovio.VPro.VProConsole
 			this.m_lblLocation.Size = new System.Drawing.Size( 241, 18 );
 			this.m_lblLocation.TabIndex = 0;
 			// 
-			// m_chartStorage
-			// 
-			this.m_chartStorage.Location = new System.Drawing.Point( 6, 27 );
-			this.m_chartStorage.Name = "m_chartStorage";
-			this.m_chartStorage.Size = new System.Drawing.Size( 241, 60 );
-			this.m_chartStorage.TabIndex = 1;
-			// 
 			// m_lblBackupSize
 			// 
 			this.m_lblBackupSize.Anchor = ( (System.Windows.Forms.AnchorStyles)( ( ( System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left )
 			| System.Windows.Forms.AnchorStyles.Right ) ) );
-			this.m_lblBackupSize.Location = new System.Drawing.Point( 6, 92 );
+			this.m_lblBackupSize.Location = new System.Drawing.Point( 6, 30 );
 			this.m_lblBackupSize.Name = "m_lblBackupSize";
 			this.m_lblBackupSize.Size = new System.Drawing.Size( 241, 18 );
-			this.m_lblBackupSize.TabIndex = 2;
+			this.m_lblBackupSize.TabIndex = 1;
 			// 
 			// m_lblUsedNonBackup
 			// 
 			this.m_lblUsedNonBackup.Anchor = ( (System.Windows.Forms.AnchorStyles)( ( ( System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left )
 			| System.Windows.Forms.AnchorStyles.Right ) ) );
-			this.m_lblUsedNonBackup.Location = new System.Drawing.Point( 6, 112 );
+			this.m_lblUsedNonBackup.Location = new System.Drawing.Point( 6, 50 );
 			this.m_lblUsedNonBackup.Name = "m_lblUsedNonBackup";
 			this.m_lblUsedNonBackup.Size = new System.Drawing.Size( 241, 18 );
-			this.m_lblUsedNonBackup.TabIndex = 3;
+			this.m_lblUsedNonBackup.TabIndex = 2;
 			// 
 			// m_lblFreeSpace
 			// 
 			this.m_lblFreeSpace.Anchor = ( (System.Windows.Forms.AnchorStyles)( ( ( System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left )
 			| System.Windows.Forms.AnchorStyles.Right ) ) );
-			this.m_lblFreeSpace.Location = new System.Drawing.Point( 6, 132 );
+			this.m_lblFreeSpace.Location = new System.Drawing.Point( 6, 70 );
 			this.m_lblFreeSpace.Name = "m_lblFreeSpace";
 			this.m_lblFreeSpace.Size = new System.Drawing.Size( 241, 18 );
-			this.m_lblFreeSpace.TabIndex = 4;
+			this.m_lblFreeSpace.TabIndex = 3;
 			// 
 			// PaneHistory
 			// 
@@ -147,7 +137,6 @@ namespace Alvovio.VPro.VProConsole
 			}
 
 			bool bHaveLocation = ( location != null );
-			m_chartStorage.Visible = bHaveLocation;
 			m_lblBackupSize.Visible = bHaveLocation;
 			m_lblUsedNonBackup.Visible = bHaveLocation;
 			m_lblFreeSpace.Visible = bHaveLocation;
@@ -162,9 +151,6 @@ namespace Alvovio.VPro.VProConsole
 			ulong uNonBackup = ( uUsed > location.uSizeOfBackups ) ? uUsed - location.uSizeOfBackups : 0;
 
 			m_lblLocation.Text = location.ToString();
-			m_chartStorage.MountPoint = location.sDrive;
-			m_chartStorage.VolumeSize = location.uSizeOfDrive;
-			m_chartStorage.VolumeFreeSpace = location.uSizeOfFreeSpace;
 			m_lblBackupSize.Text = StringTable.Format( "BACKUP_SIZE", UIMainUtils.GetSizeString( location.uSizeOfBackups ) );
 			m_lblUsedNonBackup.Text = StringTable.Format( "USED_NON_BACKUP", UIMainUtils.GetSizeString( uNonBackup ) );
 			m_lblFreeSpace.Text = StringTable.Format( "FREE_SPACE", UIMainUtils.GetSizeString( location.uSizeOfFreeSpace ) );

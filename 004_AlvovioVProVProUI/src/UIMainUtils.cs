@@ -300,6 +300,7 @@ namespace Alvovio.VPro.VProUI
 				if (sDrive == null)
 				{
 					string sPathRoot = Path.GetPathRoot(sLocation);
+					if (String.IsNullOrEmpty(sPathRoot) && sLocation.Length > 2 && sLocation[1] == ':') sPathRoot = sLocation.Substring(0, 3); // Mono on Linux gives "X:\" no root
 					if (sPathRoot != null)
 					{ 		
 						sDrive = sPathRoot;

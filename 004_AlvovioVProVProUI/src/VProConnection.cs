@@ -488,6 +488,8 @@ namespace Alvovio.VPro.VProUI
 					}
 				}
 			}
+			foreach (BackupLocationItem item in items)
+				item.InitImageRangeItems();
 			m_alBackupLocationItems = items;
 		}
 

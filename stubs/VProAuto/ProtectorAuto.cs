@@ -1052,25 +1052,13 @@ namespace VProAuto
         #endregion
 
         #region Recovery points and locations
+        /// <summary>One empty location of each kind the engine writes to, as the templates callers copy.</summary>
         public object ImageLocations
         {
             get
             {
-                List<IImageLocation> locations = new List<IImageLocation>();
-                List<string> seen = new List<string>();
-                foreach (ImageJobClass job in this.state.ImageJobs)
-                {
-                    foreach (NamedValue l in job.Locations)
-                    {
-                        string path = this.PathOf(l.Value);
-                        if (!seen.Contains(path.ToUpperInvariant()))
-                        {
-                            seen.Add(path.ToUpperInvariant());
-                            locations.Add((IImageLocation)StateXml.Clone(l.Value));
-                        }
-                    }
-                }
-                return locations.ToArray();
+                object[] drives = SreAPICom.SreAPIClass.Writers().FindAll(d => d.Category == "CD").ConvertAll(d => (object)d.sDriveLetter).ToArray();
+                return new IImageLocation[] { new FolderLocationClass(), new NetworkLocationClass(), new FtpLocationClass(), new OpticalLocationClass { Drives = drives }, new ExternalLocationClass { OriginalMountPoint = string.Empty } };
             }
         }
 

@@ -125,24 +125,31 @@ namespace VProObj
     }
 
     [ComImport, Guid("3C0B6F7E-3A5C-5D88-9C52-1E6A5C1D0D03"), CoClass(typeof(ExternalLocationClass))]
-    public interface ExternalLocation : IExternalLocation, IExternalDrive, IFolderLocation
+    public interface ExternalLocation : IExternalLocation, IExternalDrive, FolderLocation
+    {
+        new string Path { get; set; }
+
+        new string DisplayPath { get; }
+    }
+
+    [ComImport, Guid("3C0B6F7E-3A5C-5D88-9C52-1E6A5C1D0D04"), CoClass(typeof(OpticalLocationClass))]
+    public interface OpticalLocation : IOpticalLocation, FolderLocation
     {
         new string Path { get; set; }
     }
 
-    [ComImport, Guid("3C0B6F7E-3A5C-5D88-9C52-1E6A5C1D0D04"), CoClass(typeof(OpticalLocationClass))]
-    public interface OpticalLocation : IOpticalLocation
-    {
-    }
-
     [ComImport, Guid("3C0B6F7E-3A5C-5D88-9C52-1E6A5C1D0D05"), CoClass(typeof(FtpLocationClass))]
-    public interface FtpLocation : IFtpLocation, INetworkLocation2
+    public interface FtpLocation : IFtpLocation, INetworkLocation2, FolderLocation
     {
+        new string Path { get; set; }
+
+        new string DisplayPath { get; }
     }
 
     [ComImport, Guid("3C0B6F7E-3A5C-5D88-9C52-1E6A5C1D0D06"), CoClass(typeof(OstLocationClass))]
-    public interface OstLocation : IOstLocation
+    public interface OstLocation : IOstLocation, FolderLocation
     {
+        new string Path { get; set; }
     }
 
     [ComImport, Guid("3C0B6F7E-3A5C-5D88-9C52-1E6A5C1D0D07"), CoClass(typeof(ESXLocationClass))]

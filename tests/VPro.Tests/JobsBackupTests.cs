@@ -41,8 +41,8 @@ namespace VPro.Tests
         }
 
         /// <summary>
-        /// Adds a backup of drive C: to D:\My Backups, as the engine keeps it, and waits until the
-        /// connection lists it.
+        /// Adds a backup of drive C: to D:\My Backups, as the engine keeps it, and has the
+        /// connection list it.
         /// </summary>
         private static ImageJob AddJob(VProConnection conn, string name, VProScheduler.Task task)
         {
@@ -55,8 +55,9 @@ namespace VPro.Tests
             job.set_Location(conn.Volumes[0].ID, location);
             job.Task = task;
             conn.Protector.AddImageJob(job);
-            for (int i = 0; i < 100 && !Array.Exists(conn.Jobs ?? new ImageJob[0], j => j.ID == job.ID); i++)
-                Thread.Sleep(100);
+            // The connection's watcher may start waiting only after this change; read the jobs
+            // as the screens' Refresh does.
+            conn.ImageJobsRefresh();
             Assert.Contains(conn.Jobs, j => j.ID == job.ID);
             return job;
         }

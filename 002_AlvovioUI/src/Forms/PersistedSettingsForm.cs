@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
+using System.Configuration;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -11,7 +12,7 @@ namespace Alvovio.UI.Forms
 	/// (if SaveSettings) and restores the ones its Persist* flags name when it loads. It also
 	/// calls LocalizeText when it loads.
 	/// </summary>
-	public class PersistedSettingsForm : Form
+	public class PersistedSettingsForm : Form, IPersistComponentSettings
 	{
 		private bool persistLocation = false;
 		private bool persistSize = false;
@@ -88,6 +89,23 @@ namespace Alvovio.UI.Forms
 			{
 				excludedFromLocalization.Add(item);
 			}
+		}
+
+		/// <summary>
+		/// Restores the saved settings; designer code calls it at the end of InitializeComponent.
+		/// </summary>
+		public void LoadComponentSettings()
+		{
+			RestoreSettings();
+		}
+
+		public void SaveComponentSettings()
+		{
+			StoreSettings();
+		}
+
+		public void ResetComponentSettings()
+		{
 		}
 
 		protected override void OnLoad(EventArgs e)

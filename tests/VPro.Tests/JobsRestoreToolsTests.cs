@@ -1,0 +1,590 @@
+namespace VPro.Tests
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Linq;
+    using System.Threading;
+    using System.Windows.Forms;
+    using Alvovio.Resources;
+    using Alvovio.UI.Forms;
+    using Alvovio.VPro.VProConsole;
+    using Alvovio.VPro.VProUI;
+    using VProAuto;
+    using VProObj;
+    using VProStandIn;
+    using Xunit;
+
+    /// <summary>
+    /// The recovery and tools jobs (J12-J27) from their starts in the console's panes and pages,
+    /// against the engine stand-in: the trial has ended, so the licence-gated ones stop at the
+    /// "activate now?" question (answered No here); the others reach their effect in the state.
+    /// </summary>
+    public class JobsRestoreToolsTests
+    {
+        /// <summary>
+        /// A connection to the local computer as the console makes it, on a fresh engine state
+        /// (the shipped sample: drives C: and D:, no jobs, no events).
+        /// </summary>
+        private static VProConnection Connect()
+        {
+            string state = Path.Combine(Path.GetTempPath(), "vpro-jobsB-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.Copy(EngineState.SamplePath, state);
+            Environment.SetEnvironmentVariable("VPRO_STANDIN_STATE", state);
+            VProConnection conn = new VProConnection(null, null);
+            conn.ConnectComputer();
+            for (int waited = 0; conn.State == VProConnection.ConnectionState.Connecting && waited < 20000; waited += 100)
+                Thread.Sleep(100);
+            Assert.True(conn.IsConnected);
+            return conn;
+        }
+
+        /// <summary>
+        /// A backup job of C: to D:\My Backups that has run the given number of times.
+        /// </summary>
+        private static void AddBackedUpJob(VProConnection conn, int runs)
+        {
+            ImageJob job = new ImageJobClass();
+            job.ID = "{" + Guid.NewGuid().ToString().ToUpperInvariant() + "}";
+            job.DisplayName = "Recovery test";
+            job.Volumes = new object[] { conn.Volumes[0].ID };
+            FolderLocation location = new FolderLocationClass();
+            location.Path = @"D:\My Backups";
+            job.set_Location(conn.Volumes[0].ID, location);
+            conn.Protector.AddImageJob(job);
+            for (int i = 0; i < runs; i++)
+            {
+                if (i > 0)
+                    Thread.Sleep(1100);
+                conn.Protector.DoImageJob(job.ID, VProSvc.eIMAGE_TYPE.IMAGE_BASE);
+            }
+            conn.ImageJobsRefresh();
+            conn.BackupLocationItemsRefresh();
+        }
+
+        private static int EventCount()
+        {
+            return EngineState.Current.Events.Count;
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        private static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                System.Reflection.FieldInfo f = t.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                if (f != null)
+                    return f.GetValue(o);
+            }
+            return null;
+        }
+
+        private static void Invoke(object o, string method)
+        {
+            o.GetType().GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(o, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Runs a job's start on an STA thread. Each form that opens is noted; the answer given for
+        /// its type runs (after the form is shown), an alert is noted and answered No (the trial's
+        /// "activate now?" too), and any other dialog is closed.
+        /// </summary>
+        private sealed class Ui
+        {
+            public readonly List<string> Opened = new List<string>();
+            public readonly List<string> Alerts = new List<string>();
+            private readonly Dictionary<Type, Action<Form>> answers = new Dictionary<Type, Action<Form>>();
+            private readonly HashSet<Form> seen = new HashSet<Form>();
+            public DialogResult AlertAnswer = DialogResult.No;
+
+            public void Answer<T>(Action<T> answer) where T : Form
+            {
+                this.answers[typeof(T)] = delegate (Form f) { answer((T)f); };
+            }
+
+            public void Run(Action start)
+            {
+                Exception error = null;
+                Thread thread = new Thread(delegate ()
+                {
+                    System.Windows.Forms.Timer watcher = new System.Windows.Forms.Timer();
+                    watcher.Interval = 200;
+                    watcher.Tick += delegate { this.Watch(); };
+                    watcher.Start();
+                    try { start(); }
+                    catch (Exception ex) { error = ex; }
+                    watcher.Stop();
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                        f.Close();
+                });
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                Assert.True(thread.Join(TimeSpan.FromSeconds(90)), "the job's screens did not close");
+                if (error != null)
+                    throw new Exception("UI thread failed", error);
+            }
+
+            private void Watch()
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Visible || !f.TopLevel || "host".Equals(f.Tag) || this.seen.Contains(f))
+                        continue;
+                    this.seen.Add(f);
+                    this.Opened.Add(f.GetType().Name);
+                    Form form = f;
+                    form.BeginInvoke((MethodInvoker)delegate
+                    {
+                        Action<Form> answer;
+                        if (this.answers.TryGetValue(form.GetType(), out answer))
+                        {
+                            this.answers.Remove(form.GetType());
+                            answer(form);
+                        }
+                        else if (form is AlertDialog)
+                        {
+                            this.Alerts.Add(Find<Label>(form, "lblMessage").Text);
+                            form.DialogResult = this.AlertAnswer;
+                        }
+                        else
+                        {
+                            form.Close();
+                        }
+                    });
+                }
+            }
+        }
+
+        /// <summary>
+        /// Lets the message loop run (timers, idle handlers) for the given time.
+        /// </summary>
+        private static void Pump(int ms)
+        {
+            using (Form wait = new Form())
+            {
+                wait.Tag = "host";
+                wait.ShowInTaskbar = false;
+                wait.StartPosition = FormStartPosition.Manual;
+                wait.Location = new System.Drawing.Point(-3000, -3000);
+                wait.Size = new System.Drawing.Size(1, 1);
+                System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
+                t.Interval = ms;
+                t.Tick += delegate { t.Stop(); wait.Close(); };
+                wait.Shown += delegate { t.Start(); };
+                wait.ShowDialog();
+                t.Dispose();
+            }
+        }
+
+        private static Form Host(Control pane)
+        {
+            Form host = new Form();
+            host.Tag = "host";
+            host.Size = new System.Drawing.Size(900, 600);
+            pane.Dock = DockStyle.Fill;
+            host.Controls.Add(pane);
+            host.Show();
+            return host;
+        }
+
+        /// <summary>
+        /// The Advanced page as the console hosts it, with its Drives, Jobs and History tabs.
+        /// </summary>
+        private static PageAdvanced Advanced(VProConnection conn)
+        {
+            Form host = new Form();
+            host.Tag = "host";
+            host.Size = new System.Drawing.Size(1000, 700);
+            Panel holder = new Panel();
+            holder.Dock = DockStyle.Fill;
+            host.Controls.Add(holder);
+            PageAdvanced page = new PageAdvanced(holder, conn, new ToolStripMenuItem("Tasks"));
+            host.Show();
+            page.Show();
+            Pump(1500);
+            return page;
+        }
+
+        private static bool AskedToActivate(string alert)
+        {
+            return alert.Contains(StringTable.GetString("MSG_WOULD_YOU_ACTIVATE_NOW"));
+        }
+
+        /// <summary>
+        /// J12: Tasks "Recover computer" lists the backed-up point, and Recover now stops at the
+        /// licence question: no recovery runs.
+        /// </summary>
+        [Fact]
+        public void RecoverMyComputerStopsAtTheLicenceCheck()
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 1);
+            int events = EventCount();
+            bool canRecover = false;
+            Ui ui = new Ui();
+            ui.Answer<DlgRestorePointsDate>(delegate (DlgRestorePointsDate dlg)
+            {
+                Button recover = Find<Button>(dlg, "m_btnRecoverNow");
+                canRecover = recover.Enabled;
+                recover.PerformClick();
+                dlg.Close();
+            });
+            ui.Run(delegate
+            {
+                PaneTasks pane = new PaneTasks();
+                Host(pane);
+                pane.Connection = conn;
+                pane.m_llRecoveryMyComputer_Click(null, null);
+            });
+            Assert.True(canRecover);
+            Assert.True(AskedToActivate(Assert.Single(ui.Alerts)));
+            Assert.DoesNotContain("DlgConfirmRestoreComputerDetails", ui.Opened);
+            Assert.DoesNotContain("WizardRestoreVolume", ui.Opened);
+            Assert.Equal(events, EventCount());
+        }
+
+        /// <summary>
+        /// J13 and J16: Explore and Properties of the selected point both stop at the licence
+        /// question; nothing is mounted.
+        /// </summary>
+        [Fact]
+        public void ExploreAndPropertiesStopAtTheLicenceCheck()
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 1);
+            Ui ui = new Ui();
+            ui.Run(delegate
+            {
+                using (DlgRestorePointsDate dlg = new DlgRestorePointsDate(conn))
+                {
+                    dlg.Tag = "host";
+                    dlg.Show();
+                    Pump(500);
+                    ((ToolStripMenuItem)Field(dlg, "m_ExploreMenuItem")).PerformClick();
+                    ((ToolStripMenuItem)Field(dlg, "m_PropertiesMenuItem")).PerformClick();
+                    dlg.Close();
+                }
+            });
+            Assert.Equal(2, ui.Alerts.Count(AskedToActivate));
+            Assert.DoesNotContain("DlgMountConfirm", ui.Opened);
+            Assert.DoesNotContain("DlgRecoveryPointProperties", ui.Opened);
+            Assert.Equal(0, Mount.GetNumberOfMountPoints());
+        }
+
+        /// <summary>
+        /// J12 (Advanced): Drives "Recover drive" and History "Recover drive" stop at the licence
+        /// question.
+        /// </summary>
+        [Fact]
+        public void AdvancedRecoverDriveStopsAtTheLicenceCheck()
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 1);
+            int events = EventCount();
+            int drives = -1;
+            Ui ui = new Ui();
+            ui.Run(delegate
+            {
+                PageAdvanced page = Advanced(conn);
+                AdvPageDrives drivesPage = (AdvPageDrives)Field(page, "volPage");
+                ListView list = Find<ListView>(drivesPage, "m_listItems");
+                drives = list.Items.Count;
+                list.Items[0].Selected = true;
+                drivesPage.OnRecoverDrive(null, null);
+            });
+            Assert.Equal(2, drives);
+            Assert.True(AskedToActivate(Assert.Single(ui.Alerts)));
+            Assert.DoesNotContain("WizardRestoreVolume", ui.Opened);
+            Assert.Equal(events, EventCount());
+        }
+
+        /// <summary>
+        /// J14: Tasks "Recover files" opens the file recovery screen on the local computer; its
+        /// recovery point view lists the backed-up point, and exploring it stops at the licence
+        /// question.
+        /// </summary>
+        [Fact]
+        public void RecoverFilesListsThePointAndStopsAtTheLicenceCheck()
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 1);
+            int points = 0;
+            Ui ui = new Ui();
+            ui.Answer<DlgFileFolder>(delegate (DlgFileFolder dlg)
+            {
+                Pump(500);
+                UCtrlSearchRecoveryPoint view = dlg.Controls.Find("m_lvPoints", true).Select(c => c.Parent).OfType<UCtrlSearchRecoveryPoint>().First();
+                ListView list = Find<ListView>(view, "m_lvPoints");
+                points = list.Items.Count;
+                list.Items[0].Selected = true;
+                Invoke(view, "m_lvPoints_DoubleClick");
+                dlg.Close();
+            });
+            ui.Run(delegate
+            {
+                PaneTasks pane = new PaneTasks();
+                Host(pane);
+                pane.Connection = conn;
+                pane.m_llRecoverMyFiles_Click(null, null);
+            });
+            Assert.Equal(1, points);
+            Assert.True(AskedToActivate(Assert.Single(ui.Alerts)));
+            Assert.DoesNotContain("DlgMountConfirm", ui.Opened);
+        }
+
+        /// <summary>
+        /// J15: without the recovery point viewer installed, the Tasks pane hides its link, and
+        /// starting it reports that the viewer could not be launched.
+        /// </summary>
+        [Fact]
+        public void ViewContentsReportsAMissingViewer()
+        {
+            VProConnection conn = Connect();
+            bool shown = true;
+            Ui ui = new Ui();
+            ui.AlertAnswer = DialogResult.OK;
+            ui.Run(delegate
+            {
+                PaneTasks pane = new PaneTasks();
+                Host(pane);
+                pane.Connection = conn;
+                shown = pane.ShouldShowBrowser();
+                pane.View_Click(null, null);
+            });
+            Assert.False(shown);
+            Assert.Contains(new Result("ERR_LAUNCH_IMAGE_BROWSER", new object[0]).GetString(), Assert.Single(ui.Alerts));
+        }
+
+        /// <summary>
+        /// J17 and J18: Tools "Optimize storage" lists the backup location D:\ with its two
+        /// recovery points; deleting one and moving the location stop at the licence question.
+        /// </summary>
+        [Fact]
+        public void OptimizeStorageListsThePointsAndStopsAtTheLicenceCheck()
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 2);
+            string location = null;
+            int points = 0;
+            Ui ui = new Ui();
+            ui.Answer<DlgBackupLocationContents>(delegate (DlgBackupLocationContents dlg)
+            {
+                Pump(1000);
+                location = ((BackupLocationItem)Find<ComboBox>(dlg, "m_cbBackupLocations").SelectedItem).sDrive;
+                ListView list = Find<ListView>(dlg, "m_listView");
+                points = list.Items.Count;
+                list.Items[0].Selected = true;
+                Invoke(dlg, "m_DeleteMenuItem_Click");
+                Invoke(dlg, "m_MoveButton_Click");
+                dlg.Close();
+            });
+            ui.Run(delegate
+            {
+                PaneTools pane = new PaneTools();
+                Host(pane);
+                pane.Connection = conn;
+                pane.m_llOptimizeStorage_Click(null, null);
+            });
+            Assert.Equal(@"D:\", location);
+            Assert.Equal(2, points);
+            Assert.Equal(2, ui.Alerts.Count(AskedToActivate));
+            Assert.DoesNotContain("DlgConfirmDeleteSet", ui.Opened);
+            Assert.DoesNotContain("DlgChangeBackupLocation", ui.Opened);
+            Assert.Equal(2, EngineState.Current.Images.Count);
+        }
+
+        /// <summary>
+        /// J19: Tools "Archive" closes its wizard at the licence question.
+        /// </summary>
+        [Fact]
+        public void ArchiveStopsAtTheLicenceCheck()
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 1);
+            int events = EventCount();
+            Ui ui = new Ui();
+            ui.Run(delegate
+            {
+                PaneTools pane = new PaneTools();
+                Host(pane);
+                pane.Connection = conn;
+                pane.m_llArchive_Clicked(null, null);
+            });
+            Assert.Contains("WizardArchive", ui.Opened);
+            Assert.True(AskedToActivate(Assert.Single(ui.Alerts)));
+            Assert.Equal(events, EventCount());
+        }
+
+        /// <summary>
+        /// J20: Tools "Convert" (shown where the agent offers conversion) opens the conversion
+        /// wizard, whose first page offers the virtual disk types.
+        /// </summary>
+        [Fact]
+        public void ConvertOpensTheConversionWizard()
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 1);
+            bool offered = false;
+            bool vhd = false;
+            Ui ui = new Ui();
+            ui.Answer<WizardConvert>(delegate (WizardConvert wizard)
+            {
+                vhd = Find<RadioButton>(wizard, "m_rbVhd").Visible;
+                wizard.Close();
+            });
+            ui.Run(delegate
+            {
+                PaneTools pane = new PaneTools();
+                Host(pane);
+                pane.Connection = conn;
+                offered = pane.ShouldShowItem(1);
+                pane.m_llConvert_Clicked(null, null);
+            });
+            Assert.True(offered);
+            Assert.True(vhd);
+            Assert.Empty(ui.Alerts);
+        }
+
+        /// <summary>
+        /// J21: Tools "Copy hard drive" copies C: to D: through the wizard (after the overwrite
+        /// question), and the engine records the copy.
+        /// </summary>
+        [Fact]
+        public void CopyDriveCopiesTheChosenDrive()
+        {
+            VProConnection conn = Connect();
+            int events = EventCount();
+            List<string> steps = new List<string>();
+            Ui ui = new Ui();
+            ui.AlertAnswer = DialogResult.Yes;
+            ui.Answer<WizardCopyVolume>(delegate (WizardCopyVolume wizard)
+            {
+                for (int i = 0; i < 6 && wizard.Visible; i++)
+                {
+                    Pump(400);
+                    ListView volumes = wizard.Controls.Find("lvVolumes", true).Cast<ListView>().FirstOrDefault(v => v.Visible);
+                    if (i == 2 && volumes != null)
+                        foreach (ListViewItem item in volumes.Items)
+                            item.Selected = item.Text.Contains("D:");
+                    Button finish = Find<Button>(wizard, "btnFinish");
+                    if (finish.Visible && finish.Enabled)
+                    {
+                        steps.Add("finish");
+                        finish.PerformClick();
+                        break;
+                    }
+                    steps.Add("next");
+                    Find<Button>(wizard, "btnNext").PerformClick();
+                }
+                Pump(500);
+                if (!wizard.IsDisposed)
+                    wizard.Close();
+            });
+            ui.Run(delegate
+            {
+                PaneTools pane = new PaneTools();
+                Host(pane);
+                pane.Connection = conn;
+                pane.m_llCopyDrive_Click(null, null);
+            });
+            Assert.Equal("finish", steps.Last());
+            Assert.Single(ui.Alerts);
+            Assert.Equal(events + 1, EventCount());
+            Assert.Contains(@"copied to D:", EngineState.Current.Events.Last().Message);
+        }
+
+        /// <summary>
+        /// J23: Drives "Customize status" opens the monitoring level of the drive; OK with a new
+        /// level stops at the licence question and the level stays.
+        /// </summary>
+        [Fact]
+        public void CustomizeStatusStopsAtTheLicenceCheck()
+        {
+            VProConnection conn = Connect();
+            string volume = conn.Volumes[0].ID;
+            Ui ui = new Ui();
+            ui.Answer<DlgEditStatusLevel>(delegate (DlgEditStatusLevel dlg)
+            {
+                Find<RadioButton>(dlg, "m_rbIgnore").Checked = true;
+                Find<Button>(dlg, "m_btnOK").PerformClick();
+                if (!dlg.IsDisposed)
+                    dlg.Close();
+            });
+            ui.Run(delegate
+            {
+                PageAdvanced page = Advanced(conn);
+                AdvPageDrives drivesPage = (AdvPageDrives)Field(page, "volPage");
+                Find<ListView>(drivesPage, "m_listItems").Items[0].Selected = true;
+                drivesPage.OnCustomizeStatusSetting(null, null);
+            });
+            Assert.Contains("DlgEditStatusLevel", ui.Opened);
+            Assert.True(AskedToActivate(Assert.Single(ui.Alerts)));
+            Assert.Null(EngineState.Current.GetOption("PolicyCheckLevel." + volume, null));
+        }
+
+        /// <summary>
+        /// J24 and J25: the Advanced sidebar's "Progress and performance" asks the engine's
+        /// progress view without an error, and "Event log" lists the engine's events.
+        /// </summary>
+        [Fact]
+        public void AdvancedViewsShowProgressAndTheEventLog()
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 1);
+            int listed = -1;
+            Ui ui = new Ui();
+            ui.Answer<DlgViewEvents>(delegate (DlgViewEvents dlg)
+            {
+                listed = Find<ListView>(dlg, "m_lvEvents").Items.Count;
+                dlg.Close();
+            });
+            ui.Run(delegate
+            {
+                PageAdvanced page = Advanced(conn);
+                page.OnSelectProgress(null, null);
+                page.OnSelectEvent(null, null);
+            });
+            Assert.Empty(ui.Alerts);
+            Assert.Equal(EventCount(), listed);
+            Assert.True(listed > 0);
+        }
+
+        /// <summary>
+        /// J27: Drives "Forget drive" asks first, then the engine forgets the selected drive.
+        /// </summary>
+        [Fact]
+        public void ForgetDriveRemovesTheDrive()
+        {
+            VProConnection conn = Connect();
+            Ui ui = new Ui();
+            ui.AlertAnswer = DialogResult.Yes;
+            ui.Run(delegate
+            {
+                PageAdvanced page = Advanced(conn);
+                AdvPageDrives drivesPage = (AdvPageDrives)Field(page, "volPage");
+                ListView list = Find<ListView>(drivesPage, "m_listItems");
+                foreach (ListViewItem item in list.Items)
+                    item.Selected = item.Text.Contains("D:");
+                drivesPage.OnForget(null, null);
+            });
+            Assert.Single(ui.Alerts);
+            Assert.Equal(new[] { @"C:\" }, EngineState.Current.Volumes.Select(v => v.MountPoint).ToArray());
+        }
+
+        /// <summary>
+        /// The backup drive of a folder on a lettered drive is its root, also under Mono where
+        /// "X:\..." has no root of its own (the storage manager lists locations by it).
+        /// </summary>
+        [Fact]
+        public void BackupDriveOfALetteredFolderIsItsRoot()
+        {
+            VProConnection conn = Connect();
+            Assert.Equal(@"D:\", UIMainUtils.GetBackupDrive(conn, @"D:\My Backups"));
+        }
+    }
+}
