@@ -170,6 +170,7 @@ namespace VPro.Tests
             if (alert == null)
                 return false;
             asked.Add(alert.Controls.Find("lblMessage", true)[0].Text);
+            if (alert.Controls.Find(button, true).Length == 0) throw new Exception("DIAG alert without " + button + ": " + asked[asked.Count - 1] + " invokeRequired=" + alert.InvokeRequired + " disposed=" + alert.IsDisposed + " visible=" + alert.Visible);
             ClickButton(alert, button);
             return true;
         }

@@ -133,7 +133,7 @@ namespace VPro.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (!f.Visible || !f.TopLevel || "host".Equals(f.Tag) || this.seen.Contains(f))
+                    if (!f.Visible || !f.TopLevel || "host".Equals(f.Tag) || f.GetType().Name == "DlgConnect" || this.seen.Contains(f))
                         continue;
                     this.seen.Add(f);
                     this.Opened.Add(f.GetType().Name);
@@ -574,6 +574,93 @@ namespace VPro.Tests
             });
             Assert.Single(ui.Alerts);
             Assert.Equal(new[] { @"C:\" }, EngineState.Current.Volumes.Select(v => v.MountPoint).ToArray());
+        }
+
+        /// <summary>
+        /// Runs the console's main window until it is connected to the local computer and the
+        /// start-up dialogs (the trial's licence prompt) are closed, then the menu commands; the
+        /// answers noted before the commands are dropped.
+        /// </summary>
+        private static void RunConsole(Ui ui, Action<MainForm, VProConnection> commands)
+        {
+            bool ran = false;
+            ui.Run(delegate
+            {
+                MainForm form = new MainForm();
+                form.Tag = "host";
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                timer.Interval = 300;
+                DateTime deadline = DateTime.Now.AddSeconds(60);
+                DateTime quiet = DateTime.MaxValue;
+                timer.Tick += delegate
+                {
+                    VProConnection conn = (VProConnection)Field(form, "m_curVProConn");
+                    bool others = Application.OpenForms.Cast<Form>().Any(f => f != form && f.TopLevel && f.Visible);
+                    if (conn == null || !conn.IsConnected || others)
+                        quiet = DateTime.MaxValue;
+                    else if (quiet == DateTime.MaxValue)
+                        quiet = DateTime.Now.AddSeconds(2);
+                    if (DateTime.Now > quiet || DateTime.Now > deadline)
+                    {
+                        timer.Stop();
+                        form.BeginInvoke((MethodInvoker)delegate
+                        {
+                            if (DateTime.Now <= deadline)
+                            {
+                                ui.Opened.Clear();
+                                ui.Alerts.Clear();
+                                commands(form, conn);
+                                ran = true;
+                            }
+                            form.Close();
+                        });
+                    }
+                };
+                timer.Start();
+                Application.Run(form);
+            });
+            Assert.True(ran, "the console did not connect");
+        }
+
+        /// <summary>
+        /// J22 (and the View menu's J24/J25): Options, Progress and Event log from the console's
+        /// menus stop at the licence question.
+        /// </summary>
+        [Fact]
+        public void OptionsAndViewMenusStopAtTheLicenceCheck()
+        {
+            Environment.SetEnvironmentVariable("VPRO_STANDIN_STATE", Path.Combine(Path.GetTempPath(), "vpro-jobsB-" + Guid.NewGuid().ToString("N") + ".xml"));
+            Ui ui = new Ui();
+            RunConsole(ui, delegate (MainForm form, VProConnection conn)
+            {
+                Invoke(form, "optionsToolStripMenuItem_Click");
+                Invoke(form, "miEventLog_Click");
+                Invoke(form, "progressandPerformanceToolStripMenuItem_Click");
+            });
+            Assert.Equal(3, ui.Alerts.Count(AskedToActivate));
+            Assert.DoesNotContain("RADOptions", ui.Opened);
+            Assert.DoesNotContain("DlgViewEvents", ui.Opened);
+        }
+
+        /// <summary>
+        /// J26 and J27: Cancel asks first and cancels without an error; Rescan disks rescans.
+        /// </summary>
+        [Fact]
+        public void CancelAndRescanRunFromTheMenus()
+        {
+            Environment.SetEnvironmentVariable("VPRO_STANDIN_STATE", Path.Combine(Path.GetTempPath(), "vpro-jobsB-" + Guid.NewGuid().ToString("N") + ".xml"));
+            int rescans = -1;
+            Ui ui = new Ui();
+            ui.AlertAnswer = DialogResult.Yes;
+            RunConsole(ui, delegate (MainForm form, VProConnection conn)
+            {
+                int before = conn.NumberOfRescanDisks;
+                Invoke(form, "rescanDisksToolStripMenuItem_Click");
+                rescans = conn.NumberOfRescanDisks - before;
+                Invoke(form, "miCancelToolStripMenuItem_Click");
+            });
+            Assert.Equal(1, rescans);
+            Assert.Equal(StringTable.GetString("QUES_CANCEL"), Assert.Single(ui.Alerts));
         }
 
         /// <summary>

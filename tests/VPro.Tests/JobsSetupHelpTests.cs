@@ -209,20 +209,26 @@ namespace VPro.Tests
 
         /// <summary>
         /// J29: a gated job finds the licence expired and the user agrees to activate; the
-        /// licence wizard sends the key to the engine, which refuses it; the wizard shows the
-        /// error and stays on the key page, and the check still refuses.
+        /// licence wizard opens on the key page under its title, sends the key to the engine,
+        /// which refuses it; the wizard shows the error and stays on the key page, and the check
+        /// still refuses.
         /// </summary>
         [Fact]
         public void ActivatingWithAKeyIsRefusedAndTheCheckStillFails()
         {
             VProConnection conn = Connect();
-            string error = null;
+            string error = null, header = null;
             bool allowed = true;
             RunOnUiThread(delegate ()
             {
                 Script script = new Script()
                     .On<AlertDialog>(f => Click(f, "btnYes"))
-                    .On<WizardInstallLicense>(f => { EnterKey(f); Click(f, "btnNext"); })
+                    .On<WizardInstallLicense>(f =>
+                    {
+                        header = Find<Label>(f, "lblHeaderTitle").Text;
+                        EnterKey(f);
+                        Click(f, "btnNext");
+                    })
                     .On<AlertDialog>(f => { error = Message(f); Click(f, "btnOK"); })
                     .On<WizardInstallLicense>(f =>
                     {
@@ -234,6 +240,7 @@ namespace VPro.Tests
                 script.Stop();
             });
             Assert.False(allowed);
+            Assert.Equal(StringTable.GetString("LIC_PRODUCT_ACTIVATION_TITLE"), header);
             Assert.Contains("AB-CDEF-GHJK-LMNPQR", error);
             Assert.True(VProUtils.IsProductExpired(conn));
         }

@@ -169,8 +169,8 @@ namespace Alvovio.UI.Controls
 			tile.NavBar = this;
 			tile.Button.AutoEllipsis = !wrapTileText;
 			this.Controls.Add(tile.Button);
-			// Docked controls stack from the last added, so the newest tile goes to the bottom.
-			tile.Button.SendToBack();
+			// Docking lays out from the back of the z-order, so the newest tile, in front, goes to the bottom.
+			tile.Button.BringToFront();
 			if (tile.Button.Checked)
 			{
 				CheckedTile = tile;

@@ -245,16 +245,17 @@ namespace Alvovio.UI.Wizards
 			currentPage = index;
 			RandomAccessOrWizardBasePage page = wizardPages[index];
 
-			panelHeader.Visible = page.ShowHeader;
-			lblHeaderTitle.Text = page.HeaderTitle;
-			lblHeaderDescription.Text = page.HeaderDescription;
-
 			page.Visible = true;
 			if (previous != null && previous != page)
 			{
 				previous.Visible = false;
 			}
 			page.Activate();
+
+			// Read after the page has loaded and activated, which is where pages set their header.
+			panelHeader.Visible = page.ShowHeader;
+			lblHeaderTitle.Text = page.HeaderTitle;
+			lblHeaderDescription.Text = page.HeaderDescription;
 			UpdatePageButtons();
 		}
 
