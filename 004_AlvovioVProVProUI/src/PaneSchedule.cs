@@ -32,6 +32,7 @@ namespace Alvovio.VPro.VProUI
         {
             if( disposing )
             {
+                Application.Idle -= new System.EventHandler( this.Application_Idle );
                 if(components != null)
                 {
                     components.Dispose();
@@ -411,10 +412,8 @@ namespace Alvovio.VPro.VProUI
 
         private bool IsKeyTriggered()
         {
-            // Mask 0x1000 on the GetKeyState result decides whether Ctrl counts as down.
-            short KEY_DOWN_MASK = 0x1000;
-
-            bool bRet = ((GetKeyState(Keys.ControlKey) & KEY_DOWN_MASK) == KEY_DOWN_MASK);
+            // Ctrl counts as down from the modifier keys (user32 GetKeyState is not there under Mono).
+            bool bRet = ((Control.ModifierKeys & Keys.Control) == Keys.Control);
             return bRet;
         }
 

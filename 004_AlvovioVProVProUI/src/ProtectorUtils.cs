@@ -687,10 +687,10 @@ namespace Alvovio.VPro.VProUI
 		///</summary>
 		public static bool ShellSetShowHiddenFiles(bool bShow)
 		{
-			RegistryKey rkey	= Registry.CurrentUser.OpenSubKey(S_REG_PATH_EXPLORER, true);
+			RegistryKey rkey	= Registry.CurrentUser.CreateSubKey(S_REG_PATH_EXPLORER);
 			// The previous Hidden value is read so the caller can restore it. A missing value
-			// makes this cast throw.
-			int Saved			= (int)rkey.GetValue(S_REG_VALUE_HIDDEN);
+			// counts as hidden files not shown.
+			int Saved			= (int)rkey.GetValue(S_REG_VALUE_HIDDEN, N_REG_DATA_HIDE_HIDDEN_FILES);
 			int New				= bShow?N_REG_DATA_SHOW_HIDDEN_FILES:N_REG_DATA_HIDE_HIDDEN_FILES;
 			if (New != Saved)
 			{

@@ -142,9 +142,9 @@ namespace Alvovio.VPro.VProUI
 			InitializeComponent();
 
 			if (IsScheduleP2VJob == true){
-				this.Text = "LABEL_DEFINE_CONVERSION_TITLE";
+				this.Text = StringTable.GetString("LABEL_DEFINE_CONVERSION_TITLE");
 			}else{
-				this.Text = "LABEL_ONETIME_CONVERSION_TITLE";
+				this.Text = StringTable.GetString("LABEL_ONETIME_CONVERSION_TITLE");
 			}
 
 			// Without an existing job, a new one is created that converts to a virtual disk, and

@@ -71,6 +71,7 @@ namespace Alvovio.VPro.VProUI
 		public WizardCopyVolume( VProConnection vProConn, VProObj.CopyJob cpyJob ) : base( vProConn )
 		{
 			InitializeComponent();
+			this.Text = Resources.StringTable.GetString( "LABEL_COPYVOLUME_TITLE" );
 
 			VProUtils.SetWizardSidebarIcon( this );
 

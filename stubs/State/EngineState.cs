@@ -184,7 +184,7 @@ namespace VProStandIn
             i.VolumeID = volumeId;
             i.Type = type;
             i.Timestamp = DateTime.Now;
-            i.Location = location;
+            i.Location = StateXml.Clone(location);
             this.Images.Add(i);
             return i;
         }

@@ -119,7 +119,14 @@ namespace VProObj
 
         public string Description { get; set; }
 
-        public string Filename { get; set; }
+        private string filename;
+
+        /// <summary>The recovery point's file; its Location names that file too (folder, name, extension).</summary>
+        public string Filename
+        {
+            get { return this.filename; }
+            set { this.filename = value; if (value != null && this.Location != null) { this.Location.Parse(value); } }
+        }
 
         public uint ElapsedTime { get; set; }
 

@@ -220,7 +220,7 @@ namespace VProObj
             int dot = name.LastIndexOf('.');
             if (dot > 0)
             {
-                this.Path = (slash >= 0) ? Location.Substring(0, slash + 1) : string.Empty;
+                this.Path = (slash >= 0) ? Location.Substring(0, slash) : string.Empty;
                 this.FileSpec = name.Substring(0, dot);
                 this.Extension = name.Substring(dot);
             }

@@ -67,11 +67,15 @@ namespace VPro.Tests
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
+        /// <summary>
+        /// The forms open on this (the test's UI) thread.
+        /// </summary>
         private static List<Form> OpenForms()
         {
             List<Form> forms = new List<Form>();
             foreach (Form f in Application.OpenForms)
-                forms.Add(f);
+                if (!f.IsDisposed && !f.InvokeRequired)
+                    forms.Add(f);
             return forms;
         }
 
@@ -154,6 +158,7 @@ namespace VPro.Tests
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
             thread.Start();
             Assert.True(thread.Join(TimeSpan.FromSeconds(90)), "the screen did not finish");
             if (error != null)
@@ -170,7 +175,8 @@ namespace VPro.Tests
             if (alert == null)
                 return false;
             asked.Add(alert.Controls.Find("lblMessage", true)[0].Text);
-            if (alert.Controls.Find(button, true).Length == 0) throw new Exception("DIAG alert without " + button + ": " + asked[asked.Count - 1] + " invokeRequired=" + alert.InvokeRequired + " disposed=" + alert.IsDisposed + " visible=" + alert.Visible);
+            if (alert.Controls.Find(button, true).Length == 0)
+                throw new Exception("unexpected message: " + asked[asked.Count - 1]);
             ClickButton(alert, button);
             return true;
         }
@@ -496,6 +502,44 @@ namespace VPro.Tests
             Assert.Single(state.Events);
             Assert.True(state.FindImageJob(job.ID).LastRunSucceeded);
             Assert.Empty((object[])protector4.MissedBackupImageJobs);
+        }
+
+        /// <summary>
+        /// Browse for a destination (Easy Setup's and the other destination pickers'): the folder
+        /// browser opens and, cancelled, gives no folder.
+        /// </summary>
+        [Fact]
+        public void BrowsingForADestinationOpensTheFolderBrowser()
+        {
+            string chosen = "not returned";
+            bool browserShown = false;
+            int stage = 0;
+            Run(delegate { return new Form(); },
+                delegate (Form host, int tick)
+                {
+                    if (stage == 0)
+                    {
+                        host.BeginInvoke((MethodInvoker)delegate
+                        {
+                            chosen = ProtectorUtils.ShellBrowseForFolder(host, "Destination",
+                                BrowseFlags.RestrictToFilesystem | BrowseFlags.NewDialogStyle, FolderID.Desktop, false, @"D:\My Backups");
+                        });
+                        stage = 1;
+                    }
+                    else if (stage == 1 && OpenForms().Count == 2)
+                    {
+                        browserShown = true;
+                        OpenForms().Find(f => f != host).Close();
+                        stage = 2;
+                    }
+                    else if (stage == 2 && chosen != "not returned")
+                    {
+                        return true;
+                    }
+                    return false;
+                });
+            Assert.True(browserShown);
+            Assert.Null(chosen);
         }
 
         /// <summary>

@@ -431,9 +431,11 @@ namespace VPro.Tests
             AddBackedUpJob(conn, 1);
             bool offered = false;
             bool vhd = false;
+            string title = null;
             Ui ui = new Ui();
             ui.Answer<WizardConvert>(delegate (WizardConvert wizard)
             {
+                title = wizard.Text;
                 vhd = Find<RadioButton>(wizard, "m_rbVhd").Visible;
                 wizard.Close();
             });
@@ -446,6 +448,7 @@ namespace VPro.Tests
                 pane.m_llConvert_Clicked(null, null);
             });
             Assert.True(offered);
+            Assert.Equal(StringTable.GetString("LABEL_ONETIME_CONVERSION_TITLE"), title);
             Assert.True(vhd);
             Assert.Empty(ui.Alerts);
         }
@@ -462,8 +465,10 @@ namespace VPro.Tests
             List<string> steps = new List<string>();
             Ui ui = new Ui();
             ui.AlertAnswer = DialogResult.Yes;
+            string title = null;
             ui.Answer<WizardCopyVolume>(delegate (WizardCopyVolume wizard)
             {
+                title = wizard.Text;
                 for (int i = 0; i < 6 && wizard.Visible; i++)
                 {
                     Pump(400);
@@ -492,6 +497,7 @@ namespace VPro.Tests
                 pane.Connection = conn;
                 pane.m_llCopyDrive_Click(null, null);
             });
+            Assert.Equal(StringTable.GetString("LABEL_COPYVOLUME_TITLE"), title);
             Assert.Equal("finish", steps.Last());
             Assert.Single(ui.Alerts);
             Assert.Equal(events + 1, EventCount());
@@ -586,6 +592,9 @@ namespace VPro.Tests
             bool ran = false;
             ui.Run(delegate
             {
+                // A console window of another test is gone: the splash screen must not bring it to
+                // the front (before and after this one).
+                Alvovio.UI.Forms.SplashScreen.Owner = null;
                 MainForm form = new MainForm();
                 form.Tag = "host";
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
@@ -618,6 +627,7 @@ namespace VPro.Tests
                 };
                 timer.Start();
                 Application.Run(form);
+                Alvovio.UI.Forms.SplashScreen.Owner = null;
             });
             Assert.True(ran, "the console did not connect");
         }

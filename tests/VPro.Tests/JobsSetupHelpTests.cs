@@ -515,6 +515,31 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// J34's start: a right double-click on the status image opens the viewer only with Ctrl
+        /// held; without it nothing opens (and reading the key state works under Mono).
+        /// </summary>
+        [Fact]
+        public void StatusImageDoubleClickWithoutCtrlOpensNoViewer()
+        {
+            int viewers = -1;
+            RunOnUiThread(delegate ()
+            {
+                using (Form host = new Form())
+                {
+                    PaneSchedule pane = new PaneSchedule();
+                    host.Controls.Add(pane);
+                    host.Show();
+                    Control image = Find<Control>(pane, "m_pnlStatusImage");
+                    typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(image, new object[] { new MouseEventArgs(MouseButtons.Right, 2, 5, 5, 0) });
+                    viewers = Application.OpenForms.OfType<DlgTest>().Count();
+                    host.Close();
+                }
+            });
+            Assert.Equal(0, viewers);
+        }
+
+        /// <summary>
         /// J34: the dialog viewer opens the screen picked in its list (here the licence wizard)
         /// on the connection it was given.
         /// </summary>

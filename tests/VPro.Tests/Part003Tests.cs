@@ -7,6 +7,7 @@ namespace VPro.Tests
     using Alvovio.Resources;
     using Alvovio.UI.Controls;
     using Alvovio.VPro.VProConsole;
+    using Alvovio.VPro.VProUI;
     using Xunit;
 
     /// <summary>
@@ -101,45 +102,55 @@ namespace VPro.Tests
         {
             List<string> tiles = new List<string>();
             bool connected = false;
-            RunOnUiThread(delegate (System.Windows.Forms.Timer timer, Func<Form, bool> closeOthers)
+            // Not a first run: the first-run configuration wizard is its own job.
+            string showWelcome = VProUtils.ReadAppData(VProConsts.SETTING_SHOW_WELCOME);
+            VProUtils.WriteAppData(VProConsts.SETTING_SHOW_WELCOME, "0");
+            try
             {
-                MainForm form = new MainForm();
-                DateTime deadline = DateTime.Now.AddSeconds(60);
-                bool advancedAsked = false;
-                timer.Tick += delegate
+                RunOnUiThread(delegate (System.Windows.Forms.Timer timer, Func<Form, bool> closeOthers)
                 {
-                    closeOthers(form);
-                    PrimaryNavBar nav = Find<PrimaryNavBar>(form);
-                    PageBase home = null;
-                    foreach (PageBase p in Pages(form))
-                        if (p is PageHome)
-                            home = p;
-                    connected = home != null && home.Connection != null && home.Connection.IsConnected;
-                    if (connected && nav != null && nav.Items.Count >= 4 && !advancedAsked)
+                    MainForm form = new MainForm();
+                    DateTime deadline = DateTime.Now.AddSeconds(60);
+                    bool advancedAsked = false;
+                    timer.Tick += delegate
                     {
-                        advancedAsked = true;
-                        MenuStrip menu = Find<MenuStrip>(form);
-                        foreach (ToolStripItem top in menu.Items)
-                            if (top is ToolStripMenuItem)
-                                foreach (ToolStripItem item in ((ToolStripMenuItem)top).DropDownItems)
-                                    if (item.Text == StringTable.GetString("LABEL_SHOW_ADVANCED_PAGE") && !((ToolStripMenuItem)item).Checked)
-                                    {
-                                        item.PerformClick();
-                                        return;
-                                    }
-                    }
-                    if ((advancedAsked && nav.Items.Count == 5) || DateTime.Now > deadline)
-                    {
-                        if (nav != null)
-                            foreach (Tile t in nav.Items)
-                                tiles.Add(t.Text);
-                        timer.Stop();
-                        form.Close();
-                    }
-                };
-                timer.Start();
-                Application.Run(form);
-            });
+                        closeOthers(form);
+                        PrimaryNavBar nav = Find<PrimaryNavBar>(form);
+                        PageBase home = null;
+                        foreach (PageBase p in Pages(form))
+                            if (p is PageHome)
+                                home = p;
+                        connected = home != null && home.Connection != null && home.Connection.IsConnected;
+                        if (connected && nav != null && nav.Items.Count >= 4 && !advancedAsked)
+                        {
+                            advancedAsked = true;
+                            MenuStrip menu = Find<MenuStrip>(form);
+                            foreach (ToolStripItem top in menu.Items)
+                                if (top is ToolStripMenuItem)
+                                    foreach (ToolStripItem item in ((ToolStripMenuItem)top).DropDownItems)
+                                        if (item.Text == StringTable.GetString("LABEL_SHOW_ADVANCED_PAGE") && !((ToolStripMenuItem)item).Checked)
+                                        {
+                                            item.PerformClick();
+                                            return;
+                                        }
+                        }
+                        if ((advancedAsked && nav.Items.Count == 5) || DateTime.Now > deadline)
+                        {
+                            if (nav != null)
+                                foreach (Tile t in nav.Items)
+                                    tiles.Add(t.Text);
+                            timer.Stop();
+                            form.Close();
+                        }
+                    };
+                    timer.Start();
+                    Application.Run(form);
+                });
+            }
+            finally
+            {
+                VProUtils.WriteAppData(VProConsts.SETTING_SHOW_WELCOME, showWelcome ?? "0");
+            }
 
             Assert.True(connected, "the console is not connected to the local computer");
             Assert.Equal(new string[] {
@@ -151,8 +162,8 @@ namespace VPro.Tests
         }
 
         /// <summary>
-        /// -BackupMyComputerNow opens the backup-now dialog as the application's form, connected to
-        /// the local computer, and the console window is closed without being shown.
+        /// -BackupMyComputerNow connects to the local computer and opens the backup-now dialog as the
+        /// application's form; the console window is closed without being shown.
         /// </summary>
         [Fact]
         public void BackupMyComputerNowSwitchOpensItsScreen()

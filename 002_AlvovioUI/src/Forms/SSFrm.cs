@@ -41,6 +41,9 @@ namespace Alvovio.UI.Forms
 				this.BackgroundImage = backgroundImage;
 				this.ClientSize = backgroundImage.Size;
 			}
+			// The handle is made here on the splash thread, so the setters called from another
+			// thread find InvokeRequired true and post their work to this thread.
+			IntPtr handle = this.Handle;
 		}
 
 		#region Properties
