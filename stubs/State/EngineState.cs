@@ -225,17 +225,29 @@ namespace VProStandIn
         }
 
         /// <summary>Blocks until the next change of that name; false when the timeout (ms, -1 for none) ends first.</summary>
+        [ThreadStatic]
+        private static Dictionary<string, int> seenCounts;
+
         public static bool WaitForChange(string what, int timeout)
         {
             lock (changeCounts)
             {
+                // A change made while this thread was not waiting is seen at its next wait.
+                if (seenCounts == null)
+                {
+                    seenCounts = new Dictionary<string, int>();
+                }
                 int start;
-                changeCounts.TryGetValue(what, out start);
+                if (!seenCounts.TryGetValue(what, out start))
+                {
+                    changeCounts.TryGetValue(what, out start);
+                }
                 DateTime end = DateTime.Now.AddMilliseconds(timeout);
                 while (true)
                 {
                     int n;
                     changeCounts.TryGetValue(what, out n);
+                    seenCounts[what] = n;
                     if (n != start)
                     {
                         return true;
