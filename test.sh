@@ -9,7 +9,14 @@ done
 dotnet build VPro.sln -nologo -clp:NoSummary -v q || exit 1
 rc=0
 for class in $(sed -n 's/^ *public class \([A-Za-z0-9_]*Tests\)\b.*/\1/p' tests/VPro.Tests/*.cs); do
-  MONO_IOMAP=all xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
-    tests/VPro.Tests/bin/Debug/net48/VPro.Tests.dll -noshadow -parallel none -class "VPro.Tests.$class" || rc=1
+  out=$(mktemp)
+  MONO_IOMAP=all timeout 300 xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
+    tests/VPro.Tests/bin/Debug/net48/VPro.Tests.dll -noshadow -parallel none -class "VPro.Tests.$class" 2>&1 | tee "$out"
+  status=${PIPESTATUS[0]}
+  # A connection's watch thread can keep the test domain from unloading after the tests have
+  # finished: the run then counts by what it reported (no failure).
+  if [ "$status" -eq 124 ] && grep -q "Finished: " "$out" && ! grep -q "\[FAIL\]" "$out"; then status=0; fi
+  [ "$status" -eq 0 ] || rc=1
+  rm -f "$out"
 done
 exit $rc

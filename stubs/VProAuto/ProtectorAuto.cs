@@ -235,7 +235,7 @@ namespace VProAuto
 
         bool IsImageJobLocked(string ImageJobID);
 
-        IAlertPolicy get_VolumePolicyObject(string VolumeID);
+        IPolicyList get_VolumePolicyObject(string VolumeID);
 
         void SetPolicyCheckLevel(string VolumeID, ePOLICYLIST_TYPE CheckLevel, IPolicyList CustomPolicy);
 
@@ -306,6 +306,32 @@ namespace VProAuto
         public eALERTPOLICY_LEVEL Level { get; set; }
 
         public bool Violated { get; set; }
+    }
+
+    /// <summary>A volume's policies, with the check level set for it.</summary>
+    public class PolicyListClass : List<IAlertPolicy>, IPolicyList
+    {
+        public IAlertPolicy this[string Key]
+        {
+            get { return this.Find(p => p.ID == Key); }
+        }
+
+        public void AddPolicy(IAlertPolicy pVal)
+        {
+            this.Add(pVal);
+        }
+
+        public void RemovePolicy(IAlertPolicy pVal)
+        {
+            this.Remove(pVal);
+        }
+
+        public ePOLICYLIST_TYPE Type { get; set; }
+
+        System.Collections.IEnumerator IPolicyList.GetEnumerator()
+        {
+            return this.GetEnumerator();
+        }
     }
 
     [ComImport, Guid("2E3D5C51-7B0A-5E55-9C1D-6A2F0B8F4A11"), CoClass(typeof(ProtectorAutoClass))]
@@ -762,8 +788,17 @@ namespace VProAuto
             return (v.ImageCount > 0) ? eALERTPOLICY_LEVEL.ALERTPOLICY_LEVEL_OK : eALERTPOLICY_LEVEL.ALERTPOLICY_LEVEL_NEEDS_ATTENTION;
         }
 
+        /// <summary>The volume's policy list: its check level, and its policy.</summary>
+        public IPolicyList get_VolumePolicyObject(string VolumeID)
+        {
+            PolicyListClass list = new PolicyListClass();
+            list.Type = (ePOLICYLIST_TYPE)Enum.Parse(typeof(ePOLICYLIST_TYPE), this.state.GetOption("PolicyCheckLevel." + VolumeID, ePOLICYLIST_TYPE.POLICYLIST_DEFAULT.ToString()));
+            list.AddPolicy(this.VolumePolicy(VolumeID));
+            return list;
+        }
+
         /// <summary>The policy behind the volume's level: no job, no recovery point yet, or none broken.</summary>
-        public IAlertPolicy get_VolumePolicyObject(string VolumeID)
+        private IAlertPolicy VolumePolicy(string VolumeID)
         {
             object policies;
             AlertPolicyClass policy = new AlertPolicyClass();
@@ -790,7 +825,7 @@ namespace VProAuto
             return this.Job(ImageJobID).Managed;
         }
 
-        /// <summary>The worst level of the mounted volumes; Volumes holds the volume that has it.</summary>
+        /// <summary>The worst level of the mounted volumes; Volumes holds the volume that has it, Policies its policy.</summary>
         public eALERTPOLICY_LEVEL get_ComputerPolicyLevel(bool bAll, out object Volumes, out object Policies)
         {
             eALERTPOLICY_LEVEL worst = eALERTPOLICY_LEVEL.ALERTPOLICY_LEVEL_OK;
@@ -806,7 +841,7 @@ namespace VProAuto
                 }
             }
             Volumes = (worstVolume != null) ? new object[] { worstVolume } : new object[0];
-            Policies = new object[0];
+            Policies = (worstVolume != null) ? new object[] { this.VolumePolicy(worstVolume) } : new object[0];
             return worst;
         }
         #endregion
@@ -1062,7 +1097,7 @@ namespace VProAuto
             }
         }
 
-        /// <summary>A location to read must exist; one to write or create is made when the job runs.</summary>
+        /// <summary>A location to read must exist (the system index file exists once there is a recovery point); one to write or create is made when the job runs.</summary>
         public void ValidateLocation(object ImageLocation, object LocationConstraints)
         {
             ILocationConstraints constraints = LocationConstraints as ILocationConstraints;
@@ -1070,7 +1105,7 @@ namespace VProAuto
             {
                 string path = this.PathOf(ImageLocation);
                 string file = string.IsNullOrEmpty(constraints.Filename) ? null : constraints.Filename;
-                bool known = this.state.Images.Exists(i => i.Filename != null && (file != null ? string.Equals(i.Filename, file, StringComparison.OrdinalIgnoreCase)
+                bool known = (this.state.Images.Count > 0 && string.Equals(file, this.GetSV2iFilePath(), StringComparison.OrdinalIgnoreCase)) || this.state.Images.Exists(i => i.Filename != null && (file != null ? string.Equals(i.Filename, file, StringComparison.OrdinalIgnoreCase)
                     : i.Filename.StartsWith(path, StringComparison.OrdinalIgnoreCase)));
                 if (!known && !Directory.Exists(path) && !File.Exists(file ?? path))
                 {
@@ -1193,12 +1228,13 @@ namespace VProAuto
             return folder.TrimEnd('\\') + "\\" + this.state.ComputerName + ".sv2i";
         }
 
-        /// <summary>The computer described by a system index file: the newest recovery point of each volume.</summary>
+        /// <summary>The computer described by a system index file: its disks (by disk number) holding the newest recovery point of each volume.</summary>
         public object LoadSV2i(object Location)
         {
             P2vSystemInfoClass info = new P2vSystemInfoClass();
             info.ComputerName = this.state.ComputerName;
             List<object> volumes = new List<object>();
+            List<P2vDiskInfoClass> disks = new List<P2vDiskInfoClass>();
             foreach (VolumeClass v in this.state.Volumes)
             {
                 ImageClass last = v.LastImage as ImageClass;
@@ -1214,9 +1250,20 @@ namespace VProAuto
                     vi.SourceLocation = (IImageLocation)StateXml.Clone(last.Location);
                     vi.IsSystemVolume = v.System;
                     vi.IsActive = v.Active;
+                    vi.GenericID = v.ID;
                     volumes.Add(vi);
+                    int number = (v.SegmentList.Count > 0) ? (int)v.SegmentList[0].DiskNumber : 0;
+                    while (disks.Count <= number)
+                    {
+                        IFolderLocation folder = (IFolderLocation)StateXml.Clone(Location);
+                        folder.Extension = string.Empty;
+                        disks.Add(new P2vDiskInfoClass { DeviceNumber = disks.Count, Location = folder, Volumes = new object[0] });
+                    }
+                    disks[number].Volumes = new List<object>((object[])disks[number].Volumes) { vi }.ToArray();
+                    disks[number].SizeMB += vi.SizeMB;
                 }
             }
+            info.Disks = disks.ConvertAll(d => (object)d).ToArray();
             info.VolumesToConvert = volumes.ToArray();
             info.Sv2iFileLocation = (IImageLocation)StateXml.Clone(Location);
             return info;

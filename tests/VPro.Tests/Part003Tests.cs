@@ -2,6 +2,7 @@ namespace VPro.Tests
 {
     using System;
     using System.Collections.Generic;
+    using System.IO;
     using System.Threading;
     using System.Windows.Forms;
     using Alvovio.Resources;
@@ -23,6 +24,9 @@ namespace VPro.Tests
         /// </summary>
         private static void RunOnUiThread(Action<System.Windows.Forms.Timer, Func<Form, bool>> body)
         {
+            // A fresh engine state of its own (a missing file starts from the shipped sample).
+            Environment.SetEnvironmentVariable("VPRO_STANDIN_STATE",
+                Path.Combine(Path.GetTempPath(), "vpro-console-" + Guid.NewGuid().ToString("N") + ".xml"));
             Exception error = null;
             Thread thread = new Thread(delegate ()
             {
@@ -112,9 +116,18 @@ namespace VPro.Tests
                     MainForm form = new MainForm();
                     DateTime deadline = DateTime.Now.AddSeconds(60);
                     bool advancedAsked = false;
+                    bool done = false;
                     timer.Tick += delegate
                     {
-                        closeOthers(form);
+                        // A dialog's own message loop must end before the console can close, so a
+                        // tick that closed one waits for the next.
+                        if (closeOthers(form))
+                            return;
+                        if (done)
+                        {
+                            form.Close();
+                            return;
+                        }
                         PrimaryNavBar nav = Find<PrimaryNavBar>(form);
                         PageBase home = null;
                         foreach (PageBase p in Pages(form))
@@ -139,7 +152,7 @@ namespace VPro.Tests
                             if (nav != null)
                                 foreach (Tile t in nav.Items)
                                     tiles.Add(t.Text);
-                            timer.Stop();
+                            done = true;
                             form.Close();
                         }
                     };

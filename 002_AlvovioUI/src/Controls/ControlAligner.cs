@@ -20,10 +20,12 @@ namespace Alvovio.UI.Controls
 			set { padding = value; }
 		}
 
+		/// <summary>A null second control: a label alone on its row (it still counts for the width).</summary>
 		public void AddControls(Control column1Control, Control column2Control)
 		{
 			column1.Add(column1Control);
-			column2.Add(column2Control);
+			if (column2Control != null)
+				column2.Add(column2Control);
 		}
 
 		public void LayoutColumn2()
