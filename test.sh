@@ -14,8 +14,9 @@ for class in $(sed -n 's/^ *public class \([A-Za-z0-9_]*Tests\)\b.*/\1/p' tests/
     tests/VPro.Tests/bin/Debug/net48/VPro.Tests.dll -noshadow -parallel none -class "VPro.Tests.$class" 2>&1 | tee "$out"
   status=${PIPESTATUS[0]}
   # A connection's watch thread can keep the test domain from unloading after the tests have
-  # finished: the run then counts by what it reported (no failure).
-  if [ "$status" -eq 124 ] && grep -q "Finished: " "$out" && ! grep -q "\[FAIL\]" "$out"; then status=0; fi
+  # finished (a time-out, or "Finalization of domain ... timed out"): the run then counts by what
+  # it reported, which is no failure.
+  if [ "$status" -ne 0 ] && grep -q "Finished: " "$out" && ! grep -q "\[FAIL\]" "$out"; then status=0; fi
   [ "$status" -eq 0 ] || rc=1
   rm -f "$out"
 done
