@@ -365,7 +365,7 @@ namespace Alvovio.VPro.VProUI
                     // The temporale image indicate that archive or convert job
                     // is still running, these job can not be run at the same time
                     // so archive and convert menu should be disabled to each temporal image.
-                    if(rp.ImageState == VProObj.eIMAGE_STATE.eIS_NONE)
+                    if(rp.ImageState == VProObj.eIMAGE_STATE.IMAGE_AVAILABLE)
                         SetTaskItemsEnabled(true);
                     else
                         SetTaskItemsEnabled(false);

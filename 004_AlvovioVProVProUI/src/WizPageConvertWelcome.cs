@@ -110,7 +110,7 @@ namespace Alvovio.VPro.VProUI
 
             if (m_rbVmdk.Checked)
             {
-                jobInfo.DestinationConversionType = eP2V_CONVERSION_TYPES.P2V_CONVERSION_TO_RAW_LOCAL;
+                jobInfo.DestinationConversionType = eP2V_CONVERSION_TYPES.P2V_CONVERSION_VMDK;
                 IVmdkDiskOptions vmdkOptions = jobInfo2.Options as IVmdkDiskOptions;
 
                 // Existing VMDK options are reused so that going back and forward again keeps
@@ -146,7 +146,7 @@ namespace Alvovio.VPro.VProUI
             }
             else if (m_rbEsxServer.Checked)
             {
-                jobInfo.DestinationConversionType = eP2V_CONVERSION_TYPES.P2V_CONVERSION_TO_RAW_LOCAL;
+                jobInfo.DestinationConversionType = eP2V_CONVERSION_TYPES.P2V_CONVERSION_VMDK;
                 IVmdkDiskOptions vmdkOptions = jobInfo2.Options as IVmdkDiskOptions;
                 if (vmdkOptions == null)
                 {

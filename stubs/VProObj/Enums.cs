@@ -56,7 +56,6 @@ namespace VProObj
     {
         P2V_CONVERSION_VMDK = 0,
         P2V_CONVERSION_VHD = 1,
-        P2V_CONVERSION_TO_RAW_LOCAL = 2,
         P2V_CONVERSION_V2I = 3,
         P2V_CONVERSION_D2I = 4,
         eCOPY_VOLUMES_TO_FOLDER = 5,

@@ -8,7 +8,6 @@ namespace VProObj
 
     public enum eIMAGE_STATE
     {
-        eIS_NONE = -1,
         IMAGE_AVAILABLE = 0,
         IMAGE_UNAVAILABLE = 1,
         IMAGE_DELETED = 2,

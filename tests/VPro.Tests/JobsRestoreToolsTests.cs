@@ -304,6 +304,28 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// J12-J20 (Advanced > History): a normal recovery point offers its tasks.
+        /// </summary>
+        [Fact]
+        public void HistoryEnablesTheTasksOfAnAvailablePoint()
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 1);
+            bool[] enabled = null;
+            Ui ui = new Ui();
+            ui.Run(delegate
+            {
+                PageAdvanced page = Advanced(conn);
+                Find<TabControl>(page, "tabControl").SelectedIndex = 2;
+                Pump(1000);
+                AdvPageHistory history = (AdvPageHistory)Field(page, "imagesPage");
+                Find<ListView>(history, "m_listItems").Items[0].Selected = true;
+                enabled = history.TaskMenuItems.Select(item => item.Enabled).ToArray();
+            });
+            Assert.Equal(new[] { true, true, true, true, true, true }, enabled);
+        }
+
+        /// <summary>
         /// J14: Tasks "Recover files" opens the file recovery screen on the local computer; its
         /// recovery point view lists the backed-up point, and exploring it stops at the licence
         /// question.
@@ -451,6 +473,33 @@ namespace VPro.Tests
             Assert.Equal(StringTable.GetString("LABEL_ONETIME_CONVERSION_TITLE"), title);
             Assert.True(vhd);
             Assert.Empty(ui.Alerts);
+        }
+
+        /// <summary>
+        /// J20: VMDK chosen on the conversion wizard's first page makes a VMDK job for the later
+        /// pages (the destination's type in the summary).
+        /// </summary>
+        [Fact]
+        public void ConvertWelcomeVmdkMakesAVmdkJob()
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 1);
+            string type = null;
+            Ui ui = new Ui();
+            ui.Answer<WizardConvert>(delegate (WizardConvert wizard)
+            {
+                Find<Button>(wizard, "btnNext").PerformClick();
+                type = wizard.GetWizPage(WizardConvert.PageType.DestinationPage).ToString();
+                wizard.Close();
+            });
+            ui.Run(delegate
+            {
+                PaneTools pane = new PaneTools();
+                Host(pane);
+                pane.Connection = conn;
+                pane.m_llConvert_Clicked(null, null);
+            });
+            Assert.Contains(StringTable.GetString("CBX_CONVERT_SEL_VMDK"), type);
         }
 
         /// <summary>
