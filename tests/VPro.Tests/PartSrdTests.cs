@@ -108,6 +108,31 @@ namespace VPro.Tests
             Assert.Equal(iso, ((SreAPICom.SreSession)disks[0]).Source);
         }
 
+        /// <summary>
+        /// The Drivers page's Add: the driver dialog, on the wizard's SreApiWrapper, opens with its
+        /// five detail rows.
+        /// </summary>
+        [Fact]
+        public void DriversPageAddOpensTheDriverDialog()
+        {
+            int rows = -1;
+            Thread thread = new Thread(delegate ()
+            {
+                WizardModifiableSrd wizard = new WizardModifiableSrd(WizardModifiableSrd.ModifiableSrdMode.CreateSrd, Path.GetTempPath(), new SreApiWrapper());
+                DlgDriverInfo dlg = new DlgDriverInfo(wizard.m_SreApiWrapper, wizard.m_wizardSettings);
+                dlg.Shown += delegate
+                {
+                    rows = Find<ListView>(dlg).Items.Count;
+                    dlg.BeginInvoke((MethodInvoker)dlg.Close);
+                };
+                dlg.ShowDialog();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the driver dialog did not close");
+            Assert.Equal(5, rows);
+        }
+
         private static IEnumerable<Form> OpenForms()
         {
             foreach (Form f in Application.OpenForms)

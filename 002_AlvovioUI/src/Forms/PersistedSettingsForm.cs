@@ -111,8 +111,9 @@ namespace Alvovio.UI.Forms
 		protected override void OnLoad(EventArgs e)
 		{
 			RestoreSettings();
-			LocalizeText();
+			// After the Load handlers, which add what some LocalizeText overrides fill in.
 			base.OnLoad(e);
+			LocalizeText();
 		}
 
 		protected override void OnFormClosing(FormClosingEventArgs e)
