@@ -137,9 +137,10 @@ namespace Alvovio.VPro.VProConsole
 			InitializeComponent();
 
 			Text = StringTable.GetString( "TITLE_STATUS" );
-			m_colDrive.Text = StringTable.GetString( "LBL_DRIVES" );
-			m_colProtection.Text = StringTable.GetString( "LBL_BACKUP_JOBS" );
-			m_colStatus.Text = StringTable.GetString( "TITLE_STATUS" );
+			// The drive list's columns, labelled as the Advanced page's Drives tab labels them.
+			m_colDrive.Text = StringTable.GetString( "COL_VOLUMES_DRIVENAME" );
+			m_colProtection.Text = StringTable.GetString( "COL_STATUS" );
+			m_colStatus.Text = StringTable.GetString( "COL_CREATEIMAGE_VOLUME_LASTIMAGE" );
 			m_colDate.Text = StringTable.GetString( "TIMELINE_HEADER_COLUMN_DATE" );
 			m_colTimelineDrive.Text = StringTable.GetString( "LBL_DRIVES" );
 			m_colType.Text = StringTable.GetString( "TIMELINE_HISTORY" );

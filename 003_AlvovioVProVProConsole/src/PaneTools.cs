@@ -383,7 +383,6 @@ namespace Alvovio.VPro.VProConsole
             this.m_llOptimizeStorage.TabIndex = 18;
             this.m_llOptimizeStorage.TabStop = true;
             this.m_llOptimizeStorage.Text = "*Manage Backup Location";
-            this.m_llOptimizeStorage.Click += new System.EventHandler(this.m_llOptimizeStorage_Click);
             this.m_llOptimizeStorage.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.m_llOptimizeStorage_LinkClicked);
             // 
             // m_lblCopyDrive
@@ -420,7 +419,6 @@ namespace Alvovio.VPro.VProConsole
             this.m_llCopyDrive.TabIndex = 27;
             this.m_llCopyDrive.TabStop = true;
             this.m_llCopyDrive.Text = "*Copy My Hard Drive";
-            this.m_llCopyDrive.Click += new System.EventHandler(this.m_llCopyDrive_Click);
             this.m_llCopyDrive.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.m_llCopyDrive_LinkClicked);
             // 
             // m_lblConvert
@@ -460,7 +458,6 @@ namespace Alvovio.VPro.VProConsole
             this.m_llConvert.TabStop = true;
             this.m_llConvert.Text = "*Convert Recovery Points and Virtual Disks";
             this.m_llConvert.Visible = false;
-            this.m_llConvert.Click += new System.EventHandler(this.m_llConvert_Clicked);
             this.m_llConvert.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.m_llConvert_LinkClicked);
             // 
             // m_lblArchive
@@ -496,7 +493,6 @@ namespace Alvovio.VPro.VProConsole
             this.m_llArchive.TabIndex = 21;
             this.m_llArchive.TabStop = true;
             this.m_llArchive.Text = "*Copy Recovery Point";
-            this.m_llArchive.Click += new System.EventHandler(this.m_llArchive_Clicked);
             this.m_llArchive.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.m_llArchive_LinkClicked);
             // 
             // PaneTools

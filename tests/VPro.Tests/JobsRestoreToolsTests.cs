@@ -505,6 +505,28 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// One mouse click on a Tools link ("Copy hard drive") opens its screen once.
+        /// </summary>
+        [Fact]
+        public void OneClickOnAToolsLinkOpensItsScreenOnce()
+        {
+            VProConnection conn = Connect();
+            Ui ui = new Ui();
+            ui.Run(delegate
+            {
+                PaneTools pane = new PaneTools();
+                Host(pane);
+                pane.Connection = conn;
+                LinkLabel link = Find<LinkLabel>(pane, "m_llCopyDrive");
+                // The press and release on the link's text, as the window system delivers them.
+                System.Reflection.MethodInfo wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                foreach (int msg in new int[] { 0x0201, 0x0202 })
+                    wndProc.Invoke(link, new object[] { Message.Create(link.Handle, msg, (IntPtr)(msg == 0x0201 ? 1 : 0), (IntPtr)((8 << 16) | 10)) });
+            });
+            Assert.Equal(new[] { "WizardCopyVolume" }, ui.Opened);
+        }
+
+        /// <summary>
         /// J23: Drives "Customize status" opens the monitoring level of the drive; OK with a new
         /// level stops at the licence question and the level stays.
         /// </summary>

@@ -209,5 +209,40 @@ namespace VPro.Tests
             Assert.False(consoleShown);
             Assert.True(consoleClosed);
         }
+
+        /// <summary>
+        /// -About opens the about box as the application's form, and its OK (which only sets the
+        /// dialog result) closes it.
+        /// </summary>
+        [Fact]
+        public void AboutSwitchClosesByItsOk()
+        {
+            Form about = null;
+            bool stayedOpen = false;
+            RunOnUiThread(delegate (System.Windows.Forms.Timer timer, Func<Form, bool> closeOthers)
+            {
+                MainForm form = new MainForm();
+                timer.Tick += delegate
+                {
+                    if (about != null)
+                    {
+                        stayedOpen |= about.Visible;
+                        about.Close();
+                        return;
+                    }
+                    foreach (Form f in new List<Form>(EnumerateOpenForms()))
+                        if (f is SymAbout && f.Visible)
+                        {
+                            about = f;
+                            f.AcceptButton.PerformClick();
+                        }
+                };
+                timer.Start();
+                form.Run(new string[] { "-NoSplash", "-About" });
+            });
+
+            Assert.NotNull(about);
+            Assert.False(stayedOpen, "the about box stayed open after its OK");
+        }
     }
 }
