@@ -236,7 +236,7 @@ namespace Alvovio.VPro.VProConsole
         }
         /// <summary>
         /// The LinkClicked handlers all forward to the matching Click handler, which the icon also
-        /// uses, so all three start the same action.
+        /// uses, so both start the same action.
         /// </summary>
         private void m_llArchive_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
         {
