@@ -14,6 +14,7 @@ namespace VPro.Tests
     using VProObj;
     using VProStandIn;
     using Xunit;
+    using static TestUi;
 
     /// <summary>
     /// The recovery and tools jobs (J12-J27) from their starts in the console's panes and pages,
@@ -65,11 +66,6 @@ namespace VPro.Tests
         private static int EventCount()
         {
             return EngineState.Current.Events.Count;
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
         }
 
         private static object Field(object o, string name)

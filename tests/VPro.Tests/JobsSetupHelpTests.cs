@@ -13,6 +13,7 @@ namespace VPro.Tests
     using Microsoft.Win32;
     using VProAuto;
     using Xunit;
+    using static TestUi;
 
     /// <summary>
     /// The licence, first-run, remote computer, access, help and dialog viewer jobs (J29 to J34),
@@ -49,28 +50,6 @@ namespace VPro.Tests
                 Thread.Sleep(100);
             Assert.True(conn.IsConnected);
             return conn;
-        }
-
-        private static void RunOnUiThread(Action body)
-        {
-            Exception error = null;
-            Thread thread = new Thread(delegate ()
-            {
-                try { body(); }
-                catch (Exception ex) { error = ex; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(120)), "the screen did not finish");
-            if (error != null)
-                throw new Exception("UI thread failed", error);
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            Control[] found = parent.Controls.Find(name, true);
-            Assert.True(found.Length > 0, name + " not found on " + parent.GetType().Name);
-            return (T)found[0];
         }
 
         private static void Click(Form form, string name)

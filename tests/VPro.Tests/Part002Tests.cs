@@ -10,6 +10,7 @@ namespace VPro.Tests
     using Alvovio.UI.Forms;
     using Alvovio.UI.Wizards;
     using Xunit;
+    using static TestUi;
 
     /// <summary>
     /// The maker's UI library: the wizard's page order and buttons, the property sheet's Apply,
@@ -18,28 +19,6 @@ namespace VPro.Tests
     /// </summary>
     public class Part002Tests
     {
-        private static void RunOnUiThread(ThreadStart body)
-        {
-            Exception error = null;
-            Thread thread = new Thread(delegate ()
-            {
-                try
-                {
-                    body();
-                }
-                catch (Exception ex)
-                {
-                    error = ex;
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(60000), "the UI thread did not finish");
-            if (error != null)
-            {
-                throw new Exception("UI thread failed", error);
-            }
-        }
 
         private static void Click(Control root, string buttonName)
         {

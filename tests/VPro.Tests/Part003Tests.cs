@@ -3,6 +3,7 @@ namespace VPro.Tests
     using System;
     using System.Collections.Generic;
     using System.IO;
+    using System.Linq;
     using System.Threading;
     using System.Windows.Forms;
     using Alvovio.Resources;
@@ -10,6 +11,7 @@ namespace VPro.Tests
     using Alvovio.VPro.VProConsole;
     using Alvovio.VPro.VProUI;
     using Xunit;
+    using static TestUi;
 
     /// <summary>
     /// The console's start against the engine stand-in: the main window with its tiles and
@@ -55,7 +57,7 @@ namespace VPro.Tests
         private static bool CloseOtherDialogs(Form keep)
         {
             bool closed = false;
-            foreach (Form f in new List<Form>(EnumerateOpenForms()))
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (f != keep && f.TopLevel && f.Visible && f.GetType().Name != "DlgConnect")
                 {
@@ -64,25 +66,6 @@ namespace VPro.Tests
                 }
             }
             return closed;
-        }
-
-        private static IEnumerable<Form> EnumerateOpenForms()
-        {
-            foreach (Form f in Application.OpenForms)
-                yield return f;
-        }
-
-        private static T Find<T>(Control parent) where T : Control
-        {
-            foreach (Control c in parent.Controls)
-            {
-                if (c is T)
-                    return (T)c;
-                T found = Find<T>(c);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
 
         private static IEnumerable<PageBase> Pages(Control parent)
@@ -189,7 +172,7 @@ namespace VPro.Tests
                 MainForm form = new MainForm();
                 timer.Tick += delegate
                 {
-                    foreach (Form f in new List<Form>(EnumerateOpenForms()))
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                     {
                         if (f.TopLevel && f.Visible && f != form)
                         {
@@ -230,7 +213,7 @@ namespace VPro.Tests
                         about.Close();
                         return;
                     }
-                    foreach (Form f in new List<Form>(EnumerateOpenForms()))
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                         if (f is SymAbout && f.Visible)
                         {
                             about = f;

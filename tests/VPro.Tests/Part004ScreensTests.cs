@@ -8,6 +8,7 @@ namespace VPro.Tests
     using VProAuto;
     using VProObj;
     using Xunit;
+    using static TestUi;
 
     /// <summary>
     /// The 004 screens that the jobs open, against the engine stand-in: the screen entry point's
@@ -26,29 +27,6 @@ namespace VPro.Tests
             VProConnection conn = VproUIDialog.Connect(new ProtectorAutoClass());
             Assert.NotNull(conn);
             return conn;
-        }
-
-        /// <summary>
-        /// Runs the body on an STA thread, as the screens run.
-        /// </summary>
-        private static void RunOnUiThread(Action body)
-        {
-            Exception error = null;
-            Thread thread = new Thread(delegate ()
-            {
-                try { body(); }
-                catch (Exception ex) { error = ex; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the screen did not finish");
-            if (error != null)
-                throw new Exception("UI thread failed", error);
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
         }
 
         /// <summary>

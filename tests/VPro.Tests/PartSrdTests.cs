@@ -3,6 +3,7 @@ namespace VPro.Tests
     using System;
     using System.Collections.Generic;
     using System.IO;
+    using System.Linq;
     using System.Threading;
     using System.Windows.Forms;
     using Alvovio.UI.Forms;
@@ -10,6 +11,7 @@ namespace VPro.Tests
     using Alvovio.VPro.VProUI;
     using VProStandIn;
     using Xunit;
+    using static TestUi;
 
     /// <summary>
     /// ModifiableSRD.exe's start: the arguments the console's Tasks menu passes pick the wizard's mode,
@@ -51,7 +53,7 @@ namespace VPro.Tests
                     timer.Interval = 300;
                     timer.Tick += delegate
                     {
-                        foreach (Form f in new List<Form>(OpenForms()))
+                        foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                         {
                             if (f is AlertDialog && f.Visible)
                             {
@@ -133,12 +135,6 @@ namespace VPro.Tests
             Assert.Equal(5, rows);
         }
 
-        private static IEnumerable<Form> OpenForms()
-        {
-            foreach (Form f in Application.OpenForms)
-                yield return f;
-        }
-
         private static string Text(Control parent)
         {
             string text = parent.Text;
@@ -147,17 +143,5 @@ namespace VPro.Tests
             return text;
         }
 
-        private static T Find<T>(Control parent) where T : Control
-        {
-            foreach (Control c in parent.Controls)
-            {
-                if (c is T)
-                    return (T)c;
-                T found = Find<T>(c);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
     }
 }
