@@ -189,6 +189,26 @@ namespace VProStandIn
             return i;
         }
 
+        /// <summary>Adds a recovery point of the volume v made by a run of the job: the job's settings, the drive, its sizes and a time-stamped file name of its own.</summary>
+        public ImageClass AddJobRecoveryPoint(IImageJob job, VolumeClass v, VProSvc.eIMAGE_TYPE type, IImageLocation location)
+        {
+            ImageClass image = this.AddRecoveryPoint(job.ID, v.ID, type, location);
+            image.Description = job.Description;
+            image.Reason = job.Reason;
+            image.Encryption = job.Encryption;
+            image.EncryptedPassword = job.EncryptedPassword ?? string.Empty;
+            image.OriginalDriveLetter = v.MountPoint;
+            image.VolumeSize = v.Size;
+            image.Size = v.Size - v.FreeSpace;
+            image.MinVolumeSize = image.Size;
+            image.SpanCount = 1;
+            image.SpanSizeMB = job.SpanSizeMB;
+            string file = (location != null) ? location.NextFilename : v.GeneratedFilename + ".v2i";
+            image.Filename = file.Substring(0, file.Length - Path.GetExtension(file).Length)
+                + ((type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT) ? "_i" : "_b") + image.Timestamp.ToString("yyyyMMddHHmmssfff") + Path.GetExtension(file);
+            return image;
+        }
+
         /// <summary>
         /// Records that a job ran: the job's (if jobId names one) last run time and status, an event-log
         /// record, then saves and raises JobCompletedChange and StatusChange.

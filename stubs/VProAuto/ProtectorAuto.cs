@@ -935,20 +935,7 @@ namespace VProAuto
                 eIMAGE_TYPE type = (ImageType == eIMAGE_TYPE.IMAGE_INCREMENT && hasBase && job.IncrementalSupport && !job.ForceNextBase)
                     ? eIMAGE_TYPE.IMAGE_INCREMENT : eIMAGE_TYPE.IMAGE_BASE;
                 IImageLocation location = (IImageLocation)StateXml.Clone((object)job.get_Location(v.ID) ?? this.state.DefaultImageLocation);
-                ImageClass image = this.state.AddRecoveryPoint(job.ID, v.ID, type, location);
-                image.Description = job.Description;
-                image.Reason = job.Reason;
-                image.Encryption = job.Encryption;
-                image.EncryptedPassword = job.EncryptedPassword ?? string.Empty;
-                image.OriginalDriveLetter = v.MountPoint;
-                image.VolumeSize = v.Size;
-                image.Size = v.Size - v.FreeSpace;
-                image.MinVolumeSize = image.Size;
-                image.SpanCount = 1;
-                image.SpanSizeMB = job.SpanSizeMB;
-                string file = (location != null) ? location.NextFilename : v.GeneratedFilename + ".v2i";
-                image.Filename = file.Substring(0, file.Length - Path.GetExtension(file).Length)
-                    + ((type == eIMAGE_TYPE.IMAGE_INCREMENT) ? "_i" : "_b") + image.Timestamp.ToString("yyyyMMddHHmmss") + Path.GetExtension(file);
+                this.state.AddJobRecoveryPoint(job, v, type, location);
             }
             job.LastBackup = DateTime.Now;
             job.ForceNextBase = false;

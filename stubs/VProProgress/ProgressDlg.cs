@@ -129,8 +129,7 @@ namespace VProProgress
                 {
                     type = eIMAGE_TYPE.IMAGE_BASE;
                 }
-                ImageClass image = state.AddRecoveryPoint(job.ID, volumeID, type, location);
-                image.Filename = job.get_Filename(volumeID);
+                state.AddJobRecoveryPoint(job, state.FindVolume(volumeID), type, location);
                 made++;
             }
             bool ok = missing.Count == 0 && made > 0;

@@ -505,6 +505,23 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// Two runs of one job as the program starts a backup (ProtectorUtils.RunJobDlg hands it to
+        /// the progress dialog) make two points of drive C:, each with its own file and the drive letter.
+        /// </summary>
+        [Fact]
+        public void EachRunOfABackupMakesAPointWithItsOwnFileAndDrive()
+        {
+            VProConnection conn = Connect();
+            ImageJob job = AddJob(conn, "Twice C", null);
+            ProtectorUtils.RunJobDlg(IntPtr.Zero, conn.Protector, job, job.Type, false, false);
+            ProtectorUtils.RunJobDlg(IntPtr.Zero, conn.Protector, job, job.Type, false, false);
+            List<ImageClass> points = EngineState.Current.Images;
+            Assert.Equal(2, points.Count);
+            Assert.NotEqual(points[0].Filename, points[1].Filename);
+            Assert.All(points, p => Assert.Equal(conn.Volumes[0].MountPoint, p.OriginalDriveLetter));
+        }
+
+        /// <summary>
         /// Browse for a destination (Easy Setup's and the other destination pickers'): the folder
         /// browser opens and, cancelled, gives no folder.
         /// </summary>
