@@ -19,7 +19,7 @@ namespace Alvovio.VPro.VProUI
 			clone.Image = Image;
 			clone.Name = Name;
 			clone.Enabled = Enabled;
-			clone.Visible = Visible;
+			clone.Visible = Available;
 			clone.ShortcutKeys = ShortcutKeys;
 			clone.ToolTipText = ToolTipText;
 			clone.Tag = Tag;

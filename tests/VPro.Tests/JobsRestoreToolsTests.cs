@@ -322,6 +322,30 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// Advanced > History: with a point selected, the top Tasks menu lists the tab's tasks.
+        /// </summary>
+        [Fact]
+        public void HistoryListsItsTasksInTheTasksMenu()
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 1);
+            string[] shown = null;
+            Ui ui = new Ui();
+            ui.Run(delegate
+            {
+                PageAdvanced page = Advanced(conn);
+                Find<TabControl>(page, "tabControl").SelectedIndex = 2;
+                Pump(1000);
+                AdvPageHistory history = (AdvPageHistory)Field(page, "imagesPage");
+                Find<ListView>(history, "m_listItems").Items[0].Selected = true;
+                ToolStripMenuItem tasks = (ToolStripMenuItem)Field(page, "mnuTasks");
+                shown = tasks.DropDownItems.Cast<ToolStripItem>().Where(item => item.Available).Select(item => item.Text).ToArray();
+            });
+            Assert.Equal(new[] { "ADV_MENU_RECOVER_DRIVE", "ADV_MENU_RECOVER_FF", "ADV_MENU_EXPLORE", "ADV_MENU_ARCHIVE",
+                "ADV_MENU_MANAGE_STORAGE", "ADV_MENU_SAVE_HISTORY_FILE" }.Select(StringTable.GetString), shown);
+        }
+
+        /// <summary>
         /// J14: Tasks "Recover files" opens the file recovery screen on the local computer; its
         /// recovery point view lists the backed-up point, and exploring it stops at the licence
         /// question.
