@@ -190,7 +190,7 @@ namespace VProStandIn
         }
 
         /// <summary>Adds a recovery point of the volume v made by a run of the job: the job's settings, the drive, its sizes and a time-stamped file name of its own.</summary>
-        public ImageClass AddJobRecoveryPoint(IImageJob job, VolumeClass v, VProSvc.eIMAGE_TYPE type, IImageLocation location)
+        public void AddJobRecoveryPoint(IImageJob job, VolumeClass v, VProSvc.eIMAGE_TYPE type, IImageLocation location)
         {
             ImageClass image = this.AddRecoveryPoint(job.ID, v.ID, type, location);
             image.Description = job.Description;
@@ -206,7 +206,6 @@ namespace VProStandIn
             string file = (location != null) ? location.NextFilename : v.GeneratedFilename + ".v2i";
             image.Filename = file.Substring(0, file.Length - Path.GetExtension(file).Length)
                 + ((type == VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT) ? "_i" : "_b") + image.Timestamp.ToString("yyyyMMddHHmmssfff") + Path.GetExtension(file);
-            return image;
         }
 
         /// <summary>

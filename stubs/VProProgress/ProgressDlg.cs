@@ -119,7 +119,8 @@ namespace VProProgress
             {
                 string volumeID = o as string;
                 IImageLocation location = job.get_Location(volumeID);
-                if (state.FindVolume(volumeID) == null || location == null)
+                VolumeClass volume = state.FindVolume(volumeID);
+                if (volume == null || location == null)
                 {
                     missing.Add(volumeID);
                     continue;
@@ -129,7 +130,7 @@ namespace VProProgress
                 {
                     type = eIMAGE_TYPE.IMAGE_BASE;
                 }
-                state.AddJobRecoveryPoint(job, state.FindVolume(volumeID), type, location);
+                state.AddJobRecoveryPoint(job, volume, type, location);
                 made++;
             }
             bool ok = missing.Count == 0 && made > 0;

@@ -300,7 +300,8 @@ namespace VPro.Tests
         }
 
         /// <summary>
-        /// J12-J20 (Advanced > History): a normal recovery point offers its tasks.
+        /// J12-J20 (Advanced > History): a normal recovery point offers its tasks, enabled, and the
+        /// page's top Tasks menu lists them.
         /// </summary>
         [Fact]
         public void HistoryEnablesTheTasksOfAnAvailablePoint()
@@ -308,27 +309,6 @@ namespace VPro.Tests
             VProConnection conn = Connect();
             AddBackedUpJob(conn, 1);
             bool[] enabled = null;
-            Ui ui = new Ui();
-            ui.Run(delegate
-            {
-                PageAdvanced page = Advanced(conn);
-                Find<TabControl>(page, "tabControl").SelectedIndex = 2;
-                Pump(1000);
-                AdvPageHistory history = (AdvPageHistory)Field(page, "imagesPage");
-                Find<ListView>(history, "m_listItems").Items[0].Selected = true;
-                enabled = history.TaskMenuItems.Select(item => item.Enabled).ToArray();
-            });
-            Assert.Equal(new[] { true, true, true, true, true, true }, enabled);
-        }
-
-        /// <summary>
-        /// Advanced > History: with a point selected, the top Tasks menu lists the tab's tasks.
-        /// </summary>
-        [Fact]
-        public void HistoryListsItsTasksInTheTasksMenu()
-        {
-            VProConnection conn = Connect();
-            AddBackedUpJob(conn, 1);
             string[] shown = null;
             Ui ui = new Ui();
             ui.Run(delegate
@@ -338,9 +318,11 @@ namespace VPro.Tests
                 Pump(1000);
                 AdvPageHistory history = (AdvPageHistory)Field(page, "imagesPage");
                 Find<ListView>(history, "m_listItems").Items[0].Selected = true;
+                enabled = history.TaskMenuItems.Select(item => item.Enabled).ToArray();
                 ToolStripMenuItem tasks = (ToolStripMenuItem)Field(page, "mnuTasks");
                 shown = tasks.DropDownItems.Cast<ToolStripItem>().Where(item => item.Available).Select(item => item.Text).ToArray();
             });
+            Assert.Equal(new[] { true, true, true, true, true, true }, enabled);
             Assert.Equal(new[] { "ADV_MENU_RECOVER_DRIVE", "ADV_MENU_RECOVER_FF", "ADV_MENU_EXPLORE", "ADV_MENU_ARCHIVE",
                 "ADV_MENU_MANAGE_STORAGE", "ADV_MENU_SAVE_HISTORY_FILE" }.Select(StringTable.GetString), shown);
         }
