@@ -276,13 +276,14 @@ namespace VProObj
         /// <summary>The command files run at each phase (Name = phase).</summary>
         public List<NamedValue> CommandFiles { get; set; }
 
-        /// <summary>The next time the job's schedule runs it (DateTime.MinValue when it has none).</summary>
+        /// <summary>The earliest coming run of the job's schedules that are on (DateTime.MinValue when it has none).</summary>
         public DateTime NextExpectedBackup
         {
             get
             {
-                VProScheduler.IPQTask task = (this.Task ?? this.IncrementalTask) as VProScheduler.IPQTask;
-                return (this.Enabled && task != null) ? task.NextRunTime : DateTime.MinValue;
+                DateTime full = (this.Task != null) ? this.Task.NextRunTime : DateTime.MinValue;
+                DateTime incremental = (this.IncrementalTask != null) ? this.IncrementalTask.NextRunTime : DateTime.MinValue;
+                return !this.Enabled ? DateTime.MinValue : (full == DateTime.MinValue || (incremental != DateTime.MinValue && incremental < full)) ? incremental : full;
             }
         }
 

@@ -656,6 +656,31 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// Drives shows a job's next run when its full schedule is off and its incremental one is
+        /// on (as Easy setup makes it).
+        /// </summary>
+        [Fact]
+        public void DrivesShowsTheNextIncrementalRun()
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 0);
+            ImageJob job = (ImageJob)((object[])conn.Protector.ImageJobs)[0];
+            job.Task = new VProScheduler.TaskClass();
+            job.Task.Enabled = false;
+            job.IncrementalTask = new VProScheduler.TaskClass();
+            job.IncrementalTask.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_WEEKLY;
+            conn.Protector.AddImageJob(job);
+            conn.ImageJobsRefresh();
+            string next = null;
+            new Ui().Run(delegate
+            {
+                AdvPageDrives drivesPage = (AdvPageDrives)Field(Advanced(conn), "volPage");
+                next = Find<ListView>(drivesPage, "m_listItems").Items.Cast<DriveItem>().First(i => i.Text.Contains("C:")).NextBackup;
+            });
+            Assert.Equal(new DateTimeString(job.IncrementalTask.NextRunTime.ToLocalTime()).DateString, next);
+        }
+
+        /// <summary>
         /// Runs the console's main window until it is connected to the local computer and the
         /// start-up dialogs (the trial's licence prompt) are closed, then the menu commands; the
         /// answers noted before the commands are dropped.
