@@ -210,7 +210,7 @@ namespace VProStandIn
 
         /// <summary>
         /// Records that a job ran: the job's (if jobId names one) last run time and status, an event-log
-        /// record, then saves and raises JobCompletedChange and StatusChange.
+        /// record, then saves and raises JobCompletedChange and StatusChange, and JobsChange when it updated a job.
         /// </summary>
         public void RecordJobRun(string jobId, string description, bool succeeded)
         {
@@ -224,6 +224,23 @@ namespace VProStandIn
             this.Save();
             Changed(JobCompletedChange);
             Changed(StatusChange);
+            if (job != null)
+            {
+                Changed(JobsChange);
+            }
+        }
+
+        /// <summary>Records that a backup job ran (RecordJobRun): when it succeeded, the job's last backup is now and its next need not be a base; then raises VolumesChange.</summary>
+        public void RecordBackupRun(string jobId, string description, bool succeeded)
+        {
+            ImageJobClass job = this.FindImageJob(jobId);
+            if (job != null && succeeded)
+            {
+                job.LastBackup = DateTime.Now;
+                job.ForceNextBase = false;
+            }
+            this.RecordJobRun(jobId, description, succeeded);
+            Changed(VolumesChange);
         }
 
         /// <summary>Signals a change (one of the *Change names) to waiters and StateChanged listeners.</summary>

@@ -937,10 +937,7 @@ namespace VProAuto
                 IImageLocation location = (IImageLocation)StateXml.Clone((object)job.get_Location(v.ID) ?? this.state.DefaultImageLocation);
                 this.state.AddJobRecoveryPoint(job, v, type, location);
             }
-            job.LastBackup = DateTime.Now;
-            job.ForceNextBase = false;
-            EngineState.Changed(EngineState.VolumesChange);
-            this.state.RecordJobRun(job.ID, "Backup job " + job.DisplayName + " completed.", true);
+            this.state.RecordBackupRun(job.ID, "Backup job " + job.DisplayName + " completed.", true);
         }
 
         /// <summary>Restores a recovery point (RestoreJob.ID is the point's ID) onto its destinations.</summary>

@@ -159,6 +159,7 @@ namespace VProObj
             this.Valid = true;
             this.SmartSector = true;
             this.EncryptedPassword = string.Empty;
+            this.LastBackup = new DateTime(599264352000000000); // the engine's zero date (30 December 1899): never backed up
             this.Locations = new List<NamedValue>();
             this.CommandFiles = new List<NamedValue>();
         }

@@ -96,7 +96,7 @@ namespace VProProgress
             state.RecordJobRun(null, string.Format("Recovery points of {0} archived.", string.Join(", ", volumes.ToArray())), volumes.Count > 0);
         }
 
-        /// <summary>A backup: a new recovery point of each of the job's volumes (files for a file job), then the job's last run.</summary>
+        /// <summary>A backup: a new recovery point of each of the job's volumes (files for a file job), then the job's last run and last backup.</summary>
         private void RunImageJob(EngineState state, IImageJob job, eIMAGE_TYPE imageType)
         {
             FileBackupClass fb = (job is IImageJob3) ? ((IImageJob3)job).FileBackup as FileBackupClass : null;
@@ -108,7 +108,7 @@ namespace VProProgress
                     to = to ?? job.get_Location(o as string) as IFolderLocation;
                 }
                 int files = (fb != null) ? this.BackUpFiles(state, job, fb, to) : 0;
-                state.RecordJobRun(job.ID, (fb != null)
+                state.RecordBackupRun(job.ID, (fb != null)
                     ? string.Format("Backup job \"{0}\" ran: {1} file(s) backed up.", job.DisplayName, files)
                     : string.Format("Backup job \"{0}\" failed: it selects no files.", job.DisplayName), fb != null);
                 return;
@@ -137,7 +137,7 @@ namespace VProProgress
             string text = ok
                 ? string.Format("Backup job \"{0}\" ran: {1} recovery point(s) made.", job.DisplayName, made)
                 : string.Format("Backup job \"{0}\" failed: volume(s) {1} not available.", job.DisplayName, string.Join(", ", missing.ToArray()));
-            state.RecordJobRun(job.ID, text, ok);
+            state.RecordBackupRun(job.ID, text, ok);
         }
 
         /// <summary>A file backup: a new version of each file the job's selection covers, and the run's history entry.</summary>

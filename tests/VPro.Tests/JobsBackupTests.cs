@@ -506,7 +506,8 @@ namespace VPro.Tests
 
         /// <summary>
         /// Two runs of one job as the program starts a backup (ProtectorUtils.RunJobDlg hands it to
-        /// the progress dialog) make two points of drive C:, each with its own file and the drive letter.
+        /// the progress dialog) make two points of drive C:, each with its own file and the drive letter;
+        /// the connection's job list then shows the job's new last run and last backup.
         /// </summary>
         [Fact]
         public void EachRunOfABackupMakesAPointWithItsOwnFileAndDrive()
@@ -519,6 +520,10 @@ namespace VPro.Tests
             Assert.Equal(2, points.Count);
             Assert.NotEqual(points[0].Filename, points[1].Filename);
             Assert.All(points, p => Assert.Equal(conn.Volumes[0].MountPoint, p.OriginalDriveLetter));
+            ImageJobClass ran = EngineState.Current.FindImageJob(job.ID);
+            for (int waited = 0; conn.Jobs[0].LastRunTime != ran.LastRunTime && waited < 5000; waited += 100)
+                Thread.Sleep(100);
+            Assert.Equal(new[] { ran.LastRunTime, ran.LastBackup }, new[] { conn.Jobs[0].LastRunTime, conn.Jobs[0].LastBackup });
         }
 
         /// <summary>
