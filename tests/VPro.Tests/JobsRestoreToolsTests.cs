@@ -188,6 +188,15 @@ namespace VPro.Tests
             return host;
         }
 
+        /// <summary>The Tools pane, hosted and on the connection, as the Tools page shows it.</summary>
+        private static PaneTools ToolsPane(VProConnection conn)
+        {
+            PaneTools pane = new PaneTools();
+            Host(pane);
+            pane.Connection = conn;
+            return pane;
+        }
+
         /// <summary>
         /// The Advanced page as the console hosts it, with its Drives, Jobs and History tabs.
         /// </summary>
@@ -409,10 +418,7 @@ namespace VPro.Tests
             });
             ui.Run(delegate
             {
-                PaneTools pane = new PaneTools();
-                Host(pane);
-                pane.Connection = conn;
-                pane.m_llOptimizeStorage_Click(null, null);
+                ToolsPane(conn).m_llOptimizeStorage_Click(null, null);
             });
             Assert.Equal(@"D:\", location);
             Assert.Equal(2, points);
@@ -434,10 +440,7 @@ namespace VPro.Tests
             Ui ui = new Ui();
             ui.Run(delegate
             {
-                PaneTools pane = new PaneTools();
-                Host(pane);
-                pane.Connection = conn;
-                pane.m_llArchive_Clicked(null, null);
+                ToolsPane(conn).m_llArchive_Clicked(null, null);
             });
             Assert.Contains("WizardArchive", ui.Opened);
             Assert.True(AskedToActivate(Assert.Single(ui.Alerts)));
@@ -465,9 +468,7 @@ namespace VPro.Tests
             });
             ui.Run(delegate
             {
-                PaneTools pane = new PaneTools();
-                Host(pane);
-                pane.Connection = conn;
+                PaneTools pane = ToolsPane(conn);
                 offered = pane.ShouldShowItem(1);
                 pane.m_llConvert_Clicked(null, null);
             });
@@ -496,10 +497,7 @@ namespace VPro.Tests
             });
             ui.Run(delegate
             {
-                PaneTools pane = new PaneTools();
-                Host(pane);
-                pane.Connection = conn;
-                pane.m_llConvert_Clicked(null, null);
+                ToolsPane(conn).m_llConvert_Clicked(null, null);
             });
             Assert.Contains(StringTable.GetString("CBX_CONVERT_SEL_VMDK"), type);
         }
@@ -543,10 +541,7 @@ namespace VPro.Tests
             });
             ui.Run(delegate
             {
-                PaneTools pane = new PaneTools();
-                Host(pane);
-                pane.Connection = conn;
-                pane.m_llCopyDrive_Click(null, null);
+                ToolsPane(conn).m_llCopyDrive_Click(null, null);
             });
             Assert.Equal(StringTable.GetString("LABEL_COPYVOLUME_TITLE"), title);
             Assert.Equal("finish", steps.Last());
@@ -565,10 +560,7 @@ namespace VPro.Tests
             Ui ui = new Ui();
             ui.Run(delegate
             {
-                PaneTools pane = new PaneTools();
-                Host(pane);
-                pane.Connection = conn;
-                LinkLabel link = Find<LinkLabel>(pane, "m_llCopyDrive");
+                LinkLabel link = Find<LinkLabel>(ToolsPane(conn), "m_llCopyDrive");
                 // The press and release on the link's text, as the window system delivers them.
                 System.Reflection.MethodInfo wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                 foreach (int msg in new int[] { 0x0201, 0x0202 })

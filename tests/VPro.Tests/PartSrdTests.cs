@@ -118,7 +118,7 @@ namespace VPro.Tests
         public void DriversPageAddOpensTheDriverDialog()
         {
             int rows = -1;
-            Thread thread = new Thread(delegate ()
+            RunOnUiThread(delegate ()
             {
                 WizardModifiableSrd wizard = new WizardModifiableSrd(WizardModifiableSrd.ModifiableSrdMode.CreateSrd, Path.GetTempPath(), new SreApiWrapper());
                 DlgDriverInfo dlg = new DlgDriverInfo(wizard.m_SreApiWrapper, wizard.m_wizardSettings);
@@ -129,9 +129,6 @@ namespace VPro.Tests
                 };
                 dlg.ShowDialog();
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the driver dialog did not close");
             Assert.Equal(5, rows);
         }
 
