@@ -57,7 +57,7 @@ namespace Alvovio.UI.Controls
             if (Enterprise.UseSystemColors == false)
             {
                 // Note that the rest of them are set through the designer
-                this.BackColor = Enterprise.DataGridView.BackgroundColor;
+                this.BackgroundColor = Enterprise.DataGridView.BackgroundColor;
             }
 
             // If themes are turned off then we don't do anything here
@@ -68,9 +68,9 @@ namespace Alvovio.UI.Controls
                 // whatever the designer set, and the style object is never assigned.
                 dataGridViewCellStyle.BackColor = Enterprise.DataGridView.AlternatingBackColor;
 
-                // Alternating rows format values with a fixed US culture, so numbers and dates in
-                // those rows can look different from other rows, which use the default style.
-                dataGridViewCellStyle.FormatProvider = new CultureInfo("en-US");
+                // Alternating rows format values with the current culture, so numbers and dates in
+                // those rows look the same as in other rows, which use the default style.
+                dataGridViewCellStyle.FormatProvider = CultureInfo.CurrentCulture;
                 this.AlternatingRowsDefaultCellStyle = dataGridViewCellStyle;
             }
 
