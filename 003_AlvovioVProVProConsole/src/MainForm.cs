@@ -1740,7 +1740,9 @@ namespace Alvovio.VPro.VProConsole
 						Tile t = kvp.Key;
 						t.Enabled = true;
 						if ( bNeedAddPages ) {
-							primaryNavBar.Items.Add( t );
+							if ( t != AdvancedTile || bShowAdvancedPage ) {
+								primaryNavBar.Items.Add( t );
+							}
 							pnPageHolder.Controls.Add( kvp.Value );
 						}
 						if ( kvp.Value is PageHome ) {

@@ -158,6 +158,82 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// The Advanced tile that the user hid stays hidden when the connection is refreshed, though
+        /// the refresh rebuilds the tiles.
+        /// </summary>
+        [Fact]
+        public void HiddenAdvancedTileStaysHiddenOnRefresh()
+        {
+            List<string> tiles = new List<string>();
+            string showWelcome = VProUtils.ReadAppData(VProConsts.SETTING_SHOW_WELCOME);
+            VProUtils.WriteAppData(VProConsts.SETTING_SHOW_WELCOME, "0");
+            try
+            {
+                RunOnUiThread(delegate (System.Windows.Forms.Timer timer, Func<Form, bool> closeOthers)
+                {
+                    MainForm form = new MainForm();
+                    DateTime deadline = DateTime.Now.AddSeconds(60);
+                    int step = 0;
+                    timer.Tick += delegate
+                    {
+                        if (closeOthers(form))
+                            return;
+                        PrimaryNavBar nav = Find<PrimaryNavBar>(form);
+                        PageHome home = Pages(form).OfType<PageHome>().FirstOrDefault();
+                        bool connected = home != null && home.Connection != null && home.Connection.IsConnected && nav != null && nav.Items.Count >= 4;
+                        if (connected && step == 0)
+                        {
+                            // Shown first where the stored preference hides it.
+                            if (nav.Items.Count == 4)
+                                ShowAdvancedPageItem(form).PerformClick();
+                            step = 1;
+                        }
+                        else if (step == 1 && nav.Items.Count == 5)
+                        {
+                            ShowAdvancedPageItem(form).PerformClick();
+                            step = 2;
+                        }
+                        else if (step == 2 && nav.Items.Count == 4)
+                        {
+                            form.RefreshLicenseMenu();
+                            step = 3;
+                        }
+                        else if (step == 3 || (step < 3 && DateTime.Now > deadline))
+                        {
+                            if (nav != null)
+                                foreach (Tile t in nav.Items)
+                                    tiles.Add(t.Text);
+                            step = 4;
+                            form.Close();
+                        }
+                    };
+                    timer.Start();
+                    Application.Run(form);
+                });
+            }
+            finally
+            {
+                VProUtils.WriteAppData(VProConsts.SETTING_SHOW_WELCOME, showWelcome ?? "0");
+            }
+
+            Assert.Equal(new string[] {
+                StringTable.GetString("TILE_HOME"),
+                StringTable.GetString("TILE_STATUS"),
+                StringTable.GetString("TILE_TASKS"),
+                StringTable.GetString("TILE_TOOLS") }, tiles.ToArray());
+        }
+
+        private static ToolStripMenuItem ShowAdvancedPageItem(MainForm form)
+        {
+            foreach (ToolStripItem top in Find<MenuStrip>(form).Items)
+                if (top is ToolStripMenuItem)
+                    foreach (ToolStripItem item in ((ToolStripMenuItem)top).DropDownItems)
+                        if (item.Text == StringTable.GetString("LABEL_SHOW_ADVANCED_PAGE"))
+                            return (ToolStripMenuItem)item;
+            return null;
+        }
+
+        /// <summary>
         /// -BackupMyComputerNow connects to the local computer and opens the backup-now dialog as the
         /// application's form; the console window is closed without being shown.
         /// </summary>
