@@ -44,9 +44,9 @@ namespace Alvovio.VPro.VProUI
 				string strDomainDistinguishName="LDAP://" + removeObject;
 				DirectoryEntry objDirEntry=new DirectoryEntry(strDomainDistinguishName);  
 				DirectoryEntry objRemoveEntry=objDirEntry;
-				// The entry removed is the same entry whose Children collection is used, so the
+				// The entry is removed from its parent's Children collection, so the
 				// path must name the object itself.
-				objDirEntry.Children.Remove(objRemoveEntry); 
+				objDirEntry.Parent.Children.Remove(objRemoveEntry); 
 
 			}
 			catch(Exception ex)
@@ -113,7 +113,12 @@ namespace Alvovio.VPro.VProUI
 					objDirSearcher.PageSize = 1050;
 					// The second filter negates spn, operating system and version but not name, so
 					// it returns computers with the same name differing in any of the other three.
-					strFilter = CreateFilter(spn, true, operatingSystem, true, operatingSystemVersion, true, name, false);
+					strFilter = CreateFilter(null, false, null, false, null, false, name, false);
+					string strNotMatching = (spn != null ? "(!(serviceprincipalname=" + spn + "))" : "")
+						+ (operatingSystem != null ? "(!(operatingSystem=" + operatingSystem + "))" : "")
+						+ (operatingSystemVersion != null ? "(!(operatingSystemVersion=" + operatingSystemVersion + "))" : "");
+					if (strNotMatching.Length > 0)
+						strFilter = strFilter.Substring(0, strFilter.Length - 1) + "(|" + strNotMatching + "))";
 					objDirSearcher.Filter=strFilter;
 					SearchResultCollection dirResults2 = objDirSearcher.FindAll();
 
