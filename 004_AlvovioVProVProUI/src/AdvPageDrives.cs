@@ -350,9 +350,9 @@ namespace Alvovio.VPro.VProUI
             // to decide whether the selected drive has an image job.
             m_DriveList = new DriveList(m_Form, vProConn, m_listItems, m_jobsListView, true, calledFromManager);
 
-            // m_Form must be non-null here, so the parameterless constructor, which passes null,
-            // depends on GetShowHiddenFlag and ParentForm coping with that.
-            bool showHiddenDrives = VProUtils.GetShowHiddenFlag(m_Form.ParentForm, false);
+            // m_Form may be null here when the parameterless constructor is used, in which case
+            // GetShowHiddenFlag is given no parent form.
+            bool showHiddenDrives = VProUtils.GetShowHiddenFlag(m_Form != null ? m_Form.ParentForm : null, false);
 			m_DriveList.ShowAll = showHiddenDrives;
 
 			m_DriveList.selectedIndexChanged += new System.EventHandler(this.m_listItems_SelectedIndexChanged);
