@@ -42,7 +42,7 @@ namespace Alvovio.VPro.VProUI
         private System.Windows.Forms.ToolStrip m_tsEvents;
         private ToolStripLabel m_lblEventsTitle;
         /// <summary>
-        /// Record number of the item at index 0, passed to get_EventLogRecords for incremental
+        /// Highest record number in the list, passed to get_EventLogRecords for incremental
         /// reads. A full reload passes 0 instead.
         /// </summary>
         private uint m_LastRecordNumber = 0;
@@ -267,14 +267,25 @@ namespace Alvovio.VPro.VProUI
 				// The next (partial) async notification wait invocation is also needed
 				invoker.BeginInvoke(new AsyncCallback(OnEventLogChanged), null);	
 			
-				foreach (IEventLogRecord eve in  (object[]) ((IProtectorAuto4)m_Connection.Protector).get_EventLogRecords(m_LastRecordNumber))
+				this.BeginInvoke((MethodInvoker)delegate
 				{
-					this.AddItem(eve);
-				}
+					try
+					{
+						foreach (IEventLogRecord eve in  (object[]) ((IProtectorAuto4)m_Connection.Protector).get_EventLogRecords(m_LastRecordNumber))
+						{
+							this.AddItem(eve);
+						}
 
-				// AddItem inserts at index 0, and the record number is read from whatever item
-				// sits there.
-				m_LastRecordNumber = (uint) ((EventItem) m_listItems.Items[0]).Event.RecordNumber;
+						// The sorter may reorder items, so the highest record number in the list
+						// is used.
+						if (m_listItems.Items.Count > 0)
+						{
+							m_LastRecordNumber = GetNewestRecordNumber();
+						}
+					}
+					catch (Exception)
+					{}
+				});
 			}
 			catch (Exception)
 			{}
@@ -317,7 +328,7 @@ namespace Alvovio.VPro.VProUI
 
 					if (m_listItems.Items.Count > 0)
 					{
-						m_LastRecordNumber = (uint) ((EventItem) m_listItems.Items[0]).Event.RecordNumber;
+						m_LastRecordNumber = GetNewestRecordNumber();
 					}
 				
 					ProtectorUtils.OutputDebugInfo("AdvPageEvents GetItems 2 ", dt);
@@ -352,6 +363,20 @@ namespace Alvovio.VPro.VProUI
 		private void AddItem(IEventLogRecord entry)
 		{
 			m_listItems.Items.Insert(0, new EventItem(entry));
+		}
+
+		private uint GetNewestRecordNumber()
+		{
+			uint newest = 0;
+			foreach (ListViewItem item in m_listItems.Items)
+			{
+				EventItem evtItem = item as EventItem;
+				if (evtItem != null && (uint) evtItem.Event.RecordNumber > newest)
+				{
+					newest = (uint) evtItem.Event.RecordNumber;
+				}
+			}
+			return newest;
 		}
 
         /// <summary> 
