@@ -28,6 +28,8 @@ namespace Alvovio.VPro.VProUI
 		[System.Diagnostics.DebuggerStepThrough()]
 		protected override void Dispose(bool disposing)
         {
+			if (disposing)
+				Microsoft.Win32.SystemEvents.UserPreferenceChanged -= new Microsoft.Win32.UserPreferenceChangedEventHandler(OnSysColorsChanged);
 			if (disposing && ( components != null)) {
 				components.Dispose();
 			}

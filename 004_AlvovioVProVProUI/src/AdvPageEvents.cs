@@ -386,6 +386,7 @@ namespace Alvovio.VPro.VProUI
         {
             if( disposing )
             {
+                Microsoft.Win32.SystemEvents.UserPreferenceChanged -= new Microsoft.Win32.UserPreferenceChangedEventHandler(OnSysColorsChanged);
                 if (components != null)
                 {
                     components.Dispose();

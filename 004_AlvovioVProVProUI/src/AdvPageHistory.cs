@@ -569,6 +569,9 @@ namespace Alvovio.VPro.VProUI
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                Microsoft.Win32.SystemEvents.UserPreferenceChanged -=
+                    new Microsoft.Win32.UserPreferenceChangedEventHandler(OnSysColorsChanged);
             if (disposing && components != null)
             {
                 components.Dispose();

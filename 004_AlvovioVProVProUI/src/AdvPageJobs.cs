@@ -228,6 +228,8 @@ namespace Alvovio.VPro.VProUI
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                SystemEvents.UserPreferenceChanged -= this.OnSysColorsChanged;
             if (disposing && (components != null))
             {
                 components.Dispose();
