@@ -645,6 +645,8 @@ namespace Alvovio.VPro.VProUI
             this.SetTaskVisible(TASK_EDIT_SCHEDULE, enableOffsiteOptions);
             this.TaskMenuItems[TASK_EDIT_SCHEDULE].Visible = enableOffsiteOptions;
             this.miEditSchedule.Visible = enableOffsiteOptions;
+            this.TaskMenuItems[TASK_EDIT_SCHEDULE].Enabled = enabled;
+            this.miEditSchedule.Enabled = enabled;
 
             this.SetTaskVisible(TASK_EDIT_SETTINGS, enabled);
             this.TaskMenuItems[TASK_EDIT_SETTINGS].Enabled = enabled;
