@@ -361,7 +361,7 @@ namespace Alvovio.VPro.VProUI {
 			}
 
 			// Prefix match, so a location on a deeper folder of this drive also counts.
-			if(sDrive.StartsWith(this.m_sDrive, System.StringComparison.CurrentCultureIgnoreCase))
+			if(this.m_sDrive != null && sDrive.StartsWith(this.m_sDrive, System.StringComparison.CurrentCultureIgnoreCase))
 				return true;
 			return false;
 		}
