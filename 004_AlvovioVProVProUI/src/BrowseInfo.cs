@@ -22,5 +22,6 @@ namespace Alvovio.VPro.VProUI {
         [MarshalAs(UnmanagedType.FunctionPtr)]
         public BrowseCallBackProc callback;
         public IntPtr lparam;
+        public int image;
     }; 
 }
