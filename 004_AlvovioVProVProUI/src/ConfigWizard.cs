@@ -406,6 +406,7 @@ namespace Alvovio.VPro.VProUI
 			catch (Exception)
 			{
 				string sMsg = StringTable.Format ( StringTable.GetString ( "ERR_CONNECTING" ), SystemInformation.ComputerName );
+				AlertDialog.Show( sMsg, StringTable.GetString ( "TITLE_ERROR" ), MessageBoxButtons.OK, MessageBoxIcon.Stop );
 				return false;
 			}
 
