@@ -633,11 +633,15 @@ namespace Alvovio.VPro.VProUI
                 // the 5 columns contents.
                 SubItems.Insert(BACKUP_NOW_COLUMN_NAME, new ListViewSubItem(this, Name));
                 SubItems.Insert(BACKUP_NOW_COLUMN_VOLUMES, new ListViewSubItem(this, Contents));
-                // With no destination the location cell is left out, so the later Insert calls
-                // land one index earlier than their column constants.
+                // With no destination the location cell shows the not-applicable text, so the
+                // later Insert calls still land at their column constants.
                 if (m_P2vJob.DestinationLocation != null)
                 {
                     SubItems.Insert(BACKUP_NOW_COLUMN_LOCATION, new ListViewSubItem(this, DisplayLocation));
+                }
+                else
+                {
+                    SubItems.Insert(BACKUP_NOW_COLUMN_LOCATION, new ListViewSubItem(this, Resources.StringTable.GetString("UIM_NOT_APPLICABLE")));
                 }
                 SubItems.Insert(BACKUP_NOW_COLUMN_LAST_RUN, new ListViewSubItem(this, LastRun));
                 SubItems.Insert(BACKUP_NOW_COLUMN_NEXT_RUN, new ListViewSubItem(this, NextRun));
