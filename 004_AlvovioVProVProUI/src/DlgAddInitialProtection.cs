@@ -281,7 +281,8 @@ namespace Alvovio.VPro.VProUI
             flNewLocation2.Path = sLocation;
             // The first selected drive's generated file name stands in for the file spec while the
             // location is validated. Each image job later sets its own per-volume file spec.
-            flNewLocation2.FileSpec = ((VProObj.Volume)m_alDrives[0]).GeneratedFilename;
+            if (m_alDrives != null && m_alDrives.Count > 0)
+                flNewLocation2.FileSpec = ((VProObj.Volume)m_alDrives[0]).GeneratedFilename;
 
             // If the drive is 'Removable Disk' type then prompt for name
             if (VProUtils.PromptForDriveNameAsNeeded(this, m_Connection, flNewLocation2) == false)
@@ -715,7 +716,7 @@ namespace Alvovio.VPro.VProUI
             {
                 ProtectorUtils.OutputDebugInfo("DlgAddInitialProtection - OnRescanDisksComplete");
                 m_Connection.RescanDisksComplete -= m_RescanDisksCompleteDel;
-                m_bEasySetupDrives = false;
+                m_bEasySetupDrives = true;
                 string sDrives = "";
                 // sDrives is passed as an empty string. After the rescan the service recalculates
                 // its suggestion with no destination path.
