@@ -235,18 +235,21 @@ namespace Alvovio.VPro.VProUI
 						// FolderLocation.
 						if (ProtectorUtils.CheckDestinationSameAsSource( m_Connection, this, destinationPath, (object[])job.Volumes))
 						{
+							job.Volumes = jobVols;
 							return;
 						}
 					}
 
                     if (!UIMainUtils.ValidateBackupDestination(m_Connection, this, job))
                     {
+                        job.Volumes = jobVols;
                         Cursor = Cursors.Default;   
                         return;
                     }
 
 					if (VProUtils.IsJobLockedOrManaged(this, this.Text, m_Connection, job))
 					{
+                        job.Volumes = jobVols;
                         return;
 					}
 
