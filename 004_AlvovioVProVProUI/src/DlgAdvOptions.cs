@@ -120,8 +120,9 @@ namespace Alvovio.VPro.VProUI
                 ckbxIgnoreBadSectors.Visible = false;
                 ckbxVssBackup.Visible = false;
 
-                int diff = gbSecurityOpts.Top - ckbxIgnoreBadSectors.Top;
-                gbSecurityOpts.Top = ckbxIgnoreBadSectors.Top;
+                int diff = gbSecurityOpts.Top - ckbxDisableSSCopy.Top;
+                gbSecurityOpts.Top = ckbxDisableSSCopy.Top;
+                m_llTellMeMore.Top -= diff;
                 Height -= diff;
             }
         }
@@ -328,12 +329,12 @@ namespace Alvovio.VPro.VProUI
             // update the span size in MB first, if checked, in case we need to 
             // correct the setting based on the media selected in media selection
             // window
-            imgJob.SpanSizeMB = 0;
+            int newSpanSizeMB = 0;
             if (this.ckbxDivideImage.Checked)
             {
                 bool bValid = false;
                 int spanSize;
-                Regex reValidSpan = new Regex(@"[0-9]{3,5}");
+                Regex reValidSpan = new Regex(@"^[0-9]{3,5}$");
 
                 if (reValidSpan.IsMatch(cbxFileSize.Text))
                 {
@@ -342,7 +343,7 @@ namespace Alvovio.VPro.VProUI
                     // entry at five digits.
                     if (spanSize >= 100 && spanSize <= 99999)
                     {
-                        imgJob.SpanSizeMB = spanSize;
+                        newSpanSizeMB = spanSize;
                         bValid = true;
                     }
                 }
@@ -373,6 +374,7 @@ namespace Alvovio.VPro.VProUI
             }
 
 
+            imgJob.SpanSizeMB = newSpanSizeMB;
             imgJob.SmartSector =  !ckbxDisableSSCopy.Checked;
             imgJob.SkipBadSectors = ckbxIgnoreBadSectors.Checked;
             IImageJob5 imgj5 = imgJob as IImageJob5;
@@ -406,13 +408,12 @@ namespace Alvovio.VPro.VProUI
                         DialogResult = DialogResult.None;
                         return;
                     }
-                    imgJob.Password = tbPassword.Text;
-                    // A new password first marks the job as password-only. The encryption step
-                    // below may then raise it to an AES level.
-                    imgJob.Encryption = eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_BADPASSWORD;
                 }
 
-                eIMAGE_ENCRYPTION oldEncryption = imgJob.Encryption;
+                // A new password counts as password-only. The encryption step below writes it
+                // and may then raise it to an AES level.
+                eIMAGE_ENCRYPTION oldEncryption = newPassword
+                    ? eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_BADPASSWORD : imgJob.Encryption;
 
                 // if encryption settings may have changed, validate and set up
                 bool bSetAdvOptions = newPassword;
@@ -439,6 +440,8 @@ namespace Alvovio.VPro.VProUI
                     // no encryption option selected
                     if (! ckbxUseEncryption.Checked)
                     {
+                        if (newPassword)
+                            imgJob.Password = tbPassword.Text;
                         imgJob.Encryption = eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_BADPASSWORD;
                     }
                     // new advanced encryption options
@@ -454,6 +457,14 @@ namespace Alvovio.VPro.VProUI
                                 this);
                             DialogResult = DialogResult.None;
                             return;
+                        }
+
+                        if (newPassword)
+                        {
+                            imgJob.Password = tbPassword.Text;
+                            // A new password first marks the job as password-only before the
+                            // AES level is set.
+                            imgJob.Encryption = eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_BADPASSWORD;
                         }
 
                         // Index 0 maps to standard AES, 1 to medium and 2 to high, matching the

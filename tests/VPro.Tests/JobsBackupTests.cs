@@ -505,6 +505,78 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// Shows Advanced options for the job (as Define/Edit backup's Advanced button opens it),
+        /// calls fill, clicks OK and returns the text of the alert that OK shows; then closes it as
+        /// Cancel does.
+        /// </summary>
+        private static string OkInAdvancedOptions(ImageJob job, IProtectorAuto protector, Action<Form> fill)
+        {
+            string said = null;
+            int stage = 0;
+            Run(delegate { return new DlgAdvOptions(job, protector, false); },
+                delegate (Form dlg, int tick)
+                {
+                    AlertDialog alert = OpenForm<AlertDialog>();
+                    if (stage == 0)
+                    {
+                        fill(dlg);
+                        ClickButton(dlg, "btnOk");
+                        stage = 1;
+                    }
+                    else if (stage == 1 && alert != null)
+                    {
+                        said = alert.Controls.Find("lblMessage", true)[0].Text;
+                        ClickButton(alert, "btnOK");
+                        stage = 2;
+                    }
+                    else if (stage == 2 && alert == null)
+                    {
+                        return true;
+                    }
+                    return false;
+                });
+            return said;
+        }
+
+        /// <summary>
+        /// A new password too short for the chosen AES level is refused; cancelling then leaves
+        /// the job's encryption and password as they were.
+        /// </summary>
+        [Fact]
+        public void TooShortPasswordLeavesTheEncryptionAsItWas()
+        {
+            VProConnection conn = Connect();
+            ImageJob job = AddJob(conn, "Drive C", null);
+            job.Encryption = eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_AES_MEDIUM;
+            job.EncryptedPassword = new string('k', 32);
+            string said = OkInAdvancedOptions(job, conn.Protector, delegate (Form dlg)
+                {
+                    Field<ComboBox>(dlg, "cbxEncryptionType").SelectedIndex = 2;
+                    Field<TextBox>(dlg, "tbPassword").Text = "new words";
+                    Field<TextBox>(dlg, "tbConfirmPassword").Text = "new words";
+                });
+            Assert.Equal(StringTable.Format("ERR_PASSWORD_TOOSHORT", 32), said);
+            Assert.Equal(eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_AES_MEDIUM, job.Encryption);
+            Assert.Null(job.Password);
+        }
+
+        /// <summary>
+        /// A file size with letters after its digits (pasted into the box) gets the range message.
+        /// </summary>
+        [Fact]
+        public void FileSizeWithLettersGetsTheRangeMessage()
+        {
+            VProConnection conn = Connect();
+            ImageJob job = AddJob(conn, "Drive C", null);
+            string said = OkInAdvancedOptions(job, conn.Protector, delegate (Form dlg)
+                {
+                    Field<CheckBox>(dlg, "ckbxDivideImage").Checked = true;
+                    Field<ComboBox>(dlg, "cbxFileSize").Text = "650MB";
+                });
+            Assert.Equal(StringTable.Format("ERR_NUMBER_NOT_IN_RANGE", 100, 99999), said);
+        }
+
+        /// <summary>
         /// Two runs of one job as the program starts a backup (ProtectorUtils.RunJobDlg hands it to
         /// the progress dialog) make two points of drive C:, each with its own file and the drive letter;
         /// the connection's job list then shows the job's new last run and last backup.
