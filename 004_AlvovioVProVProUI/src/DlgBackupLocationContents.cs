@@ -1336,7 +1336,7 @@ namespace Alvovio.VPro.VProUI
 
                 // An empty location list does not alert at once. The flag lets the alert show
                 // later on this same pass, after the load is finished.
-                ArrayList alBackupLocations = m_Connection.BackupLocationItems;
+                ArrayList alBackupLocations = m_Connection != null ? m_Connection.BackupLocationItems : null;
                 if ( alBackupLocations == null || alBackupLocations.Count == 0 )
                 {
                     m_bShowNoDestinationsMsg = true;
