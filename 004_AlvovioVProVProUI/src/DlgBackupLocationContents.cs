@@ -1302,6 +1302,16 @@ namespace Alvovio.VPro.VProUI
         }
 
         /// <summary>
+        /// Load subscribes to idle processing each time the dialog is shown; closing it
+        /// unsubscribes, whether or not the dialog is disposed afterwards.
+        /// </summary>
+        protected override void OnFormClosed ( FormClosedEventArgs e )
+        {
+            Application.Idle -= new EventHandler( Application_Idle );
+            base.OnFormClosed( e );
+        }
+
+        /// <summary>
         /// Fill the lists the first time the dialog is idle and show any
         /// pending messages about the backup locations.
         /// </summary>

@@ -911,7 +911,7 @@ namespace Alvovio.VPro.VProUI {
 		}
 
 		/// <summary>
-		/// Subscribes to idle processing for the life of the dialog. When there are no jobs, this
+		/// Subscribes to idle processing while the dialog is shown. When there are no jobs, this
 		/// is a workstation OS and the user has control access, initial setup is offered through
 		/// the delayed timer. Failures while checking are ignored so that the dialog still opens.
 		/// </summary>
@@ -943,6 +943,16 @@ namespace Alvovio.VPro.VProUI {
 			}
 			catch {
 			}
+		}
+
+		/// <summary>
+		/// Load subscribes to idle processing each time the dialog is shown; closing it
+		/// unsubscribes, whether or not the dialog is disposed afterwards.
+		/// </summary>
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			Application.Idle -= new System.EventHandler(OnApplicationIdle);
+			base.OnFormClosed(e);
 		}
 
 		/// <summary>
