@@ -567,7 +567,7 @@ namespace Alvovio.VPro.VProUI
             if (oDisks != null && oDisks.Length > 0)
             {
                 oTmpDisk1 = (VProObj.IP2vDiskInfo)oDisks.GetValue(0);
-                oTmpDiskVmdk = (VProObj.IVmdkDiskOptions)oTmpDisk1.Options;
+                oTmpDiskVmdk = oTmpDisk1.Options as VProObj.IVmdkDiskOptions;
                 if (oTmpDiskVmdk != null)
                 {
                     if (oTmpDiskVmdk.SpanSize != 0)
