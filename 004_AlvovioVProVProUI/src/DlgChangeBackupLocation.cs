@@ -845,6 +845,12 @@ namespace Alvovio.VPro.VProUI
                     return false;
                 }
             }
+            else if(VProUtils.IsDedupeLocation(locDestination))
+            {
+                AlertDialog.ShowError(this.Text,
+                    StringTable.GetString("ERR_MOVE_BOTH_NETWORK_DEDUPE"));
+                return false;
+            }
 
             return true;
         }
