@@ -287,6 +287,7 @@ namespace Alvovio.VPro.VProUI
             catch (Exception ex)
             {
                 ProtectorUtils.OutputDebugInfo(ex, "DlgChangeThreatConSettings.ApplyCurrentThreatCon Error");
+                throw;
             }
 
             ProtectorUtils.OutputDebugInfo("DlgChangeThreatConSettings.ApplyCurrentThreatCon End");
