@@ -257,11 +257,11 @@ namespace Alvovio.VPro.VProUI
                             folderLoc = ProtectorUtils.s_FolderLocTemplate;
                         }
 
-                        // determine the kind of the location
-                        NetworkLocation networkLocation = folderLoc as NetworkLocation;
                         // Copy is made before setting Path and FileSpec, so the object returned by
                         // GetLocationType, or the shared template, is not changed.
                         folderLoc = (VProObj.FolderLocation)((VProObj.IFolderLocation)folderLoc).Copy();
+                        // determine the kind of the location
+                        NetworkLocation networkLocation = folderLoc as NetworkLocation;
                         ((VProObj.IFolderLocation)folderLoc).Path = folderPath;
                         ((VProObj.IFolderLocation)folderLoc).FileSpec = System.Guid.NewGuid().ToString();
 
