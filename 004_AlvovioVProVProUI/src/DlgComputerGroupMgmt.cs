@@ -41,6 +41,11 @@ namespace Alvovio.VPro.VProUI
         /// only read once, in Load, so computers added later never make the toolbar button visible.
         /// </summary>
         private bool m_bShowUpgradeButton = false;
+
+        /// <summary>
+        /// Set when reading the groups fails while loading, so a partial list is not saved.
+        /// </summary>
+        private bool m_bLoadFailed = false;
         private VProConnection.StatusInfoChangedDelegate StatusInfoChangedDel;
 
 		public DlgComputerGroupMgmt() : this(null, null)
@@ -142,8 +147,12 @@ namespace Alvovio.VPro.VProUI
                     m_localComputer.Connection.StatusInfoChanged -= this.StatusInfoChangedDel;
                 }
             }
-			// Saving happens on every close, whether by Connect, Close or the window frame.
-			SaveComputerGroupData();
+			// Saving happens on every close, whether by Connect, Close or the window frame,
+			// unless loading the list failed.
+			if (!m_bLoadFailed)
+			{
+				SaveComputerGroupData();
+			}
 		}
 
 		/// <summary>
@@ -166,7 +175,7 @@ namespace Alvovio.VPro.VProUI
 		[System.Security.Permissions.SecurityPermissionAttribute(System.Security.Permissions.SecurityAction.LinkDemand)]
 		private void LoadComputerGroupListViewControl()
 		{
-			// Clear runs before BeginUpdate. The catch below swallows any failure while reading
+			// Clear runs before BeginUpdate. The catch below records any failure while reading
 			// the groups, so EndUpdate is still reached and whatever was added stays shown.
 			m_lvComputers.Items.Clear();
 			m_lvComputers.BeginUpdate();
@@ -195,8 +204,10 @@ namespace Alvovio.VPro.VProUI
 					m_chkLocalComputer.Checked = bLocal;
 				}
 			}
-			catch (System.Exception)
+			catch (System.Exception ex)
 			{
+				m_bLoadFailed = true;
+				ProtectorUtils.OutputDebugInfo("DlgComputerGroupMgmt.LoadComputerGroupListViewControl Exception: " + ex.Message);
 			}
 			m_lvComputers.EndUpdate();
 
