@@ -311,13 +311,13 @@ namespace Alvovio.VPro.VProUI
         {
             if (m_Settings != null && m_Settings.PcAnywhereOptions != null)
             {
-                // If either stored value is empty, both fields get the defaults. A stored user
+                // If either stored value is empty, both fields are left empty. A stored user
                 // name without a password is therefore not shown.
                 if ( (string.IsNullOrEmpty(m_Settings.PcAnywhereOptions.UserName)) ||
                     (string.IsNullOrEmpty(m_Settings.PcAnywhereOptions.Password)) )
                 {
-                    m_tbUserName.Text = "thinhostuser";
-                    m_tbPassword.Text = "recover";
+                    m_tbUserName.Text = "";
+                    m_tbPassword.Text = "";
                 }
                 else
                 {
