@@ -121,7 +121,20 @@ namespace Alvovio.VPro.VProUI
             {
                 // The placeholder is removed before querying so it never sits beside real folders.
                 e.Node.Nodes.Clear();
-                QueryChildren(e.Node, e.Node.FullPath);
+                try
+                {
+                    QueryChildren(e.Node, e.Node.FullPath);
+                }
+                catch (Exception ee)
+                {
+                    // Put the placeholder back so the branch can be expanded again later.
+                    e.Node.Nodes.Clear();
+                    e.Node.Nodes.Add("::", "Place holder");
+                    e.Cancel = true;
+                    this.Cursor = Cursors.Default;
+                    Result result = new Result("ERR_SEARCHING_DATABASE");
+                    VProUtils.ShowErrorMessage(this.Handle, this.Text, result, ee.Message, VProUtils.MessageFlags.Error);
+                }
             }
         }
         /// <summary>
