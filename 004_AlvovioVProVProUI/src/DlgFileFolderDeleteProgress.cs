@@ -81,6 +81,7 @@ namespace Alvovio.VPro.VProUI
             // Cancelled is reported as true even if the click arrives after all files were
             // deleted.
             m_bCancelled = true;
+            m_bCancelClose = true; // Keep the dialog open until the DoDelete thread closes it.
             if (m_bDoneDeleting == true)
                 return; // Let the DoDelete thread close the progress dialog.
             TimerStop();
