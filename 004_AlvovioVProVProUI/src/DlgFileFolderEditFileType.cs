@@ -261,7 +261,7 @@ namespace Alvovio.VPro.VProUI {
 
 			bool bIsExtensionChanged = false;
 			// Check to see if they are trying to name a new extension
-			if(li != null && li.Text == StringTable.GetString("MSG_NEW_EXTENSION")) {
+			if(li != null && li.Text.StartsWith(StringTable.GetString("MSG_NEW_EXTENSION"))) {
 				if(-1 == sNewLabel.IndexOfAny(new char[] {'*', '?'})) {
 					sNewLabel = "*." + sNewLabel;
 					bIsExtensionChanged = true;
