@@ -385,6 +385,19 @@ namespace Alvovio.VPro.VProUI
                 // Give FileBackup one last chance to cleanup objects and threads
                 if( m_bScanning && m_fb != null ) {
                     m_fb.Cancel();
+                    try {
+                        ArrayList selectors = new ArrayList();
+                        Array oa = (Array) m_fb.GetSelectors();
+                        foreach( Selector selector in oa ) {
+                            selector.ClearExtensions();
+                            selectors.Add( selector );
+                        }
+                        m_fb.ClearSelectors();
+                        foreach( Selector selector in selectors ) {
+                            m_fb.AddSelector( selector );
+                        }
+                    } catch { }
+                    m_bScanning = false;
                 }
             }
         }

@@ -648,5 +648,37 @@ namespace VPro.Tests
             Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.Favorites) + @"\x",
                 UIMainUtils.ResolveMacros(UIMainUtils.MACRO_FAVORITES + @"\x"));
         }
+
+        /// <summary>
+        /// The file backup's preview, closed by its title bar while the scan still runs: the
+        /// extensions the preview added to the job's selectors are taken out again.
+        /// </summary>
+        [Fact]
+        public void ClosingThePreviewWhileScanningLeavesTheJobsSelectorsAsTheyWere()
+        {
+            VProConnection conn = Connect();
+            FileBackup.SelectorClass selector = new FileBackup.SelectorClass();
+            selector.Folder = @"C:\Documents";
+            selector.AddExtensionGroupId(ProtectorUtils.GetExtensionGroups(conn.Protector)[0].Id);
+            FileBackup.FileBackupClass files = new FileBackup.FileBackupClass();
+            files.AddSelector(selector);
+            ImageJobClass job = new ImageJobClass();
+            job.FileBackup = files;
+
+            bool scanning = false;
+            Run(delegate
+                {
+                    DlgFileFolderPreviewDetails dlg = new DlgFileFolderPreviewDetails(conn.Protector, job);
+                    dlg.Shown += delegate
+                    {
+                        scanning = Field<bool>(dlg, "m_bScanning");
+                        dlg.Close();
+                    };
+                    return dlg;
+                },
+                delegate (Form dlg, int tick) { return true; });
+            Assert.True(scanning);
+            Assert.Empty(Assert.Single(files.Selectors).Extensions);
+        }
     }
 }
