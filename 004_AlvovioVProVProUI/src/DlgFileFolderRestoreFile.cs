@@ -404,6 +404,10 @@ namespace Alvovio.VPro.VProUI
                 // Runs the same character check and normalization as leaving the text box, because
                 // Enter can trigger Recover while focus is still in it.
                 this.m_tbFolder_Leave(null, null);
+                if(this.DialogResult == DialogResult.None)
+                {
+                    return;
+                }
                 string folder_arg = m_tbFolder.Text;
 
                 if(folder_arg.Length == 0)
