@@ -310,7 +310,7 @@ namespace Alvovio.VPro.VProUI
                     
                     // A blank path or one matching the original folder exactly (ordinal,
                     // case-sensitive) keeps the existing job and location.
-                    if (folderPath.Length > 0 && m_sOriginalFolder.CompareTo(folderPath) != 0)
+                    if (folderPath.Length > 0 && string.Compare(m_sOriginalFolder, folderPath) != 0)
                     {
                         ImageJob4 tempImageJob = m_ImageJob as ImageJob4;
                         ijob = tempImageJob.Copy() as ImageJob;
@@ -435,13 +435,13 @@ namespace Alvovio.VPro.VProUI
                         LocationConstraints constraints = new LocationConstraintsClass();
                         constraints.Context = eLOCATION_CONTEXT.eLOCATION_CONTEXT_WRITE;
                         // Each volume gets its own copy of the destination, keeping that volume's
-                        // file spec and setting the extension, so the per-volume file names are
-                        // preserved.
+                        // file spec (its generated file name when it has no destination yet) and
+                        // setting the extension, so the per-volume file names are preserved.
                         foreach (string volume in ijob.Volumes)
                         {
                             FolderLocation fLoc1 = fLoc.Copy() as FolderLocation;                         
                             FolderLocation fLoc2 = ijob.get_Location(volume) as FolderLocation;
-                            fLoc1.FileSpec = fLoc2.FileSpec;
+                            fLoc1.FileSpec = (fLoc2 != null) ? fLoc2.FileSpec : m_Connection.GetVolume(volume).GeneratedFilename;
                             VProUtils.SetFileExtension(fLoc1);
                             ijob.set_Location(volume, fLoc1);
                             constraints.Filename = fLoc1 is ExternalLocation ?
@@ -472,7 +472,7 @@ namespace Alvovio.VPro.VProUI
 
 				    // Same condition as above: only a copied job is added to the protector and has
 				    // its locations synced before it runs.
-				    if (folderPath.Length > 0 && m_sOriginalFolder.CompareTo(folderPath) != 0)
+				    if (folderPath.Length > 0 && string.Compare(m_sOriginalFolder, folderPath) != 0)
                     {
                         m_Connection.Protector.AddImageJob(ijob);
                         VProUtils.SyncLocations(m_Connection, ijob);

@@ -680,5 +680,42 @@ namespace VPro.Tests
             Assert.True(scanning);
             Assert.Empty(Assert.Single(files.Selectors).Extensions);
         }
+
+        /// <summary>
+        /// Run with Options of a job that has no destination yet: a full run to a folder typed in
+        /// runs a copy of the job to that folder.
+        /// </summary>
+        [Fact]
+        public void RunWithOptionsToATypedFolderRunsAJobWithoutADestination()
+        {
+            VProConnection conn = Connect();
+            ImageJob job = new ImageJobClass();
+            job.ID = "{" + Guid.NewGuid().ToString().ToUpperInvariant() + "}";
+            job.DisplayName = "No destination C";
+            job.Volumes = new object[] { conn.Volumes[0].ID };
+            conn.Protector.AddImageJob(job);
+            conn.ImageJobsRefresh();
+
+            int stage = 0;
+            Run(delegate { return new DlgImgJobType(conn, job); },
+                delegate (Form dlg, int tick)
+                {
+                    if (stage == 0)
+                    {
+                        Field<UCtrlDestinationDetails>(dlg, "m_ucDestination").FolderPath = @"D:\Run Once";
+                        ClickButton(dlg, "btnOk");
+                        stage = 1;
+                    }
+                    else if (stage == 1 && OpenForms().Count == 0)
+                    {
+                        return true;
+                    }
+                    return false;
+                });
+            ImageClass point = Assert.Single(EngineState.Current.Images);
+            ImageJobClass ran = EngineState.Current.FindImageJob(point.JobID);
+            Assert.NotEqual(job.ID, ran.ID);
+            Assert.Equal(@"D:\Run Once", ((FolderLocation)ran.get_Location(conn.Volumes[0].ID)).Path);
+        }
     }
 }
