@@ -108,6 +108,7 @@ namespace Alvovio.VPro.VProUI
             // When no entries are left there is nothing more to run, so the dialog closes.
             if (m_JobsListView.Items.Count == 0)
             {
+                this.DialogResult = DialogResult.OK;
                 this.Close();
             }
 
@@ -244,7 +245,7 @@ namespace Alvovio.VPro.VProUI
             this.m_BackUpNowButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.BaseButtonBar.SetAutoResize508Button(this.m_BackUpNowButton, true);
             this.m_BackUpNowButton.AutoSize = true;
-            this.m_BackUpNowButton.DialogResult = DialogResult.OK;
+            this.m_BackUpNowButton.DialogResult = DialogResult.None;
             this.m_BackUpNowButton.Location = new System.Drawing.Point(450, 10);
             this.m_BackUpNowButton.Margin = new Padding(3, 2, 3, 2);
             this.m_BackUpNowButton.Name = "m_BackUpNowButton";

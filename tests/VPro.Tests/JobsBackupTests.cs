@@ -505,6 +505,44 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// Run Missed Backups with two missed jobs, only one ticked: Back Up Now runs that one and
+        /// the dialog stays open with the other, so it can still be run.
+        /// </summary>
+        [Fact]
+        public void RunningOneOfTwoMissedBackupsKeepsTheOtherListed()
+        {
+            VProConnection conn = Connect();
+            VProScheduler.Task daily = new VProScheduler.TaskClass();
+            daily.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_DAILY;
+            daily.StartDateTime = DateTime.UtcNow.AddDays(-2);
+            AddJob(conn, "Missed C", daily);
+            AddJob(conn, "Missed C again", daily);
+
+            int stage = 0;
+            int left = -1;
+            Run(delegate { return new DlgMissedBackup(conn, UIMainUtils.GetMatchingImageJobsBackupDrive(conn, null)); },
+                delegate (Form dlg, int tick)
+                {
+                    ListView list = Field<ListView>(dlg, "m_JobsListView");
+                    if (stage == 0)
+                    {
+                        Assert.Equal(2, list.Items.Count);
+                        list.Items[0].Checked = true;
+                        list.Items[1].Checked = false;
+                        ClickButton(dlg, "m_BackUpNowButton");
+                        stage = 1;
+                    }
+                    else if (stage == 1 && EngineState.Current.Images.Count == 1 && !OpenForms().Exists(f => f != dlg))
+                    {
+                        left = dlg.Visible ? list.Items.Count : 0;
+                        return true;
+                    }
+                    return false;
+                });
+            Assert.Equal(1, left);
+        }
+
+        /// <summary>
         /// Shows Advanced options for the job (as Define/Edit backup's Advanced button opens it),
         /// calls fill, clicks OK and returns the text of the alert that OK shows; then closes it as
         /// Cancel does.
