@@ -38,6 +38,7 @@ namespace Alvovio.VPro.VProUI
 		private string m_sNetUsername;
 		private string m_sNetPassword;
         private bool m_bErrorWithExistingDriveSelection;
+        private ListViewItem m_itemDriveLetterConflict;
 
 		private System.Windows.Forms.Label m_lDescription;
 		private System.Windows.Forms.ListView m_li_Select;
@@ -326,7 +327,7 @@ namespace Alvovio.VPro.VProUI
         
         /// <summary>
         /// The free-letter pool must not be empty, because index 0 is read unguarded and offered as
-        /// the default. The chosen letter is written to the first checked item. Cancel returns ""
+        /// the default. The chosen letter is written to the conflicting item. Cancel returns ""
         /// and leaves the item unchanged.
         /// </summary>
         private string promptForChoosingDifferentDriveLetter()
@@ -343,7 +344,7 @@ namespace Alvovio.VPro.VProUI
                 }
                 ReserveUnusedDriveLetter(sSelectedLetter);
 
-                ListViewItem item = m_li_Select.CheckedItems[0];
+                ListViewItem item = m_itemDriveLetterConflict;
                 item.SubItems[COL_DRIVE_LETTER].Text = sSelectedLetter;
             }
             else
@@ -434,12 +435,14 @@ namespace Alvovio.VPro.VProUI
 						AlertDialog.Show( this, sMessage, Text, 
 							MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
+						m_itemDriveLetterConflict = item;
 						driveLetter = promptForChoosingDifferentDriveLetter();
                         // This flag makes the return below and FormClosing keep the dialog open.
                         // OKButton has DialogResult.OK, so without the flag the form would close
                         // after the click.
                         m_bErrorWithExistingDriveSelection = true;
 						// If we are here exit and let the new selection to be made
+						break;
                         
 					}
 					else
@@ -519,7 +522,7 @@ namespace Alvovio.VPro.VProUI
 				if (nWarningSteps == 1)
 				{
 					if (DialogResult.Yes == AlertDialog.Show( this,
-						StringTable.Format("UIM_QUES_CANNOT_MOUNT_UNMOUNT", failedImageRestorePoint.Volume.DisplayName),
+						StringTable.Format("UIM_QUES_CANNOT_MOUNT_UNMOUNT", failedImageRestorePoint.Volume != null ? failedImageRestorePoint.Volume.DisplayName : StringTable.GetString("MSG_UNKNOWN")),
 						Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
 					{
 						// A No answer, or a second failure, leaves the loop with the mounts made
