@@ -628,16 +628,15 @@ namespace Alvovio.VPro.VProUI
                 VProAuto.IProtectorAuto5 auto5 = m_Connection.Protector as VProAuto.IProtectorAuto5;
                 if (auto5 != null)
                 {
-                    // The result is not checked for null before FileSystem is read. If
-                    // GetDestinationVolume returns something that is not an IDestinationVolume,
-                    // this line throws.
+                    // If GetDestinationVolume returns nothing usable as an IDestinationVolume,
+                    // no spanning size is set.
                     VProObj.IDestinationVolume destVol = auto5.GetDestinationVolume(imageLoc) as VProObj.IDestinationVolume;
                     // FAT volumes get pieces of at most 2048 MB, and FAT32 volumes at most 4096
                     // MB. A span size of 0 means no splitting; in that case it is set to the cap
                     // and the user is told. A span size above the cap is lowered to the cap
                     // without telling the user. A span size already at or below the cap is left
                     // alone.
-                    if (String.Compare(destVol.FileSystem, "FAT", true) == 0)
+                    if (destVol != null && String.Compare(destVol.FileSystem, "FAT", true) == 0)
                     {
                         if (m_ij5.SpanSizeMB == 0)
                         {
@@ -650,7 +649,7 @@ namespace Alvovio.VPro.VProUI
                             m_ij5.SpanSizeMB = 2048;
                         }
                     }
-                    else if (String.Compare(destVol.FileSystem, "FAT32", true) == 0)
+                    else if (destVol != null && String.Compare(destVol.FileSystem, "FAT32", true) == 0)
                     {
                         if (m_ij5.SpanSizeMB == 0)
                         {
@@ -770,9 +769,8 @@ namespace Alvovio.VPro.VProUI
                     {
                         bool bContainsDepLoc = false;
                         bool isValidLocation = ProtectorUtils.ValidateLocation(m_Connection, this, fLoc, constraints, ref cancel, null, "ERR_INSUFFICIENT_OFFSITE_SPACE", true, false, ref bContainsDepLoc);
-                        // A failed validation opens the edit view of the matching control. Even
-                        // so, the location is still added to arrValidLocations, and the method
-                        // goes on without returning.
+                        // A failed validation opens the edit view of the matching control, and
+                        // the dialog stays open without adding the location.
                         if (!isValidLocation ) 
 						{
                             // locationCounter matches control 1 or 2 only when destination 1 was
@@ -792,6 +790,8 @@ namespace Alvovio.VPro.VProUI
                                     Invoke(new MethodInvoker(m_ucDestination2.PressEditButton));
                                 }
                             }
+                            DialogResult = DialogResult.None;
+                            return;
 						}
 					} // if_then
 
