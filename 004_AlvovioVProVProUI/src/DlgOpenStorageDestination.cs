@@ -188,8 +188,10 @@ namespace Alvovio.VPro.VProUI
         private void Lsu_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Selecting a unit can also refetch when credentials changed since the last read; the
-            // refetch clears Items, so the selection just made is lost.
+            // refetch clears Items, so the selection just made is restored if still listed.
+            string sLsu = Lsu;
             ReadLsuListAsNeeded();
+            Lsu = sLsu;
         }
 
         private bool ReadLsuListAsNeeded()
