@@ -37,6 +37,13 @@ namespace Alvovio.VPro.VProUI
             InitializeComponent();
             LoadGraphics();
             LoadStrings();
+
+            // make storage for the sort flags used for columns
+            SortAscending = new bool[m_listView.Columns.Count];
+            for( int i=0; i < m_listView.Columns.Count; ++i)
+            {
+                SortAscending[i] = true;     // start off with each column ascending
+            }
         }
 
         /// <summary>
@@ -319,7 +326,7 @@ namespace Alvovio.VPro.VProUI
                         }
 
                         // Get the list of available volumes
-                        object[] volumes = m_Connection.Volumes;
+                        object[] volumes = m_Connection != null ? m_Connection.Volumes : new object[0];
 
                         // select the images to delete
                         while(SizeTaken > sizeQuota)

@@ -429,6 +429,28 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// The over-quota cleanup opened without a connection (which it allows) lists the
+        /// location's recovery points.
+        /// </summary>
+        [Fact]
+        public void OverQuotaCleanupWithoutAConnectionListsThePoints()
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 2);
+            BackupLocationItem location = (BackupLocationItem)conn.BackupLocationItems[0];
+            int points = 0;
+            new Ui().Run(delegate
+            {
+                using (DlgOverQuotaRemovePoints dlg = new DlgOverQuotaRemovePoints(null, location))
+                {
+                    dlg.Show();
+                    points = Find<ListView>(dlg, "m_listView").Items.Count;
+                }
+            });
+            Assert.Equal(2, points);
+        }
+
+        /// <summary>
         /// J19: Tools "Archive" closes its wizard at the licence question.
         /// </summary>
         [Fact]
