@@ -924,6 +924,8 @@ namespace Alvovio.VPro.VProUI
             {
                 components.Dispose();
             }
+            if( disposing )
+                Application.Idle -= new EventHandler(OnApplicationIdle);
             base.Dispose( disposing );
         }
 
