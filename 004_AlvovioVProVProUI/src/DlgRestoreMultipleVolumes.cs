@@ -668,7 +668,7 @@ namespace Alvovio.VPro.VProUI
 					else if (originalpwd != null)
 					{
 						// no password was stored when creating this job, reuse the remembered one
-						job.Password = originalpwd;
+						password = originalpwd;
 						storedPassword = originalpwd;
 					}
 
@@ -706,7 +706,7 @@ namespace Alvovio.VPro.VProUI
 						// replace it.
 						if (originalpwd == null)
 						{
-							originalpwd = storedPassword;
+							originalpwd = password;
 						}
 					}
                     else if (m_htImages != null && m_htImages.ContainsKey(job3.ID) )
