@@ -380,6 +380,7 @@ namespace Alvovio.VPro.VProUI
 
                 // The dialog gets a copy of the selected item's image restore points, so it never
                 // holds the item's own list.
+                isFromHistory = (m_uCtrlRecPointSelection.CurrentControl as UCtrlRecPointFile) == null;
                 DlgMountConfirm mountConfirmWin = new DlgMountConfirm(alImageRestorePoints, this.m_Connection, isFromHistory, ref m_sNetUsername, ref m_sNetPassword);
                 mountConfirmWin.ShowDialog(this);
             }
