@@ -190,7 +190,9 @@ namespace Alvovio.VPro.VProUI
                 // Only test UI connect to server process
                 if( connection == null )
                 {
-                    protector = new VProAuto.ProtectorAutoClass();
+                    VProAuto.ProtectorAutoClass auto = new VProAuto.ProtectorAutoClass();
+                    realProtector = auto;
+                    protector = auto;
                     connection = new VProConnection( realProtector,
                         System.Windows.Forms.SystemInformation.ComputerName );
                     connection.ConnectComputer();
