@@ -502,8 +502,8 @@ namespace Alvovio.VPro.VProUI
 							if (job.Task != null)
 							{
 								// NextBackupDate stays DateTime.MinValue until a value is cached.
-								// Once set, it is reused instead of asking the job again.
-								if (NextBackupDate != DateTime.MinValue)
+								// Once set, it is reused while still in the future instead of asking the job again.
+								if (NextBackupDate != DateTime.MinValue && NextBackupDate >= DateTime.UtcNow)
 								{
 									DateTimeString dateTime = new DateTimeString(NextBackupDate.ToLocalTime());
 									strNextBackup = dateTime.DateString;
@@ -541,7 +541,7 @@ namespace Alvovio.VPro.VProUI
 								DateTime nextRunTime = DateTime.MinValue;
 								if (job.Task != null)
 								{
-									if (NextBackupDate != DateTime.MinValue)
+									if (NextBackupDate != DateTime.MinValue && NextBackupDate >= DateTime.UtcNow)
 									{
 										nextRunTime = NextBackupDate;
 									}

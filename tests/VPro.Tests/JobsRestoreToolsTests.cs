@@ -695,6 +695,30 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// Drives asks the job for its next run again once the run it showed before has passed.
+        /// </summary>
+        [Fact]
+        public void DrivesShowsTheNextRunAfterTheShownOneHasPassed()
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 0);
+            ImageJob job = (ImageJob)((object[])conn.Protector.ImageJobs)[0];
+            job.Task = new VProScheduler.TaskClass();
+            job.Task.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_WEEKLY;
+            conn.Protector.AddImageJob(job);
+            conn.ImageJobsRefresh();
+            string next = null;
+            new Ui().Run(delegate
+            {
+                AdvPageDrives drivesPage = (AdvPageDrives)Field(Advanced(conn), "volPage");
+                DriveItem drive = Find<ListView>(drivesPage, "m_listItems").Items.Cast<DriveItem>().First(i => i.Text.Contains("C:"));
+                drive.NextBackupDate = DateTime.UtcNow.AddHours(-1);
+                next = drive.NextBackup;
+            });
+            Assert.Equal(new DateTimeString(job.Task.NextRunTime.ToLocalTime()).DateString, next);
+        }
+
+        /// <summary>
         /// Runs the console's main window until it is connected to the local computer and the
         /// start-up dialogs (the trial's licence prompt) are closed, then the menu commands; the
         /// answers noted before the commands are dropped.
