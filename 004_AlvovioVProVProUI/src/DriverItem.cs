@@ -61,8 +61,8 @@ namespace Alvovio.VPro.VProUI
 			this.DriverMustBeMined = driverMustBeMined;
 			string[] driverFiles = (string[])item.vDrvFilesIncompatible;
 			// Any entry in the incompatible file list marks the driver as 64-bit; an empty list
-			// means 32-bit. A null list would throw at this point.
-			if( driverFiles.Length > 0 )
+			// means 32-bit. A null list also means 32-bit.
+			if( driverFiles != null && driverFiles.Length > 0 )
 			{
 				this.Is64BitDriver = true;
 			}
