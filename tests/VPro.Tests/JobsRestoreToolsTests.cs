@@ -719,6 +719,41 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// The data store browser of a host (the conversion's destination) reports the host
+        /// failing on a refresh after it had connected. Its worker's steps run in turn here, as
+        /// a worker's completion reaches only the first screen thread under Mono.
+        /// </summary>
+        [Fact]
+        public void EsxBrowserReportsAHostLostOnRefresh()
+        {
+            Connect();
+            EsxSupport.EsxDataStoreClass store = new EsxSupport.EsxDataStoreClass();
+            store.HostName = "esx1";
+            store.Name = "datastore1";
+            EngineState.Current.Records.Add(store);
+            Ui ui = new Ui();
+            ui.Run(delegate
+            {
+                using (Alvovio.VPro.VProUI.ESX.BrowseEsxDataStoreDlg dlg = new Alvovio.VPro.VProUI.ESX.BrowseEsxDataStoreDlg())
+                {
+                    dlg.Server = "esx1";
+                    System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                    System.Reflection.MethodInfo work = dlg.GetType().GetMethod("_backgroundWorker_DoWork", flags);
+                    System.Reflection.MethodInfo completed = dlg.GetType().GetMethod("_backgroundWorker_RunWorkerCompleted", flags);
+                    work.Invoke(dlg, new object[] { null, null });
+                    completed.Invoke(dlg, new object[] { null, new System.ComponentModel.RunWorkerCompletedEventArgs(null, null, false) });
+                    EngineState.Current.Records.Remove(store);
+                    Exception error = null;
+                    try { work.Invoke(dlg, new object[] { null, null }); }
+                    catch (System.Reflection.TargetInvocationException ex) { error = ex.InnerException; }
+                    completed.Invoke(dlg, new object[] { null, new System.ComponentModel.RunWorkerCompletedEventArgs(null, error, false) });
+                }
+            });
+            Assert.Single(ui.Alerts);
+            Assert.Contains("esx1", ui.Alerts[0]);
+        }
+
+        /// <summary>
         /// Runs the console's main window until it is connected to the local computer and the
         /// start-up dialogs (the trial's licence prompt) are closed, then the menu commands; the
         /// answers noted before the commands are dropped.

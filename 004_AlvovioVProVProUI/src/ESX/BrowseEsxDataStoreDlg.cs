@@ -151,6 +151,10 @@ namespace Alvovio.VPro.VProUI.ESX
             // _connecting stays set, so the Cancel button keeps requesting cancellation.
             if (!e.Cancelled)
             {
+                if (e.Error != null)
+                {
+                    _connected = false;
+                }
                 RefreshConnectedStrings();
                 if (_connected)
                 {
@@ -692,6 +696,7 @@ namespace Alvovio.VPro.VProUI.ESX
                         }
                         folder.Rename(newName,_esxSupport);
                         toolBtnRefresh_Click(node, EventArgs.Empty);
+                        return;
 
                     }
                     toolStrip.Enabled = true;
