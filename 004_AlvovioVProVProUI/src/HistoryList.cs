@@ -119,7 +119,7 @@ namespace Alvovio.VPro.VProUI
 					
 					// m_alShowFFB is null until a history read succeeds. This overload then adds
 					// nothing.
-					ShowItems(m_alShowFFB, true);
+					ShowItems(m_alShowFFB, m_bShowFFBHistoryList);
 				}
 				catch(Exception exc)
 				{
