@@ -217,7 +217,7 @@ namespace Alvovio.VPro.VProUI
 						foreach( ImageJob ij in ijs )
 						{
 						object[] aVolumes = ij.Volumes as object[];
-							if( aVolumes != null)
+							if( aVolumes != null && aVolumes.Length > 0)
 					{
 								// There may be multiple recovery points for this job.
 								// However, they should all have the same backup location drive.
