@@ -1926,9 +1926,9 @@ namespace Alvovio.VPro.VProUI
                             VProObj.IFolderLocation2 folderDest = loc as VProObj.IFolderLocation2;
                             if (folderDest != null)
                             {
-                                // The full offsite path is passed as the drive, so only a path
-                                // equal to a volume MountPoint, ignoring case, finds a volume.
-                                VProObj.IVolume4 volume = GetVolume(conn, folderDest.Path) as VProObj.IVolume4;
+                                // The root of the offsite path is passed as the drive, so it must
+                                // equal a volume MountPoint, ignoring case, to find a volume.
+                                VProObj.IVolume4 volume = GetVolume(conn, Path.GetPathRoot(folderDest.Path)) as VProObj.IVolume4;
                                 if (volume != null)
                                 {
                                     foreach (string id in oaSourceVolumes)
