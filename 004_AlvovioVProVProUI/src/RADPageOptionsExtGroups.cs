@@ -426,7 +426,7 @@ namespace Alvovio.VPro.VProUI
 		private void RADPageOptionsExtGroups_Load(object sender, EventArgs e)
 		{
 			// If loading fails, this page is disabled and the dialog switches to the general
-			// options page, provided that page exists. initialized is still set afterwards.
+			// options page, provided that page exists. initialized then stays unset.
 			try
 			{
 				DisplayExtensionGroup[] dega = ProtectorUtils.GetExtensionGroups(this.m_Protector);
@@ -448,6 +448,7 @@ namespace Alvovio.VPro.VProUI
 						dialogParent.DisablePage("RADPageOptionsExtGroups");
 					}
 				}
+				return;
 			}
 
 			this.initialized = true;
@@ -627,7 +628,7 @@ namespace Alvovio.VPro.VProUI
 
 			if (m_lvGroups.SelectedIndices.Count > 0)
 			{
-				bCanAdd = true;
+				bCanAdd = m_lvGroups.SelectedIndices.Count == 1;
 
 				if (m_lvGroups.SelectedIndices.Count == 1)
 				{
@@ -645,7 +646,7 @@ namespace Alvovio.VPro.VProUI
 				else
 				{
 					// Several groups can be removed together only if none of them is a default
-					// group. Adding an extension needs at least one selected group.
+					// group. Adding an extension needs exactly one selected group.
 					bCanRemove = true;
 					foreach (ListViewItem lvi in m_lvGroups.SelectedItems)
 					{
