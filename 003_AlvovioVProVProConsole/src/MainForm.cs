@@ -1960,6 +1960,7 @@ namespace Alvovio.VPro.VProConsole
 
 			RADOptions options = new RADOptions( m_curVProConn, m_curVProConn.ComputerName );
 			options.ShowDialog();
+			options.Dispose();
 		}
         #endregion OPTIONS
 

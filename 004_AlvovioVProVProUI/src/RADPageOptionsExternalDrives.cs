@@ -109,8 +109,8 @@ namespace Alvovio.VPro.VProUI
 
                 if (null != m_Connection)
                 {
-                    // The delegate is kept in a field so the same instance could be passed to a
-                    // later unsubscribe.
+                    // The delegate is kept in a field so Dispose can pass the same instance to
+                    // unsubscribe.
                     VolumesChangedDel = new VProConnection.VolumesChangedDelegate(OnVolumesChanged);
                     m_Connection.VolumesChanged += VolumesChangedDel;
                 }
@@ -192,8 +192,10 @@ namespace Alvovio.VPro.VProUI
                     protector.ForgetVolume(vol.ID);
                 }
 
-                // The queued lists are kept after a successful Apply. The page is only marked
+                // The queued lists are cleared after a successful Apply, and the page is marked
                 // clean.
+                m_alVolsRenamed.Clear();
+                m_alVolsDeleted.Clear();
                 this.isDirty = false;
 
                 return true;
@@ -648,6 +650,11 @@ namespace Alvovio.VPro.VProUI
         {
             if (disposing)
             {
+                if (null != m_Connection && null != VolumesChangedDel)
+                {
+                    m_Connection.VolumesChanged -= VolumesChangedDel;
+                    VolumesChangedDel = null;
+                }
                 if (this.components != null)
                 {
                     this.components.Dispose();
