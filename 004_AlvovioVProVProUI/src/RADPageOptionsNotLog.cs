@@ -510,9 +510,13 @@ namespace Alvovio.VPro.VProUI
                         return false;
                     }
 
-                    // Only FilePath is given the full text. FileName is not set here, even though
-                    // loading shows FilePath and FileName joined together.
-                    logSettings.FilePath = m_tbFile.Text;
+                    // FileName is not set here. Loading shows FilePath and FileName joined together,
+                    // so a trailing stored FileName is removed before the text goes into FilePath.
+                    string filePath = m_tbFile.Text;
+                    string fileName = logSettings.FileName;
+                    if (!String.IsNullOrEmpty(fileName) && filePath.EndsWith(fileName, StringComparison.OrdinalIgnoreCase))
+                        filePath = filePath.Substring(0, filePath.Length - fileName.Length);
+                    logSettings.FilePath = filePath;
                 }
             }
             catch (Exception ex)
