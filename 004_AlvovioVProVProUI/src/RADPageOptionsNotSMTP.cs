@@ -42,6 +42,8 @@ namespace Alvovio.VPro.VProUI
 		string m_ExistingPasswordBasic = "";
 		string m_ExistingUserNameNTLM = "";
 		string m_ExistingPasswordNTLM = "";
+		bool m_ExistingEncryptedBasic = false;
+		bool m_ExistingEncryptedNTLM = false;
 
 		private System.ComponentModel.IContainer components = null;
 
@@ -531,11 +533,13 @@ namespace Alvovio.VPro.VProUI
 				{
 					m_ExistingUserNameBasic = m_tbUser.Text;
 					m_ExistingPasswordBasic = m_tbPassword.Text;
+					m_ExistingEncryptedBasic = m_EncryptedPassword;
 				}
 				else if(tempauth.Mechanism == ePQ_NOTIFY_SMTP_AUTHENTICATION.ePQ_NSA_NTLM)
 				{
 					m_ExistingUserNameNTLM = m_tbUser.Text;
 					m_ExistingPasswordNTLM = m_tbPassword.Text;
+					m_ExistingEncryptedNTLM = m_EncryptedPassword;
 				}
 			}
 			
@@ -557,11 +561,13 @@ namespace Alvovio.VPro.VProUI
 				{
 					m_tbUser.Text = m_ExistingUserNameBasic;
 					m_tbPassword.Text = m_ExistingPasswordBasic;
+					m_EncryptedPassword = m_ExistingEncryptedBasic;
 				}
 				else if(auth.Mechanism == ePQ_NOTIFY_SMTP_AUTHENTICATION.ePQ_NSA_NTLM)
 				{
 					m_tbUser.Text = m_ExistingUserNameNTLM;
 					m_tbPassword.Text = m_ExistingPasswordNTLM;
+					m_EncryptedPassword = m_ExistingEncryptedNTLM;
 				}
 			}
 			// Becomes the previous selection for the next change. It stays null until the first
@@ -684,38 +690,41 @@ namespace Alvovio.VPro.VProUI
 				m_errorProvider.SetError(m_tbUser, null);
 				m_errorProvider.SetError(m_tbPassword, null);
 				
-				INotifyEmail2 handlerEmail2 = (INotifyEmail2)m_Handler;
+				INotifyEmail2 handlerEmail2 = m_Handler as INotifyEmail2;
 
-				SMTPAuthenticationItem auth = m_cbAuthentication.SelectedItem as SMTPAuthenticationItem;
-				
-				if(auth != null)
+				if(handlerEmail2 != null)
 				{
-					handlerEmail2.Authentication = auth.Mechanism;
-				}
-				
-				if(priority != m_npiNone && auth.Mechanism != ePQ_NOTIFY_SMTP_AUTHENTICATION.ePQ_NSA_ANONYMOUS)
-				{
-					if(m_tbUser.Text.Trim().Length == 0)
+					SMTPAuthenticationItem auth = m_cbAuthentication.SelectedItem as SMTPAuthenticationItem;
+					
+					if(auth != null)
 					{
-						m_errorProvider.SetError(m_tbUser, StringTable.GetString("UIM_ERR_MUST_ENTER_USERNAME"));
-						m_tbUser.Focus();
-						return false;
+						handlerEmail2.Authentication = auth.Mechanism;
 					}
-					if(m_tbPassword.Text.Length == 0)
+					
+					if(priority != m_npiNone && auth.Mechanism != ePQ_NOTIFY_SMTP_AUTHENTICATION.ePQ_NSA_ANONYMOUS)
 					{
-						m_errorProvider.SetError(m_tbPassword, StringTable.GetString("ERR_PASSWORD_REQUIRED"));
-						m_tbPassword.Focus();
-						return false;
+						if(m_tbUser.Text.Trim().Length == 0)
+						{
+							m_errorProvider.SetError(m_tbUser, StringTable.GetString("UIM_ERR_MUST_ENTER_USERNAME"));
+							m_tbUser.Focus();
+							return false;
+						}
+						if(m_tbPassword.Text.Length == 0)
+						{
+							m_errorProvider.SetError(m_tbPassword, StringTable.GetString("ERR_PASSWORD_REQUIRED"));
+							m_tbPassword.Focus();
+							return false;
+						}
 					}
-				}
-				handlerEmail2.User = m_tbUser.Text;
-				if (m_EncryptedPassword)
-				{
-					handlerEmail2.EncryptedPassword = m_tbPassword.Text;
-				}
-				else
-				{
-					handlerEmail2.Password = m_tbPassword.Text;
+					handlerEmail2.User = m_tbUser.Text;
+					if (m_EncryptedPassword)
+					{
+						handlerEmail2.EncryptedPassword = m_tbPassword.Text;
+					}
+					else
+					{
+						handlerEmail2.Password = m_tbPassword.Text;
+					}
 				}
 
 			}
