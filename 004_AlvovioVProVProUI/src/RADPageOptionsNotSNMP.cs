@@ -216,11 +216,11 @@ namespace Alvovio.VPro.VProUI
 
 
 		/// <summary>
-		/// Returns true without writing anything if the page never loaded.
+		/// Returns true without writing anything if the page never loaded or has no handler.
 		/// </summary>
 		public override bool Apply()
 		{
-			if (!initialized)
+			if (!initialized || m_Handler == null)
 				return true;
 
 			if (UIMainUtils.CheckControlAccess(vproConn, null) == false)
