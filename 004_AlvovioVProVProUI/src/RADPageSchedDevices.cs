@@ -62,9 +62,9 @@ namespace Alvovio.VPro.VProUI
                
                     object[] ev;
                     // The cast throws InvalidCastException if EventMonitors is not an object[],
-                    // and a null result makes the foreach throw NullReferenceException; SetDetails
-                    // checks for null but this path does not.
+                    // and a null result is skipped, as in SetDetails.
                     ev = (object[])m_ImageJob.EventMonitors;
+                    if (ev != null)
                     foreach (EventMonitors.IEventMonitor e1 in ev)
                     { 
                         if (e1 is EventMonitors.PushButtonBackupMonitor)

@@ -1323,6 +1323,7 @@ namespace Alvovio.VPro.VProUI
 
 				// First copy over existing event monitors except
 				// for the PushButtonEventMonitor
+				if(eventMonitors != null)
 				foreach(EventMonitors.IEventMonitor mon in eventMonitors)
 				{
 					// Turning on a button monitor that is already present leaves the job

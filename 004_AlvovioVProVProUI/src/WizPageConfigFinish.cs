@@ -189,7 +189,7 @@ namespace Alvovio.VPro.VProUI
 						if (ij == null)
 						{
 							object[] objs = (object[])m_ImageJob.EventMonitors;
-							if (objs.Length > 0)
+							if (objs != null && objs.Length > 0)
 							{
 								m_cbRunJobNow.Checked = true;
 							}
