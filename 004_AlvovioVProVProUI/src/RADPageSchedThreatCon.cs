@@ -83,6 +83,9 @@ namespace Alvovio.VPro.VProUI {
             // If threat monitor is deselected remove from monitor array
             try
             {
+                // Start with a new list so monitors from an earlier call are not kept
+                m_alMonitors = new ArrayList();
+
                 // Load all the monitors from the job
                 Object schedMonitors = m_ImageJob.EventMonitors;
 
@@ -96,9 +99,8 @@ namespace Alvovio.VPro.VProUI {
                         // most one ThreatCon monitor, the one built from the current selection.
                         if (! (monitor is ThreatConMonitor))
                         {
-                            // m_alMonitors is not cleared here, so each call to Apply appends the
-                            // job's non-ThreatCon monitors again. SetDetails starts with a new
-                            // list instead.
+                            // m_alMonitors is reset at the start of Apply, as SetDetails does,
+                            // so the job's non-ThreatCon monitors are added only once.
                             m_alMonitors.Add(monitor);
                         }
                     }
