@@ -329,7 +329,7 @@ namespace Alvovio.VPro.VProUI
 
 			// When the base page is used without details, the full task start time is copied from
 			// the incremental task so both start together. Both tasks must exist.
-			if (!m_bBaseOnly && m_basePage != null && !m_basePage.m_ckbxDetails.Checked && m_ImageJob.Task != null && m_ImageJob.IncrementalTask != null)
+			if (m_basePage != null && !m_basePage.m_ckbxDetails.Checked && m_ImageJob.Task != null && m_ImageJob.IncrementalTask != null)
 			{
 				m_ImageJob.Task.StartDateTime = m_ImageJob.IncrementalTask.StartDateTime;
 			}
