@@ -285,6 +285,8 @@ namespace Alvovio.VPro.VProUI
             // The COM object is created at construction, so every operation shares one library
             // session.
             m_SreApiClass = new SreAPICom.SreAPIClass();
+            m_mainCallback = new SreAPICom._ISreAPIEvents_APIEventHandler(SreApiEventHandler);
+            m_SreApiClass.APIEvent += m_mainCallback;
         }
 
         #region Events
@@ -796,14 +798,12 @@ namespace Alvovio.VPro.VProUI
         #region Operations
 
         /// <summary>
-        /// Hooks the library's messages and initializes it; the staging paths arrive as STAGING_READY.
+        /// Initializes the library, whose messages the constructor hooked; the staging paths arrive as STAGING_READY.
         /// </summary>
         public void Initialize(string pathToSupportFiles, string stagingPath)
         {
             m_currentOperationStatus = SreApiState.Initializing;
             PathToSupportFiles = pathToSupportFiles;
-            m_mainCallback = new SreAPICom._ISreAPIEvents_APIEventHandler(this.SreApiEventHandler);
-            m_SreApiClass.APIEvent += m_mainCallback;
             m_SreApiClass.SreInitialize(pathToSupportFiles, stagingPath);
         }
 
