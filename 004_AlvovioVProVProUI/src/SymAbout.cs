@@ -240,8 +240,11 @@ namespace Alvovio.VPro.VProUI
         moduleProductName = UIMainUtils.GetProductNameForAboutBox(productName);
         // The second row names the remote agent together with the machine it runs on.
         productName = StringTable.Format("LABEL_ABOUT_AGENT_NAME", productName, machineName);
-        productVersion = m_info.ProductVersion;
-        vendor = m_info.CompanyName;
+        if (m_info != null)
+        {
+          productVersion = m_info.ProductVersion;
+          vendor = m_info.CompanyName;
+        }
         // No install date or folder is shown for the remote agent.
         installDate = DateTime.MinValue;
         installDir = null;
