@@ -303,11 +303,11 @@ namespace Alvovio.VPro.VProUI
 				if (numberBackupsRunPerDay > 1)
 				{
 					// The gap is interval times count, so 08:00 with 1 hour and 3 backups gives
-					// 11:00. If the hour or minute sum goes out of range, the DateTime constructor
-					// throws and the start time is kept.
+					// 11:00. Minutes carry into the hour; if the hour sum goes out of range, the
+					// DateTime constructor throws and the start time is kept.
 					TimeSpan backgap = new TimeSpan(timeBetweenBackups.Ticks * numberBackupsRunPerDay);
 					lastBackupRunTime = new DateTime(startTime.Year, startTime.Month, startTime.Day,
-						(startTime.Hour + backgap.Hours), (startTime.Minute + backgap.Minutes), 0);
+						(startTime.Hour + backgap.Hours + (startTime.Minute + backgap.Minutes) / 60), ((startTime.Minute + backgap.Minutes) % 60), 0);
 				}
 			}
 
