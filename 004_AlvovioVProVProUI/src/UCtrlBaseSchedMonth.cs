@@ -27,6 +27,7 @@ namespace Alvovio.VPro.VProUI
 		{
 			if( disposing )
 			{
+				Application.Idle -= new EventHandler(Application_Idle);
 				if (components != null)
 				{
 					components.Dispose();
@@ -272,7 +273,8 @@ namespace Alvovio.VPro.VProUI
 
 		private void UCtrlBaseSchedMonth_Load(object sender, System.EventArgs e)
 		{
-			// The handler is added on each Load and never removed.
+			// The handler is added once per control and removed in Dispose.
+			Application.Idle -= new EventHandler(Application_Idle);
 			Application.Idle += new EventHandler(Application_Idle);
 		}	
 
