@@ -145,7 +145,7 @@ namespace Alvovio.VPro.VProUI
 			DateTime currentDate = DateTime.Now;
 			
 			// The default start is today at 19:00.
-			this.startTime = new DateTime(currentDate.Year,
+			this.StartTime = new DateTime(currentDate.Year,
 					currentDate.Month,
 					currentDate.Day,
 					19,0,0);
