@@ -667,6 +667,11 @@ namespace Alvovio.VPro.VProUI
                     return null;
                 }
 
+                if (selVal == null)
+                {
+                    imageLoc = (FolderLocation)((IFolderLocation)imageLoc).Copy();
+                    ((IFolderLocation)imageLoc).Path = folder;
+                }
                 selectedDestination = imageLoc;
             }
             else if (imageLoc is IOpticalLocation)
