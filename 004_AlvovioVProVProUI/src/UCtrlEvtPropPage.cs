@@ -52,8 +52,8 @@ namespace Alvovio.VPro.VProUI {
 		}
 
 		private void ShowProperties() {
-			// BeginInvoke needs a window handle, so before creation the event is kept but not
-			// shown.
+			// BeginInvoke needs a window handle, so before creation the event is kept and shown
+			// at Load.
 			if (!Created) {
 				ProtectorUtils.OutputDebugInfo("UCtrlEvtPropPage ShowProperties not created yet");
 				return;
@@ -113,6 +113,7 @@ namespace Alvovio.VPro.VProUI {
 		private void UCtrlEvtPropPage_Load(object sender, EventArgs e) {
 			// The read-only box takes the page's back color, not the designer's fixed one.
 			m_tbDescription.BackColor = this.BackColor;
+			ShowProperties();
 		}
 	}
 }

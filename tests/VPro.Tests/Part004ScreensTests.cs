@@ -73,6 +73,27 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// The event details pane shows an event that was handed to it before it was shown.
+        /// </summary>
+        [Fact]
+        public void EventDetailsShowAnEventSetBeforeThePaneIsShown()
+        {
+            RunOnUiThread(delegate ()
+            {
+                using (Form host = new Form())
+                {
+                    UCtrlEvtPropPage page = new UCtrlEvtPropPage();
+                    page.Event = new EventItem(new EventLogRecordClass { Type = eEVENTLOG_TYPE.WARNING, Message = "details test", Source = "screens test", TimeGenerated = DateTime.UtcNow });
+                    host.Controls.Add(page);
+                    host.Show();
+                    Assert.Equal("details test", Find<TextBox>(page, "m_tbDescription").Text);
+                    Assert.Equal("screens test", Find<Label>(page, "m_labelSourceValue").Text);
+                    host.Close();
+                }
+            });
+        }
+
+        /// <summary>
         /// Recover My Computer's picker selects the newest recovery point, reports the selection
         /// and lets the recovery go on with it.
         /// </summary>
