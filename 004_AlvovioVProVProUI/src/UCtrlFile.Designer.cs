@@ -55,6 +55,7 @@ namespace Alvovio.VPro.VProUI {
             | System.Windows.Forms.AnchorStyles.Right)));
             this.tbxPassword.Location = new System.Drawing.Point(132, 45);
             this.tbxPassword.Name = "tbxPassword";
+            this.tbxPassword.UseSystemPasswordChar = true;
             this.tbxPassword.Size = new System.Drawing.Size(270, 20);
             this.tbxPassword.TabIndex = 3;
             // 
