@@ -339,9 +339,9 @@ namespace Alvovio.VPro.VProUI
                 }
             }
 
-            // The body uses systemInfo without a null check, so a selected recovery point alone,
-            // with systemInfo null, throws on systemInfo.Disks.
-            if (systemInfo != null || m_SelectedRecoveryPoint != null)
+            // The body uses systemInfo without a null check, so it runs only when a system index
+            // is loaded.
+            if (systemInfo != null)
             {
                 // Turn off the disk and volumes we are including in P2Vs
                 DisableDisksAndVolumes();
@@ -848,6 +848,8 @@ namespace Alvovio.VPro.VProUI
                     // so on return it is one past the segment's disk.
                     disks = new object[] { disks[(int)diskNumber] };
                 }
+                else
+                    diskNumber = 0;
             }
 
             foreach (IP2vDiskInfo disk in disks)
