@@ -113,13 +113,14 @@ namespace Alvovio.VPro.VProUI
             catch(Exception exception)
             {
                 // The error is reported twice, once through AlertDialog and once through
-                // ShowErrorMessage. ShowErrorMessage reads ListView.Handle, so it needs the item
-                // to already be in a ListView.
+                // ShowErrorMessage. ShowErrorMessage reads ListView.Handle, so it is only called
+                // when the item is already in a ListView.
                 AlertDialog.Show(StringTable.Format("ERR_VOLUME_PROPERTIES", exception.Message), StringTable.GetString("TITLE_ERROR"), 
                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 Result result = new Result("ERR_VOLUME_PROPERTIES");
-                VProUtils.ShowErrorMessage(ListView.Handle, StringTable.GetString("TITLE_ERROR"),
-                    result, exception.Message, VProUtils.MessageFlags.Error);
+                if (ListView != null)
+                    VProUtils.ShowErrorMessage(ListView.Handle, StringTable.GetString("TITLE_ERROR"),
+                        result, exception.Message, VProUtils.MessageFlags.Error);
             }
         }
 
@@ -202,8 +203,9 @@ namespace Alvovio.VPro.VProUI
                 AlertDialog.Show(StringTable.Format("ERR_VOLUME_PROPERTIES", exception.Message), StringTable.GetString("TITLE_ERROR"),
                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 Result result = new Result("ERR_VOLUME_PROPERTIES");
-                VProUtils.ShowErrorMessage(ListView.Handle, StringTable.GetString("TITLE_ERROR"),
-                    result, exception.Message, VProUtils.MessageFlags.Error);
+                if (ListView != null)
+                    VProUtils.ShowErrorMessage(ListView.Handle, StringTable.GetString("TITLE_ERROR"),
+                        result, exception.Message, VProUtils.MessageFlags.Error);
             }
 
         }
