@@ -345,7 +345,7 @@ namespace Alvovio.VPro.VProUI
                 if (pWiz != null)
                 {
                     // RunEasySetup is stored before the protector call, so the choice survives
-                    // even if later steps throw into the silent catch.
+                    // even if later steps throw into the catch.
                     pWiz.RunEasySetup = m_chkEasySetup.Checked;
                 }
 
@@ -402,12 +402,29 @@ namespace Alvovio.VPro.VProUI
                 string sThisPath1 = VProUtils.GetInstallPath();
 
                 string sFullPath1 = Path.Combine(sThisPath1, "Agent\\VProTray.exe");
-                // Path is relative to the install path; a missing exe throws into the catch and
-                // Finish still returns true.
-                System.Diagnostics.Process.Start(sFullPath1);
+                try
+                {
+                    // Path is relative to the install path; a failure to start the tray is only
+                    // logged, and Finish still returns true.
+                    System.Diagnostics.Process.Start(sFullPath1);
+                }
+                catch (Exception e)
+                {
+                    ProtectorUtils.OutputDebugInfo(e, "WizPageAcceptFinish::Finish");
+                }
             }
-            catch
+            catch (Exception ex)
             {
+                // An error has occurred, show the wizard again.
+                if (this.WizParent != null)
+                {
+                    this.WizParent.Visible = true;
+                }
+
+                MessageBox.Show(ex.Message, StringTable.GetString("TITLE_ERROR"),
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                return false;
             }
 
             return true;
