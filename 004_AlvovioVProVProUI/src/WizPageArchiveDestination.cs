@@ -70,15 +70,14 @@ namespace Alvovio.VPro.VProUI {
                     /// for COQ or Dedupe dest folder is mandatory, for import archive dest folder will be set only if dedupe source.
                     VProObj.FolderLocation pTmpFolder = m_pTmpP2vVolume.DestinationLocation as VProObj.FolderLocation;
 
-                    bool bIsArchiveDedupeLocation = false;
-                    // Dedupe is only detected when no folder destination is set yet. The source
-                    // location is then used instead, so a row always has a FolderLocation whose
-                    // FileSpec it can show.
+                    //Dedupe specific ---- 
+                    bool bIsArchiveDedupeLocation = VProUtils.IsDedupeLocation(m_pTmpP2vVolume.SourceLocation as VProObj.FolderLocation);
+                    // Dedupe is detected from the source location. When no folder destination is
+                    // set yet, the source location is used instead, so a row always has a
+                    // FolderLocation whose FileSpec it can show.
                     if (null == pTmpFolder)
                     {
-                        //Dedupe specific ---- 
                         pTmpFolder = m_pTmpP2vVolume.SourceLocation as VProObj.FolderLocation;
-                        bIsArchiveDedupeLocation = VProUtils.IsDedupeLocation(pTmpFolder);
                     }
 
                     if (bIsArchiveDedupeLocation)
