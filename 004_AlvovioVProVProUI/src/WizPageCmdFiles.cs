@@ -326,6 +326,9 @@ namespace Alvovio.VPro.VProUI
 			netCredentialsControl.Protector = protector;
 			netCredentialsControl.OnPasswordLeave += new EventHandler(netCredentialsControl_OnPasswordLeave);
 			netCredentialsControl.OnUsernameLeave += new EventHandler(netCredentialsControl_OnUsernameLeave);
+			cbxBefore.SelectionChangeCommitted += new EventHandler(cbx_SelectionChangeCommitted);
+			cbxAfterData.SelectionChangeCommitted += new EventHandler(cbx_SelectionChangeCommitted);
+			cbxAfterRecPoint.SelectionChangeCommitted += new EventHandler(cbx_SelectionChangeCommitted);
 		}
 
 		private void netCredentialsControl_OnUsernameLeave(object sender, EventArgs e)
@@ -371,6 +374,7 @@ namespace Alvovio.VPro.VProUI
 				{
 					imgJob = imgJobContainer.GetCurrentJob();
 					WizPageCmdFiles_Load(null,null);
+					cmdFilesFolderOld = "";
 				}
 				if(tbCmdFilesFolder.Text.Length < 1)
 				{
@@ -476,11 +480,10 @@ namespace Alvovio.VPro.VProUI
 						{
 							loc = ProtectorUtils.s_FolderLocTemplate;
 						}
-						// netLoc points at the location found before Copy, not at the copy that is
-						// validated.
+						loc = (VProObj.FolderLocation)loc.Copy();
+						// netLoc points at the copy that is validated.
 						VProObj.NetworkLocation netLoc = loc as VProObj.NetworkLocation;
 
-						loc = (VProObj.FolderLocation)loc.Copy();
 						loc.Path = path;
 						// The copy gets a new GUID as its file spec each time Next runs.
 						loc.FileSpec = Guid.NewGuid().ToString();
