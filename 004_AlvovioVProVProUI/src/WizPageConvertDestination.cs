@@ -1122,6 +1122,10 @@ namespace Alvovio.VPro.VProUI
 
         private void m_btnRename_Click(object sender, EventArgs e)
         {
+            if (m_lvDestFiles.SelectedItems.Count == 0)
+            {
+                return;
+            }
             m_lvDestFiles.LabelEdit = true;
             m_lvDestFiles.SelectedItems[0].BeginEdit();
         }
@@ -1313,12 +1317,19 @@ namespace Alvovio.VPro.VProUI
                         int nVolumeIndex = 0;
                         IPAddress address;
                         // A dotted name that parses as an IP address is resolved through DNS,
-                        // which blocks and can throw. The result is upper-cased, while plain names
-                        // are lower-cased.
+                        // which blocks; an address with no host name is used as it is. The result
+                        // is upper-cased, while plain names are lower-cased.
                         if (systemInfo.ComputerName.Contains(".") && IPAddress.TryParse(systemInfo.ComputerName, out address))
                         {
-                            IPHostEntry hostEntry = Dns.GetHostEntry(address);
-                            strFileSpec = hostEntry.HostName.ToUpper() + "_";
+                            string strHostName = systemInfo.ComputerName;
+                            try
+                            {
+                                strHostName = Dns.GetHostEntry(address).HostName;
+                            }
+                            catch (System.Net.Sockets.SocketException)
+                            {
+                            }
+                            strFileSpec = strHostName.ToUpper() + "_";
                         }
                         else
                         {
@@ -1874,8 +1885,15 @@ namespace Alvovio.VPro.VProUI
                         // before DiskInfo. InitDiskListViewCtrl does this in that order.
                         if (SystemInfo.ComputerName.Contains(".") && IPAddress.TryParse(SystemInfo.ComputerName, out address))
                         {
-                            IPHostEntry hostEntry = Dns.GetHostEntry(address);
-                            strDrives = hostEntry.HostName.ToUpper() + "_" + strDrives + "_Drive";
+                            string strHostName = SystemInfo.ComputerName;
+                            try
+                            {
+                                strHostName = Dns.GetHostEntry(address).HostName;
+                            }
+                            catch (System.Net.Sockets.SocketException)
+                            {
+                            }
+                            strDrives = strHostName.ToUpper() + "_" + strDrives + "_Drive";
                         }
                         else
                         {

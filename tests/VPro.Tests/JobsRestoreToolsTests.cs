@@ -525,6 +525,48 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// J20: F2 in the conversion wizard's list of virtual disks, with no disk selected, renames
+        /// nothing and the destination page stays.
+        /// </summary>
+        [Fact]
+        public void ConvertDestinationF2WithNoDiskSelectedDoesNothing()
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 1);
+            bool shown = false;
+            Exception error = null;
+            Ui ui = new Ui();
+            ui.Answer<WizardConvert>(delegate (WizardConvert wizard)
+            {
+                Control page = wizard.GetWizPage(WizardConvert.PageType.DestinationPage);
+                for (int i = 0; i < 4 && !page.Visible; i++)
+                {
+                    Find<Button>(wizard, "btnNext").PerformClick();
+                    Pump(400);
+                }
+                shown = page.Visible;
+                ListView disks = Find<ListView>(page, "m_lvDestFiles");
+                disks.SelectedItems.Clear();
+                try
+                {
+                    typeof(Control).GetMethod("OnKeyUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(disks, new object[] { new KeyEventArgs(Keys.F2) });
+                }
+                catch (Exception ex)
+                {
+                    error = ex.InnerException ?? ex;
+                }
+                wizard.Close();
+            });
+            ui.Run(delegate
+            {
+                ToolsPane(conn).m_llConvert_Clicked(null, null);
+            });
+            Assert.True(shown);
+            Assert.Null(error);
+        }
+
+        /// <summary>
         /// J21: Tools "Copy hard drive" copies C: to D: through the wizard (after the overwrite
         /// question), and the engine records the copy.
         /// </summary>
