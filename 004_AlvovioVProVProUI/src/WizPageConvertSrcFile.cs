@@ -427,7 +427,14 @@ namespace Alvovio.VPro.VProUI
                 {
                     NetworkLocation destNetLocation = destinationLocation as NetworkLocation;
                     destNetLocation.NetworkUser = m_netCredentialsControl.UserName;
-                    destNetLocation.NetworkPassword = m_netCredentialsControl.Password;
+                    if ( m_netCredentialsControl.IsPasswordEncrypted() == true )
+                    {
+                        destNetLocation.EncryptedPassword = m_netCredentialsControl.Password; // write EncryptedPassword
+                    }
+                    else
+                    {
+                        destNetLocation.NetworkPassword = m_netCredentialsControl.Password;
+                    }
                 }
                 destinationLocation.Path = sourceLocation.Path;
                 destinationLocation.FileSpec = computerName.ToLower();
@@ -467,8 +474,12 @@ namespace Alvovio.VPro.VProUI
                 //then local reference
                 object [] diskArray = new object[] {v2iDisk};
 
-                // m_systemInfo must not be null here. When it is, which is the case on a first
-                // Next because ClearPage nulled it, this throws and the catch returns false.
+                // On a first Next ClearPage has left m_systemInfo null, so a new one is made here.
+                if ( m_systemInfo == null )
+                {
+                    m_systemInfo = new VProObj.P2vSystemInfoClass();
+                    m_systemInfo.ID = sID;
+                }
                 m_systemInfo.Disks = diskArray;
                 m_systemInfo.DestinationLocation = destinationLocation as IImageLocation;
                 m_systemInfo.ComputerName = computerName as string;
