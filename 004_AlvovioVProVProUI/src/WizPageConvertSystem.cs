@@ -78,6 +78,7 @@ namespace Alvovio.VPro.VProUI
                 this.m_listView.ItemCheck += new ItemCheckEventHandler(this.m_listView_ItemCheck);
 
                 ClearPage();
+                m_systemInfo = systemInfo;
 
                 this.dateTimePicker.DateSelected += new EventHandler(dateTimePicker_DateSelected);
             }
