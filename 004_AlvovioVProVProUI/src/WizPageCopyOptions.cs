@@ -338,7 +338,7 @@ namespace Alvovio.VPro.VProUI
 				ckbxSetActive.Checked			= copyJob.SetDestinationActive;
 				// The checkbox means "disable", so it stores the inverse of copyJob.SmartSector;
 				// Next() inverts it back.
-				ckbxSmartSectCopy.Checked		= !copyJob.SmartSector;
+				ckbxSmartSectCopy.Checked		= ckbxSmartSectCopy.Enabled && !copyJob.SmartSector;
 				ckbxIgnoreBadSectors.Checked	= copyJob.SkipBadSectors;
 				ckbxCopyMBR.Checked				= copyJob.CopyMasterBootRecord;
 				// Both radio buttons share one rule. They are enabled only for an unallocated
