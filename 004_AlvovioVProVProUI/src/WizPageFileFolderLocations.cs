@@ -653,6 +653,8 @@ namespace Alvovio.VPro.VProUI
 		{
 			DisplayExtensionGroup displayDeg = null;
 			Array arExt = sel.GetExtensionGroupIds();
+			if (arExt == null)
+				return;
 
 			// find the extension group (s), and put it in the folder extension groups
 			foreach (string sExt in arExt)
