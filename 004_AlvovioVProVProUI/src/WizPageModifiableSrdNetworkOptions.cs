@@ -239,6 +239,8 @@ namespace Alvovio.VPro.VProUI
 								// for an unchecked box. Next still returns true, so the wizard
 								// moves on.
 								m_cbFirewall.Checked = false;
+								parentWizard.m_wizardSettings.FirewallOptions.IsFetchFromWindowsFirewallSettings = false;
+								parentWizard.m_wizardSettings.FirewallOptions.IsWindowsFirewallActive = false;
 							}
 							else
 							{
@@ -253,6 +255,8 @@ namespace Alvovio.VPro.VProUI
 					else
 					{
 						m_cbFirewall.Checked = false;
+						parentWizard.m_wizardSettings.FirewallOptions.IsFetchFromWindowsFirewallSettings = false;
+						parentWizard.m_wizardSettings.FirewallOptions.IsWindowsFirewallActive = false;
 					}
 					
 				}                           
