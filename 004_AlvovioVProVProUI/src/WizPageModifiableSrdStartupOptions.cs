@@ -435,7 +435,8 @@ namespace Alvovio.VPro.VProUI
         /// </summary>
         private void ValidateSeconds(object sender, EventArgs e)
         {
-            if (String.IsNullOrEmpty(m_nudSeconds.Text.Trim()) || ((int.Parse(m_nudSeconds.Text) < m_nudSeconds.Minimum)))
+            int seconds;
+            if (String.IsNullOrEmpty(m_nudSeconds.Text.Trim()) || !int.TryParse(m_nudSeconds.Text, out seconds) || (seconds < m_nudSeconds.Minimum))
             {
                 m_nudSeconds.Text = m_initialSecondsValue.ToString();
             }
