@@ -47,8 +47,8 @@ namespace Alvovio.VPro.VProUI
 			WelcomePage,
 			SourcePage,
 			DestinationPage,
-			GeneralOptionsPage,
 			OptionsPage,
+			GeneralOptionsPage,
 			SchedulePage,
 			FinishPage
 		};
@@ -195,6 +195,8 @@ namespace Alvovio.VPro.VProUI
 			try
 			{
 				int pg = (int)pageType;
+				if( Array.IndexOf( WizardPages, m_welcomePage ) < 0 )
+					pg--;
 				base.ReplacePage( pg, page );
 			}
 			catch( Exception e )
@@ -225,6 +227,8 @@ namespace Alvovio.VPro.VProUI
 			try
 			{
 				int pg = (int)pageType;
+				if( Array.IndexOf( WizardPages, m_welcomePage ) < 0 )
+					pg--;
 				page = WizardPages[pg];
 			}
 			catch( Exception e )
