@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Alvovio.UI;
 using Alvovio.UI.Wizards;
-using MelbeToAuto = VProAuto;
-using MelbeToObj = VProObj;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Forms;
 using Alvovio.UI.Themes;
@@ -19,8 +17,8 @@ namespace Alvovio.VPro.VProUI
     /// </summary>
     public class WizPageArchiveFinish : ClassicWizardPage
     {
-        private MelbeToObj.ImageJob m_imgJob = null;
-        private MelbeToAuto.IProtectorAuto m_Protector = null;
+        private VProObj.ImageJob m_imgJob = null;
+        private VProAuto.IProtectorAuto m_Protector = null;
 
         #region VS Designer Controls
 
@@ -33,7 +31,7 @@ namespace Alvovio.VPro.VProUI
         /// <summary>
         /// Constructor
         /// </summary>
-        public WizPageArchiveFinish(MelbeToAuto.IProtectorAuto protector, MelbeToObj.ImageJob imgJob)
+        public WizPageArchiveFinish(VProAuto.IProtectorAuto protector, VProObj.ImageJob imgJob)
         {
             InitializeComponent();
 
@@ -80,7 +78,7 @@ namespace Alvovio.VPro.VProUI
 
             // Assumes WizParent is a WizardArchive; with any other parent, wizard is null and this
             // line throws.
-            foreach (MelbeToObj.P2vVolumeInfo volInfo in wizard.P2vVolumes)
+            foreach (VProObj.P2vVolumeInfo volInfo in wizard.P2vVolumes)
             {
                 if (volInfo.IncludeInVirtualDisk == true)
                 {
@@ -113,16 +111,16 @@ namespace Alvovio.VPro.VProUI
 
             // A single options object is filled in once and shared by every included volume, so
             // all of them get the same settings.
-            MelbeToObj.V2iDiskOptionsClass disk = new MelbeToObj.V2iDiskOptionsClass();
+            VProObj.V2iDiskOptionsClass disk = new VProObj.V2iDiskOptionsClass();
 
-            MelbeToAuto.IProtectorAuto4 p4 = m_Protector as MelbeToAuto.IProtectorAuto4;
+            VProAuto.IProtectorAuto4 p4 = m_Protector as VProAuto.IProtectorAuto4;
 
             disk.ID = m_imgJob.ID;
             disk.Compression = m_imgJob.Compression;
             disk.Description = m_imgJob.Description;
             // The password hash is copied only when the job is encrypted or already has one;
             // otherwise the new object's default is kept.
-            if (m_imgJob.Encryption != MelbeToObj.eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_NONE || m_imgJob.EncryptedPassword != null)
+            if (m_imgJob.Encryption != VProObj.eIMAGE_ENCRYPTION.E_IMAGE_ENCRYPTION_NONE || m_imgJob.EncryptedPassword != null)
             {
                 disk.EncryptedPassword = m_imgJob.EncryptedPassword;    // use the password hash (if we have one)
             }
@@ -138,7 +136,7 @@ namespace Alvovio.VPro.VProUI
             // properties given in this wizard
             if (p4 != null)
             {
-                foreach (MelbeToObj.P2vVolumeInfo volInfo in wizard.P2vVolumes)
+                foreach (VProObj.P2vVolumeInfo volInfo in wizard.P2vVolumes)
                 {
                     if (volInfo.IncludeInVirtualDisk)
                     {

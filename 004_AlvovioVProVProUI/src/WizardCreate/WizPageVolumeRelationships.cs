@@ -6,8 +6,6 @@ using Alvovio.UI.Controls;
 using Alvovio.UI.Wizards;
 using System.Drawing;
 using System.Windows.Forms;
-using MelbeToAuto = VProAuto;
-using MelbeToObj = VProObj;
 using Alvovio.Resources;
 using Alvovio.UI.Forms;
 
@@ -36,15 +34,15 @@ using Alvovio.UI.Forms;
         private MnemonicLinkLabel m_llTellMeMore;
         protected VProConnection m_Connection = null;
         protected ListView m_lvDisplayedVolumes = null;
-        protected MelbeToObj.ImageJob m_ImageJob = null;
+        protected VProObj.ImageJob m_ImageJob = null;
         protected IImgJobContainer m_ImageJobContainer = null;
-        protected MelbeToAuto.IProtectorAuto m_Protector = null;
+        protected VProAuto.IProtectorAuto m_Protector = null;
         /// <summary>
         /// Static, so the lists are shared by every instance of this page and must be set through
         /// AllVolTags and RelatedVolumes before the page loads.
         /// </summary>
         private static List<string> mlAllVolTags = null;
-        private static List<MelbeToObj.Volume> mlRelatedVolumes = null;
+        private static List<VProObj.Volume> mlRelatedVolumes = null;
         protected override void Dispose(bool disposing)
         {
             if (disposing && this.components != null)
@@ -184,7 +182,7 @@ using Alvovio.UI.Forms;
         /// Fields are stored before InitializeComponent, and LoadStrings runs after it because it
         /// writes into the controls it creates.
         /// </summary>
-        public WizPageVolumeRelationships(IImgJobContainer imgJobContainer, VProConnection connection, MelbeToObj.ImageJob ij)
+        public WizPageVolumeRelationships(IImgJobContainer imgJobContainer, VProConnection connection, VProObj.ImageJob ij)
         {
             m_Connection = connection;
             m_ImageJob = ij;
@@ -198,7 +196,7 @@ using Alvovio.UI.Forms;
             get { return mlAllVolTags; }
             set { mlAllVolTags = value; }
         }
-        public static List<MelbeToObj.Volume> RelatedVolumes
+        public static List<VProObj.Volume> RelatedVolumes
         {
             get { return mlRelatedVolumes; }
             set { mlRelatedVolumes = value; }
@@ -269,7 +267,7 @@ using Alvovio.UI.Forms;
 
                 // RelatedVolumes must be set beforehand; a null list throws here and ends in the
                 // error message below, leaving the list empty.
-                foreach (MelbeToObj.Volume v in mlRelatedVolumes)
+                foreach (VProObj.Volume v in mlRelatedVolumes)
                 {
                     item = new VolumeItem(m_Connection, v);
                     item.ShowTagProperties(mlAllVolTags);
@@ -374,10 +372,10 @@ using Alvovio.UI.Forms;
                         // If the lookup throws, job stays null, and reading job.DisplayName for
                         // the message throws too; the outer catch then shows the generic volume
                         // error and the page still advances.
-                        MelbeToObj.ImageJob job = null;
+                        VProObj.ImageJob job = null;
                         try
                         {
-                            job = (MelbeToObj.ImageJob)m_Protector.get_ImageJob(trackedByJob);
+                            job = (VProObj.ImageJob)m_Protector.get_ImageJob(trackedByJob);
                         }
                         catch (System.Exception)
                         {
