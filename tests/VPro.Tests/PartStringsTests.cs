@@ -38,7 +38,7 @@ namespace VPro.Tests
                 foreach (string file in Directory.GetFiles(Path.Combine(root, project, "src"), "*.cs", SearchOption.AllDirectories))
                 {
                     string text = File.ReadAllText(file);
-                    bool designer = Regex.IsMatch(Path.GetFileName(file), @"^Strings(\.\d+)?\.[Dd]esigner\.cs$");
+                    bool designer = Regex.IsMatch(Path.GetFileName(file), @"^Strings(\.\w+)?\.[Dd]esigner\.cs$");
                     foreach (Match m in KeyRead.Matches(text))
                     {
                         string key = m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value;
