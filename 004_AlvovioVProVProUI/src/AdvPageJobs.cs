@@ -49,16 +49,16 @@ namespace Alvovio.VPro.VProUI
 
             this.m_lblJobsTitle.Font = UI.Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_TOOL_STRIP_TEXT, FontStyle.Bold);
 
-            this.TaskMenuItems = new ToolStripItem[9];
-            this.TaskMenuItems[0] = this.miBackupNow.Clone();
-            this.TaskMenuItems[1] = this.miBackUpWithOptions.Clone();
-            this.TaskMenuItems[2] = this.miEditSchedule.Clone();
-            this.TaskMenuItems[3] = this.miEditSettings.Clone();
-            this.TaskMenuItems[4] = this.miEditOffsite.Clone();
-            this.TaskMenuItems[5] = this.miDefineNewBackup.Clone();
-            this.TaskMenuItems[6] = this.miRemoveBackup.Clone();
-            this.TaskMenuItems[7] = this.miEnableBackup.Clone();
-            this.TaskMenuItems[8] = this.miSaveAs.Clone();
+            this.TaskMenuItems = new ToolStripItem[NUMBER_OF_TASKS];
+            this.TaskMenuItems[TASK_BACK_UP_NOW] = this.miBackupNow.Clone();
+            this.TaskMenuItems[TASK_BACK_UP_WITH_OPTIONS] = this.miBackUpWithOptions.Clone();
+            this.TaskMenuItems[TASK_EDIT_SCHEDULE] = this.miEditSchedule.Clone();
+            this.TaskMenuItems[TASK_EDIT_SETTINGS] = this.miEditSettings.Clone();
+            this.TaskMenuItems[TASK_EDIT_OFFSITE] = this.miEditOffsite.Clone();
+            this.TaskMenuItems[TASK_NEW_BACKUP] = this.miDefineNewBackup.Clone();
+            this.TaskMenuItems[TASK_REMOVE_BACKUP] = this.miRemoveBackup.Clone();
+            this.TaskMenuItems[TASK_ENABLE_DISABLE_BACKUP] = this.miEnableBackup.Clone();
+            this.TaskMenuItems[TASK_BACKUPS_FILE_SAVE] = this.miSaveAs.Clone();
 
             Connection = vProConn;
 
@@ -746,13 +746,13 @@ namespace Alvovio.VPro.VProUI
                 {
                     if (!someNotValid)
                     {
-                        this.SetTaskVisible(0, true);
+                        this.SetTaskVisible(TASK_BACK_UP_NOW, true);
                         TaskMenuItems[TASK_BACK_UP_NOW].Enabled = true;
                         this.miBackupNow.Enabled = true;
                     }
                     else
                     {
-                        this.SetTaskVisible(0, false);
+                        this.SetTaskVisible(TASK_BACK_UP_NOW, false);
                         TaskMenuItems[TASK_BACK_UP_NOW].Enabled = false;
                         this.miBackupNow.Enabled = false;
                     }
@@ -816,7 +816,7 @@ namespace Alvovio.VPro.VProUI
                 }
 
                 bool showEditOffsite = true;
-                if (jobItem.ImageJob.Type == (eIMAGE_TYPE)4)
+                if (jobItem.ImageJob.Type == eIMAGE_TYPE.IMAGE_FILE_BASE)
                 {
                     showEditOffsite = false;
                     if (m_Connection.IsLocalComputer == false) {
@@ -888,7 +888,7 @@ namespace Alvovio.VPro.VProUI
             OtherJobItem jobItem = this.m_listItems.SelectedItems[0] as OtherJobItem;
 
             // can't edit this job type if we are connected to a remote machine.
-            if (jobItem.ImageJob.Type == (eIMAGE_TYPE)4 &&
+            if (jobItem.ImageJob.Type == eIMAGE_TYPE.IMAGE_FILE_BASE &&
                 m_Connection != null && 
                 m_Connection.IsLocalComputer == false) {
                 return;

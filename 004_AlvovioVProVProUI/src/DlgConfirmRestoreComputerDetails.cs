@@ -54,7 +54,7 @@ namespace Alvovio.VPro.VProUI
                 // EM_SETTABSTOPS takes its tab width in dialog template units, so one entry of 8
                 // sets every tab stop in the summary box to that width. It needs a created window
                 // handle, which is why it runs here and not in the constructor.
-                VProUtils.SendMessage(m_tbSummary.Handle, 0xCB, 1, list);	// EM_SETTABSTOPS
+                VProUtils.SendMessage(m_tbSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, list);
                 m_btnOK.Focus();
                 // 497735: set once to deselect, never deselect again
                 // 497735: cannot do this in Constructor or Loaded because that is too early.

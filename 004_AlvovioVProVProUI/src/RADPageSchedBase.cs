@@ -314,7 +314,7 @@ namespace Alvovio.VPro.VProUI
             int[] tabstops = new int[]{8};
             // EM_SETTABSTOPS (0x00CB) with one stop of 8 dialog units; it needs the window handle,
             // so reading Handle here creates it if it does not exist yet.
-            VProUtils.SendMessage(m_tbScheduleSummary.Handle, 0x00CB, 1, tabstops);
+            VProUtils.SendMessage(m_tbScheduleSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, tabstops);
 
             ButtonAligner aligner = new ButtonAligner();
             aligner.AddControl(m_btnSetDefault);

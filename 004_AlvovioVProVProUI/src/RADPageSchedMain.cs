@@ -81,7 +81,7 @@ namespace Alvovio.VPro.VProUI {
             try{
                 m_lLastPointAt.Text = "";
                 ConsolidateFrequency[] freqArray = new ConsolidateFrequency []{
-                    new ConsolidateFrequency(StringTable.GetString("CBX_CONSOLIDATE_NONE"), (VProObj.eCONSOLIDATE_FREQUENCY) 0),
+                    new ConsolidateFrequency(StringTable.GetString("CBX_CONSOLIDATE_NONE"), VProObj.eCONSOLIDATE_FREQUENCY.CONSOLIDATE_NEVER),
                     new ConsolidateFrequency(StringTable.GetString("CBX_CONSOLIDATE_SELDOM"), (VProObj.eCONSOLIDATE_FREQUENCY) 12),
                     new ConsolidateFrequency(StringTable.GetString("CBX_CONSOLIDATE_FREQUENT"), (VProObj.eCONSOLIDATE_FREQUENCY) 4)
                 };

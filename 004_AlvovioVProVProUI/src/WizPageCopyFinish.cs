@@ -145,7 +145,7 @@ namespace Alvovio.VPro.VProUI
 		{
 			// Set the default tab object to every 8 characters
 			int[] intArray = new int[1] { 0x08 };
-			VProUtils.SendMessage(tbSummary.Handle, (uint)VProUtils.EM_SETTABSTOPS, 1, intArray);
+			VProUtils.SendMessage(tbSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, intArray);
 	
 			string sSource = "";
 			Volume voSource = m_Connection.GetVolume(copyJob.SourceVolumeID);

@@ -682,7 +682,7 @@ namespace Alvovio.VPro.VProUI
                 // Set the tab stops of the summary text box
                 int[] aiMessage = { 0x0008 };
                 // The count of 1 matches the single entry in aiMessage.
-                VProUtils.SendMessage( m_tbOffsiteSummary.Handle, 0xCB, 1, aiMessage );
+                VProUtils.SendMessage( m_tbOffsiteSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, aiMessage );
 
                 m_tbOffsiteSummary.Text = ProtectorUtils.FixLineFeeds(VProUtils.GetOffsiteSummaryText(m_ImageJob));
             }

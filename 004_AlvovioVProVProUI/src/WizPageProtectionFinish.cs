@@ -106,7 +106,7 @@ namespace Alvovio.VPro.VProUI
 
                 // Turn off autorun for on-demand jobs
                 if ( m_ImageJob.Task != null &&
-					( (VProScheduler.IPQTask)m_ImageJob.Task ).RepeatInterval == 0 )
+					( (VProScheduler.IPQTask)m_ImageJob.Task ).RepeatInterval == VProScheduler.eINTERVAL.eINTERVAL_NONE )
 				{
 					// A repeat interval of zero marks an on-demand job, so the run-now checkbox is
 					// cleared and hidden with its icon.

@@ -137,7 +137,7 @@ namespace Alvovio.VPro.VProUI
 
             // Set the tab stops of the schedule summary
             int[] lines = { 8 };
-            VProUtils.SendMessage(m_tbScheduleSummary.Handle, 0x00CB, 1, lines);
+            VProUtils.SendMessage(m_tbScheduleSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, lines);
         }
 
         public override bool Next()
