@@ -115,17 +115,17 @@ namespace Alvovio.VPro.VProUI
             TASK_RECOVER_DRIVE = i++;
             // The task pane gets clones, so enabling or hiding an item must be done both on
             // TaskMenuItems and on the matching context menu item.
-            TaskMenuItems[TASK_RECOVER_DRIVE] = ((UCtrlToolStripMenuItem)miRecoverDrive).Clone();
+            TaskMenuItems[TASK_RECOVER_DRIVE] = miRecoverDrive.Clone();
             TASK_RECOVER_FILES = i++;
-            TaskMenuItems[TASK_RECOVER_FILES] = ((UCtrlToolStripMenuItem)miRecoverFiles).Clone();
+            TaskMenuItems[TASK_RECOVER_FILES] = miRecoverFiles.Clone();
             TASK_EXPLORE = i++;
-            TaskMenuItems[TASK_EXPLORE] = ((UCtrlToolStripMenuItem)miExplore).Clone();
+            TaskMenuItems[TASK_EXPLORE] = miExplore.Clone();
             TASK_ARCHIVE = i++;
-            TaskMenuItems[TASK_ARCHIVE] = ((UCtrlToolStripMenuItem)miArchive).Clone();
+            TaskMenuItems[TASK_ARCHIVE] = miArchive.Clone();
             if (m_bShowP2VConversion)
             {
                 TASK_CONVERT_VIRTUAL_DISK = i++;
-                TaskMenuItems[TASK_CONVERT_VIRTUAL_DISK] = ((UCtrlToolStripMenuItem)miConvertVirtualDisk).Clone();
+                TaskMenuItems[TASK_CONVERT_VIRTUAL_DISK] = miConvertVirtualDisk.Clone();
             }
             else
                 VProUtils.ShowMenuItem((ContextMenuStrip)m_contextMenuStrip, miConvertVirtualDisk, null, false);
@@ -133,9 +133,9 @@ namespace Alvovio.VPro.VProUI
             // This must come after the optional convert slot; moving it above would shift the
             // indexes and overrun the shorter array.
             TASK_MANAGE_STORAGE = i++;
-            TaskMenuItems[TASK_MANAGE_STORAGE] = ((UCtrlToolStripMenuItem)miManageStorage).Clone();
+            TaskMenuItems[TASK_MANAGE_STORAGE] = miManageStorage.Clone();
             TASK_HISTORY_FILE_SAVE = i++;
-            TaskMenuItems[TASK_HISTORY_FILE_SAVE] = ((UCtrlToolStripMenuItem)miSaveHistoryFile).Clone();
+            TaskMenuItems[TASK_HISTORY_FILE_SAVE] = miSaveHistoryFile.Clone();
 
 
             // Set before m_HistList exists, so the setter skips the list update here and

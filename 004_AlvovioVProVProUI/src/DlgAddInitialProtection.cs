@@ -1008,7 +1008,7 @@ namespace Alvovio.VPro.VProUI
                     m_bEasySetupDrives = false;
                     m_alDrives = new ArrayList();
 
-                    string defDrive = m_EasySetupInt.GetDrivesToBackup((object)m_Connection.Protector);
+                    string defDrive = m_EasySetupInt.GetDrivesToBackup(m_Connection.Protector);
                     VProObj.Volume[] vols = m_Connection.Volumes;
                     string sSep = " ";
                     char[] cSep = sSep.ToCharArray();
@@ -1051,7 +1051,7 @@ namespace Alvovio.VPro.VProUI
                         {
                             try
                             {
-                                sMyDocs = m_EasySetupInt.GetBackupLocationPath((object)m_Connection.Protector);
+                                sMyDocs = m_EasySetupInt.GetBackupLocationPath(m_Connection.Protector);
                             }
                             catch (Exception) { }
                         }
@@ -1098,7 +1098,7 @@ namespace Alvovio.VPro.VProUI
                             }
                             else
                             {
-                                sMyDocs = m_EasySetupInt.GetBackupLocationPath((object)m_Connection.Protector);
+                                sMyDocs = m_EasySetupInt.GetBackupLocationPath(m_Connection.Protector);
                             }
 
                         }

@@ -153,7 +153,7 @@ namespace Alvovio.VPro.VProUI
             {
                 // On failure the list stays empty and the Search button is enabled again below, so
                 // the user can retry.
-                AlertDialog.Show((string)StringTable.GetString("ERR_MSG_SELECT_MACHINES"), this.Text);
+                AlertDialog.Show(StringTable.GetString("ERR_MSG_SELECT_MACHINES"), this.Text);
                 iSearchReturn = false;
             }
 

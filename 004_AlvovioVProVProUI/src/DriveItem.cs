@@ -156,7 +156,7 @@ namespace Alvovio.VPro.VProUI
 					{			
 						int nLevel = ProtectionLevel;
 						int nProblems = ProtectionProblems;
-						if (nLevel == (int)DriveItem.NO_PROTECTION && nProblems == (int)DriveItem.NO_RECOVERY_POINTS)
+						if (nLevel == DriveItem.NO_PROTECTION && nProblems == DriveItem.NO_RECOVERY_POINTS)
 						{
 							if (m_bBackupLocation)
 							{
@@ -169,7 +169,7 @@ namespace Alvovio.VPro.VProUI
 								ImageIndex = ImageService.GetImageIndex(ImageService.Image16.DRIVESTATUS_RED);
 							}
 						}
-						else if ((nLevel &(int)DriveItem.FULL_JOB) != 0 || (nLevel &(int)DriveItem.BASE_INCREMENTAL_JOB) != 0)
+						else if ((nLevel & DriveItem.FULL_JOB) != 0 || (nLevel & DriveItem.BASE_INCREMENTAL_JOB) != 0)
 						{
 							if (nProblems == DriveItem.NO_PROBLEMS)
 							{
@@ -210,7 +210,7 @@ namespace Alvovio.VPro.VProUI
 		{
 			get
 			{
-				int nLevel = (int)DriveItem.NO_PROTECTION;
+				int nLevel = DriveItem.NO_PROTECTION;
 				try
 				{
 				if (m_ImageJob != null)
@@ -225,13 +225,13 @@ namespace Alvovio.VPro.VProUI
 						// Each bit is added with += only after checking it is clear, so several
 						// jobs of the same type still add the bit once. Adding it twice would
 						// carry into the next flag.
-						if (imjob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL && ((nLevel &(int)DriveItem.FULL_JOB) == 0))
+						if (imjob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FULL && ((nLevel & DriveItem.FULL_JOB) == 0))
 						{
 							nLevel += DriveItem.FULL_JOB;
 						}
 						else if (imjob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FILE_INCREMENT || imjob.Type == VProSvc.eIMAGE_TYPE.IMAGE_FILE_BASE)
 						{
-							if ((nLevel &(int)DriveItem.FILE_FOLDER_JOB) == 0)
+							if ((nLevel & DriveItem.FILE_FOLDER_JOB) == 0)
 								nLevel += DriveItem.FILE_FOLDER_JOB; 
 						}
 					}
@@ -250,7 +250,7 @@ namespace Alvovio.VPro.VProUI
 		{
 			get
 			{
-				int nProblems = (int)DriveItem.NO_PROBLEMS;
+				int nProblems = DriveItem.NO_PROBLEMS;
 				try
 				{
 				// Reading ProtectionLevel here walks the job list again and may show its own error
@@ -261,7 +261,7 @@ namespace Alvovio.VPro.VProUI
 				{
 					bool bBestPracticeNotMet = false;
 					bool bDaysDidNotElapse = false;
-					if ((nLevel &(int)DriveItem.FILE_FOLDER_JOB) != 0 && m_alFullJobs != null && m_alFullJobs.Count > 0)
+					if ((nLevel & DriveItem.FILE_FOLDER_JOB) != 0 && m_alFullJobs != null && m_alFullJobs.Count > 0)
 					{
 						foreach (VProObj.IImageJob2 imjob in m_alFullJobs)
 						{
@@ -274,7 +274,7 @@ namespace Alvovio.VPro.VProUI
 								DateTime baseTime = new DateTime(599264352000000000);
 								if (lastbackuptime != baseTime)
 								{
-									if ((nLevel &(int)DriveItem.FULL_JOB) == 0 && (nLevel &(int)DriveItem.BASE_INCREMENTAL_JOB) == 0)
+									if ((nLevel & DriveItem.FULL_JOB) == 0 && (nLevel & DriveItem.BASE_INCREMENTAL_JOB) == 0)
 									{
 										bBestPracticeNotMet = true;
 									}
@@ -313,9 +313,9 @@ namespace Alvovio.VPro.VProUI
 					}
 				}
 				//	Are there any other image jobs?
-				if ((nLevel &(int)DriveItem.FILE_FOLDER_JOB) !=0 &&
-					(nLevel &(int)DriveItem.FULL_JOB) == 0 &&
-					(nLevel &(int)DriveItem.BASE_INCREMENTAL_JOB) == 0)
+				if ((nLevel & DriveItem.FILE_FOLDER_JOB) !=0 &&
+					(nLevel & DriveItem.FULL_JOB) == 0 &&
+					(nLevel & DriveItem.BASE_INCREMENTAL_JOB) == 0)
 				{
 					nProblems += ONLY_FILE_FOLDER;
 				}
@@ -356,11 +356,11 @@ namespace Alvovio.VPro.VProUI
 						DateTimeString dateTime = new DateTimeString(imagetime);
 						int nImages = m_Volume.ImageCount;
 						int nLevel = ProtectionLevel;
-						if ((nLevel & (int)FULL_JOB) != 0 || (nLevel & (int)BASE_INCREMENTAL_JOB) != 0)
+						if ((nLevel & FULL_JOB) != 0 || (nLevel & BASE_INCREMENTAL_JOB) != 0)
 						{
 							strStatus = StringTable.Format("UIM_NUM_BACKUPS_AND_LAST_BACKUP", nImages, dateTime.DateString);
 						}
-						else if ((nLevel &(int)DriveItem.FILE_FOLDER_JOB) != 0)
+						else if ((nLevel & DriveItem.FILE_FOLDER_JOB) != 0)
 						{
 							strStatus = StringTable.Format("UIM_LAST_BACKUP_AT", dateTime.DateString);
 						}
@@ -454,7 +454,7 @@ namespace Alvovio.VPro.VProUI
 					}
 					// LastRun is the latest of the last image timestamp and any file/folder job
 					// backup, all in local time. It stays at the sentinel when neither exists.
-					if ((ProtectionLevel & (int)DriveItem.FILE_FOLDER_JOB) != 0 && m_alFullJobs != null && m_alFullJobs.Count > 0)
+					if ((ProtectionLevel & DriveItem.FILE_FOLDER_JOB) != 0 && m_alFullJobs != null && m_alFullJobs.Count > 0)
 					{
 						foreach (VProObj.IImageJob2 imjob in m_alFullJobs)
 						{

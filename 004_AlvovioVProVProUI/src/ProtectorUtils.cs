@@ -823,7 +823,7 @@ namespace Alvovio.VPro.VProUI
                         uint errorCode = (uint)e.ErrorCode;
 
                         // file not found
-                        if (errorCode == (uint)0xE7D1000E)
+                        if (errorCode == 0xE7D1000E)
                         {
                             if (bShowErrorMessages)
                             {

@@ -81,10 +81,10 @@ namespace Alvovio.VPro.VProUI
 				// Base-only pages offer "once" but not quarterly or yearly; other pages offer
 				// quarterly and yearly but not "once". Load and Apply match selections against
 				// these strings.
-				m_cbxBase.Items.Add((object) m_sCOB_NO_SCHEDULE);
-				m_cbxBase.Items.Add((object) m_sCOB_WEEKLY);
-				m_cbxBase.Items.Add((object) m_sCOB_MONTHLY);
-				m_cbxBase.Items.Add((object) m_sCOB_ONCE);
+				m_cbxBase.Items.Add(m_sCOB_NO_SCHEDULE);
+				m_cbxBase.Items.Add(m_sCOB_WEEKLY);
+				m_cbxBase.Items.Add(m_sCOB_MONTHLY);
+				m_cbxBase.Items.Add(m_sCOB_ONCE);
 
                 // Base-only pages always use details, so the checkbox is checked and hidden.
                 m_ckbxDetails.Checked = true;
@@ -103,11 +103,11 @@ namespace Alvovio.VPro.VProUI
 				m_uctBaseSchedWeek.m_grpWeeklySet.Text = "";
 				m_uctBaseSchedMonth.m_grpMonthlySet.Text = "";
 
-				m_cbxBase.Items.Add((object) m_sCOB_NO_SCHEDULE);
-				m_cbxBase.Items.Add((object) m_sCOB_WEEKLY);
-				m_cbxBase.Items.Add((object) m_sCOB_MONTHLY);
-				m_cbxBase.Items.Add((object) m_sCOB_QUARTERLY);
-				m_cbxBase.Items.Add((object) m_sCOB_YEARLY);
+				m_cbxBase.Items.Add(m_sCOB_NO_SCHEDULE);
+				m_cbxBase.Items.Add(m_sCOB_WEEKLY);
+				m_cbxBase.Items.Add(m_sCOB_MONTHLY);
+				m_cbxBase.Items.Add(m_sCOB_QUARTERLY);
+				m_cbxBase.Items.Add(m_sCOB_YEARLY);
 				m_ckbxDetails.Visible = true;
 			}
 

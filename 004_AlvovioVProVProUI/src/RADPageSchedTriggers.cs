@@ -378,7 +378,7 @@ namespace Alvovio.VPro.VProUI
 		{
 			try
 			{
-				object[] oMonitors = (object[])(object)((IImageJob)m_ImageJob).EventMonitors;
+				object[] oMonitors = (object[])((IImageJob)m_ImageJob).EventMonitors;
 				if (oMonitors != null)
 				{
 					foreach (object o in oMonitors)
@@ -405,7 +405,7 @@ namespace Alvovio.VPro.VProUI
 						{
 							m_bAppEventMonitor = true;
 							ApplicationsList.Clear();
-							Array AppList = (Array)(object)((IAppDetectMonitor)o).ApplicationList;
+							Array AppList = (Array)((IAppDetectMonitor)o).ApplicationList;
 							if (AppList != null)
 							{
 								foreach (string app in AppList)
@@ -484,7 +484,7 @@ namespace Alvovio.VPro.VProUI
 				if (!m_bAppEventMonitor && ApplicationsList.Count < 1)
 				{
 					EventMonitors.IAppDetectMonitor AppDetect = new EventMonitors.AppDetectMonitorClass();
-					Array AppList = (Array)(object)AppDetect.ApplicationList;
+					Array AppList = (Array)AppDetect.ApplicationList;
 					foreach (string currentElement in AppList)
 					{
 						ApplicationsList.Add(currentElement);
@@ -552,7 +552,7 @@ namespace Alvovio.VPro.VProUI
 		{
 			if (m_alMonitors != null)
 			{
-				object[] oMonitors = (object[])(object)((IImageJob)m_ImageJob).EventMonitors;
+				object[] oMonitors = (object[])((IImageJob)m_ImageJob).EventMonitors;
 				if (oMonitors != null)
 				{
 					foreach (object o in oMonitors)

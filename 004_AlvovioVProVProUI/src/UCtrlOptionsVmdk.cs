@@ -428,7 +428,7 @@ namespace Alvovio.VPro.VProUI
 				}
 			}
 				
-			if ( !ProtectorUtils.ValidateLocation(m_Connection, ParentForm, loc, loccons, ref bCreatedFolder, (string)null) )
+			if ( !ProtectorUtils.ValidateLocation(m_Connection, ParentForm, loc, loccons, ref bCreatedFolder, null) )
 			{
 				m_tbFolder.SelectAll();
 				m_tbFolder.Focus();

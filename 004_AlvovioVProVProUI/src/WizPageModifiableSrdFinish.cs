@@ -228,9 +228,9 @@ namespace Alvovio.VPro.VProUI
 			else
 			{
 				finishInfo += StringTable.GetString("LABEL_MODIFIABLE_SRD_FINISH_CD_DVD_OPTIONS") + ":\r\n";
-				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_CD_DVD_LABEL", (object)settings.WritableDeviceOptions.Label) + "\r\n";
-				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_CD_DVD_DRIVE", (object)settings.WritableDeviceOptions.Drive) + "\r\n";
-				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_ISO_NAME", (object)settings.WritableDeviceOptions.IsoName) + "\r\n";
+				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_CD_DVD_LABEL", settings.WritableDeviceOptions.Label) + "\r\n";
+				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_CD_DVD_DRIVE", settings.WritableDeviceOptions.Drive) + "\r\n";
+				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_ISO_NAME", settings.WritableDeviceOptions.IsoName) + "\r\n";
 			}
 			finishInfo += "\r\n";
 
@@ -253,53 +253,53 @@ namespace Alvovio.VPro.VProUI
 			// Startup options
 			finishInfo += StringTable.GetString("LABEL_MODIFIABLE_SRD_FINISH_STARTUP_OPTIONS") + ":\r\n";
 			string timeZone = settings.DefaultOptions.DefaultTimeZone != null ? settings.DefaultOptions.DefaultTimeZone.Item.Key : none;
-			finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_DEFAULT_TIMEZONE", (object)timeZone) + "\r\n";
+			finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_DEFAULT_TIMEZONE", timeZone) + "\r\n";
 			string displayLanguage = settings.DefaultOptions.DefaultDisplayLanguage != null ? settings.DefaultOptions.DefaultDisplayLanguage.Item.Key : none;
-			finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_DEFAULT_DISPLAY_LANGUAGE", (object)displayLanguage) + "\r\n";
+			finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_DEFAULT_DISPLAY_LANGUAGE", displayLanguage) + "\r\n";
 			string keyboard = settings.DefaultOptions.DefaultKeyboardLayout != null ? settings.DefaultOptions.DefaultKeyboardLayout.Item.Key : none;
-			finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_DEFAULT_KEYBOARD", (object)keyboard) + "\r\n\r\n";
+			finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_DEFAULT_KEYBOARD", keyboard) + "\r\n\r\n";
 
 			// Boot options
 			if( settings.IsConfiguringLightsOut )
 			{
 				finishInfo += StringTable.GetString("LABEL_MODIFIABLE_SRD_FINISH_BOOT_OPTIONS") + ":\r\n";
 				string seconds = settings.BootMenuOptions.SecondsToDisplayBootMenu.ToString();
-				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_TIME_TO_DISPLAY_BOOT_MENU", (object)seconds) + "\r\n";
+				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_TIME_TO_DISPLAY_BOOT_MENU", seconds) + "\r\n";
 				string bootMenuText = settings.BootMenuOptions.BootMenuText;
-				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_BOOT_MENU_TEXT", (object)bootMenuText) + "\r\n\r\n";
+				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_BOOT_MENU_TEXT", bootMenuText) + "\r\n\r\n";
 			}
 
 			// Network options
 			finishInfo += StringTable.GetString("LABEL_MODIFIABLE_SRD_FINISH_OPTIONS") + ":\r\n";
 			// Check boxes are drawn as "X" when set and a blank when clear.
 			string autoStartNetwork = settings.NetworkOptions.IsAutoStartNetworkServices ? "X" : " ";
-			finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_AUTOSTART_NETWORK", (object)autoStartNetwork) + "\r\n";
+			finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_AUTOSTART_NETWORK", autoStartNetwork) + "\r\n";
 			string adaptor = settings.NetworkOptions.StaticNetworkOptions.NetworkAdaptor != null ? settings.NetworkOptions.StaticNetworkOptions.NetworkAdaptor : none;
-			finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_NETWORK_ADAPTOR", (object)adaptor) + "\r\n";
+			finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_NETWORK_ADAPTOR", adaptor) + "\r\n";
 			if( settings.NetworkOptions.IsUsingDynamicIp )
 			{
-				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_DYNAMIC_IP", (object)"X") + "\r\n";
+				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_DYNAMIC_IP", "X") + "\r\n";
 			}
 			else
 			{
-				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_STATIC_IP", (object)"X") + "\r\n";
-				finishInfo += "\t\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_STATIC_IP_ADDRESS", (object)settings.NetworkOptions.StaticNetworkOptions.IPAddress) + "\r\n";
-				finishInfo += "\t\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_STATIC_IP_SUBNET_MASK", (object)settings.NetworkOptions.StaticNetworkOptions.SubnetMask) + "\r\n";
-				finishInfo += "\t\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_STATIC_IP_GATEWAY", (object)settings.NetworkOptions.StaticNetworkOptions.GatewayAddress) + "\r\n";
-				finishInfo += "\t\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_STATIC_IP_DNS_SERVER", (object)settings.NetworkOptions.StaticNetworkOptions.DNSServerAddress) + "\r\n";
+				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_STATIC_IP", "X") + "\r\n";
+				finishInfo += "\t\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_STATIC_IP_ADDRESS", settings.NetworkOptions.StaticNetworkOptions.IPAddress) + "\r\n";
+				finishInfo += "\t\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_STATIC_IP_SUBNET_MASK", settings.NetworkOptions.StaticNetworkOptions.SubnetMask) + "\r\n";
+				finishInfo += "\t\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_STATIC_IP_GATEWAY", settings.NetworkOptions.StaticNetworkOptions.GatewayAddress) + "\r\n";
+				finishInfo += "\t\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_STATIC_IP_DNS_SERVER", settings.NetworkOptions.StaticNetworkOptions.DNSServerAddress) + "\r\n";
 			}
 			finishInfo += "\r\n";
 
 			// pcAnywhere options
 			finishInfo += StringTable.GetString("LABEL_MODIFIABLE_SRD_FINISH_PCANYWHERE_OPTIONS") + ":\r\n";
 			string autoStartPcAnywhere = settings.IsAutoStartPcAnywhere ? "X" : " ";
-			finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_PCANYWHERE_AUTOSTART", (object)autoStartPcAnywhere) + "\r\n";
+			finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_PCANYWHERE_AUTOSTART", autoStartPcAnywhere) + "\r\n";
 			// Account details are listed only when both user name and password are present.
 			if( !string.IsNullOrEmpty( settings.PcAnywhereOptions.UserName ) && !string.IsNullOrEmpty( settings.PcAnywhereOptions.Password ) )
 			{
-				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_PCANYWHERE_USER_NAME", (object)settings.PcAnywhereOptions.UserName) + "\r\n";
-				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_PCANYWHERE_HOST_NAME", (object)settings.PcAnywhereOptions.HostName) + "\r\n";
-				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_PCANYWHERE_ENCRYPTION_LEVEL", (object)settings.PcAnywhereOptions.EncryptionLevel) + "\r\n";
+				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_PCANYWHERE_USER_NAME", settings.PcAnywhereOptions.UserName) + "\r\n";
+				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_PCANYWHERE_HOST_NAME", settings.PcAnywhereOptions.HostName) + "\r\n";
+				finishInfo += "\t" + StringTable.Format("LABEL_MODIFIABLE_SRD_FINISH_PCANYWHERE_ENCRYPTION_LEVEL", settings.PcAnywhereOptions.EncryptionLevel) + "\r\n";
 			}
 			finishInfo += "\r\n";
 

@@ -22,7 +22,7 @@ namespace Alvovio.UI.Forms
 			string licensedToCompany, DateTime moduleInstallDate, string moduleInstallPath ) :
 
 			this( icon, name, version, sunsetVersion, moduleName,
-				licensedToCompany, moduleInstallDate, moduleInstallPath, (string) null, false )
+				licensedToCompany, moduleInstallDate, moduleInstallPath, null, false )
 
 		{
 			//do nothing
