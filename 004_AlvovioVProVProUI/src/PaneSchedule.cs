@@ -413,8 +413,7 @@ namespace Alvovio.VPro.VProUI
         private bool IsKeyTriggered()
         {
             // Ctrl counts as down from the modifier keys (user32 GetKeyState is not there under Mono).
-            bool bRet = ((Control.ModifierKeys & Keys.Control) == Keys.Control);
-            return bRet;
+            return ((Control.ModifierKeys & Keys.Control) == Keys.Control);
         }
 
         /// <summary>

@@ -167,8 +167,7 @@ namespace Alvovio.VPro.VProUI
           string sProgramTitle = GetProgramTitle();
           // Windows Forms controls treat '&' as a mnemonic marker, so it is doubled to show one
           // literal '&'.
-          string sOutputTitle = sProgramTitle.Replace("&", "&&");
-          return sOutputTitle;
+          return sProgramTitle.Replace("&", "&&");
         }
 
         /// <summary>

@@ -946,8 +946,7 @@ namespace Alvovio.VPro.VProUI
 		{
 			get 
 			{
-				string sElapsedTime = VProUtils.GetElapsedTimeString(m_ElapsedTime);
-				return sElapsedTime;
+				return VProUtils.GetElapsedTimeString(m_ElapsedTime);
 			}
 
 		}

@@ -923,8 +923,7 @@ namespace Alvovio.VPro.VProUI
             string systemDir = Environment.SystemDirectory;
             // Mono off Windows has no system directory (and no drive roots); the drive is then C:\.
             string systemDrive = (systemDir.Length > 0) ? System.IO.Path.GetPathRoot(systemDir) : "C:\\";
-            string srdDir = systemDrive + "Srd";
-            return srdDir;
+            return systemDrive + "Srd";
         }
 
         public bool IsLorInstalled()

@@ -1302,14 +1302,12 @@ namespace Alvovio.VPro.VProUI
 			string sProductName = GetProductName();
 			// A single '&' in Windows Forms text marks a mnemonic and is not drawn, so each one is
 			// doubled to show literally.
-			string sControlsProductName = sProductName.Replace("&", "&&");
-			return sControlsProductName;
+			return sProductName.Replace("&", "&&");
 		}
 
 		public static string GetProductNameForAboutBox(string sProductName)
 		{
-			string sAboutBoxProductName = sProductName.Replace("&", "&&");
-			return sAboutBoxProductName;
+			return sProductName.Replace("&", "&&");
 		}
 		
 		public static void AddRemovePushButtonEventMonitor(ref ImageJob iJob,
@@ -2630,8 +2628,7 @@ namespace Alvovio.VPro.VProUI
 				alFS.Add(fs);
 			}
 
-			FolderSelection[] aFS = (FolderSelection[])alFS.ToArray(typeof(FolderSelection));
-			return aFS;
+			return (FolderSelection[])alFS.ToArray(typeof(FolderSelection));
 		}
 		
 		/// <summary>

@@ -142,8 +142,7 @@ namespace Alvovio.VPro.VProUI
 				XmlSerializer Serializer = new XmlSerializer( typeof( UserPreferences ) );
 
 				fs = new FileStream( sFilePath, FileMode.Open );
-				UserPreferences userPref = (UserPreferences)Serializer.Deserialize( fs );
-				return userPref;	// Success
+				return (UserPreferences)Serializer.Deserialize( fs );	// Success
 			} 
 			catch ( Exception )
 			{

@@ -174,16 +174,14 @@ namespace Alvovio.VPro.VProUI
                 {
 
                     // Today
-                    String sReturn = StringTable.Format("UIM_MSG_TODAY_AT_TIME", m_dTime.ToString("t", m_fmt));
-                    return sReturn;
+                    return StringTable.Format("UIM_MSG_TODAY_AT_TIME", m_dTime.ToString("t", m_fmt));
                 }
 
                 if (days == 1)
                 {
                     // Tomorrow
-                    String sReturn = StringTable.Format("UIM_MSG_TOMORROW_AT_TIME", m_dTime.ToString("t",
+                    return StringTable.Format("UIM_MSG_TOMORROW_AT_TIME", m_dTime.ToString("t",
                         m_fmt));
-                    return sReturn;
                 }
 
                 // Under a week ahead, the weekday name is enough to identify the date without
@@ -191,8 +189,7 @@ namespace Alvovio.VPro.VProUI
                 if (days < 7)
                 {
                     // Within a week
-                    String sReturn = m_dTime.ToString("dddd") + " " + m_dTime.ToString("t", m_fmt);
-                    return sReturn;
+                    return m_dTime.ToString("dddd") + " " + m_dTime.ToString("t", m_fmt);
                 }
 
                 // Under a year ahead, "m" gives the month and day without the year. Because days
@@ -200,15 +197,11 @@ namespace Alvovio.VPro.VProUI
                 if (days < 365)
                 {
                     // Within a year
-                    String sReturn = m_dTime.ToString("m") + " " + m_dTime.ToString("t", m_fmt);
-                    return sReturn;
+                    return m_dTime.ToString("m") + " " + m_dTime.ToString("t", m_fmt);
                 }
 
-                {
-                    // Farther off than one year
-                    String sReturn = m_dTime.ToString("g", m_fmt);
-                    return sReturn;
-                }
+                // Farther off than one year
+                return m_dTime.ToString("g", m_fmt);
             }
         }
         /// <summary>
@@ -302,15 +295,13 @@ namespace Alvovio.VPro.VProUI
                 if (days < 7)
                 {
                     // Within a week
-                    String sReturn = m_dTime.ToString("dddd") + " " + m_dTime.ToString("t", m_fmt);
-                    return sReturn;
+                    return m_dTime.ToString("dddd") + " " + m_dTime.ToString("t", m_fmt);
                 }
 
                 if (days < 365)
                 {
                     // Within a year
-                    String sReturn = m_dTime.ToString("m") + " " + m_dTime.ToString("t", m_fmt);
-                    return sReturn;
+                    return m_dTime.ToString("m") + " " + m_dTime.ToString("t", m_fmt);
                 }
 
                 // Farther off than one year
