@@ -172,13 +172,13 @@ namespace Alvovio.VPro.VProUI
           try
           {
             string drivestr = string.Empty;
-            bool pwError = false;
+            bool bValid = false;
             bool cancelled_CD = false;
 
 
-              drivestr = Mount.MountImage(m_Connection.Protector, m_Parent, imageLocaion, ref password, ref pwError , ref cancelled_CD );
+              drivestr = Mount.MountImage(m_Connection.Protector, m_Parent, imageLocaion, ref password, ref bValid , ref cancelled_CD );
           
-            if (!pwError || drivestr == null || cancelled_CD)
+            if (!bValid || drivestr == null || cancelled_CD)
             {
               return false;
             }
