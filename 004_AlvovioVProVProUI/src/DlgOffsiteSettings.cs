@@ -736,7 +736,7 @@ namespace Alvovio.VPro.VProUI
                 VProObj.LocationConstraints constraints = new VProObj.LocationConstraints();
                 constraints.RequiredSizeMB = MBOfImageFiles;
                 constraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_WRITE;
-                bool cancel = false;
+                bool bCreateFolder = false;
 
                 VProObj.FolderLocation[] newDestArr = (VProObj.FolderLocation[])arrOffsite.ToArray(typeof(VProObj.FolderLocation));
 
@@ -752,7 +752,7 @@ namespace Alvovio.VPro.VProUI
                     
                     //reset context to image for the next one
                     constraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_WRITE;
-                    cancel = false;
+                    bCreateFolder = false;
 
 					// Check the ID here, if the child settings dialog was displayed....
                     if (!VProUtils.PromptForDriveNameAsNeeded(this, m_Connection, fLoc ))
@@ -768,7 +768,7 @@ namespace Alvovio.VPro.VProUI
                     if (NeedToValidate(fLoc))
                     {
                         bool bContainsDepLoc = false;
-                        bool isValidLocation = ProtectorUtils.ValidateLocation(m_Connection, this, fLoc, constraints, ref cancel, null, "ERR_INSUFFICIENT_OFFSITE_SPACE", true, false, ref bContainsDepLoc);
+                        bool isValidLocation = ProtectorUtils.ValidateLocation(m_Connection, this, fLoc, constraints, ref bCreateFolder, null, "ERR_INSUFFICIENT_OFFSITE_SPACE", true, false, ref bContainsDepLoc);
                         // A failed validation opens the edit view of the matching control, and
                         // the dialog stays open without adding the location.
                         if (!isValidLocation ) 
