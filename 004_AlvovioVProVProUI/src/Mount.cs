@@ -8,7 +8,7 @@ using VProAuto;
 using VProObj;
 using Alvovio.VPro.VProUI;
 using ImageJob = VProObj.ImageJob;
-using Win32 = System.Windows.Forms;
+using WinForms = System.Windows.Forms;
 using RPAM;
 //We COULD still have an issue if the same image was mounted twice on a media device
 //Example, there is a recoverypoint in the preview dialog, and another in verify + preview
@@ -54,7 +54,7 @@ namespace Alvovio.VPro.VProUI
 		static public string MountImage
 			(
 			IProtectorAuto sProtectorAuto,
-			Win32.Form owner,
+			WinForms.Form owner,
 			IImageLocation imageLocation,
 			ref string password,
 			ref bool  bValid,
@@ -67,7 +67,7 @@ namespace Alvovio.VPro.VProUI
 		static public string MountImage
 			(
 			IProtectorAuto sProtectorAuto,
-			Win32.Form owner,
+			WinForms.Form owner,
 			IImageLocation imageLocation,
 			ref string password,
 			ref bool bValid,
@@ -147,7 +147,7 @@ namespace Alvovio.VPro.VProUI
 						ex = ex.InnerException;
 					}
 					AlertDialog.Show(owner, sMsg,
-						title, Win32.MessageBoxButtons.OK, Win32.MessageBoxIcon.Error);
+						title, WinForms.MessageBoxButtons.OK, WinForms.MessageBoxIcon.Error);
 				}
 			}
 			return sDriveLetter;
@@ -157,7 +157,7 @@ namespace Alvovio.VPro.VProUI
         /// Returns an empty string on success or an error message; mountPoint is set only on
         /// success.
         /// </summary>
-        static public string MountImageEx(Win32.Form owner, IImageLocation iPointLoc, string sImagePassword, out string mountPoint)
+        static public string MountImageEx(WinForms.Form owner, IImageLocation iPointLoc, string sImagePassword, out string mountPoint)
         {
             string sMsg = string.Empty;
             mountPoint = string.Empty;
@@ -180,7 +180,7 @@ namespace Alvovio.VPro.VProUI
             return sMsg;
         }
 
-        static public string MountImageEx(Win32.Form owner, string sFilename, string sImagePassword, out string mountPoint)
+        static public string MountImageEx(WinForms.Form owner, string sFilename, string sImagePassword, out string mountPoint)
         {
             string sMsg = string.Empty;
             mountPoint = string.Empty;
