@@ -658,7 +658,6 @@ namespace Alvovio.VPro.VProUI
 				try
 				{
 					string password = "";
-					string storedPassword = "";
 					string encryptedPassword = job.EncryptedPassword;
 					if (!string.IsNullOrEmpty(encryptedPassword))
 					{
@@ -669,7 +668,6 @@ namespace Alvovio.VPro.VProUI
 					{
 						// no password was stored when creating this job, reuse the remembered one
 						password = originalpwd;
-						storedPassword = originalpwd;
 					}
 
 					VProObj.IRestoreJob3 job3 = job as VProObj.IRestoreJob3;
