@@ -79,22 +79,22 @@ namespace VProSvc {
          /// An event with no handler returns normally instead of failing. If the handler throws,
          /// the exception leaves this method, and the COM caller receives it as a failure result.
          /// </summary>
-         public void BackupJobBegin(string A_1) 
+         public void BackupJobBegin(string JobID) 
          {
              if ((this.m_BackupJobBeginDelegate != null)) {
                  // If several handlers are combined into this delegate, all of them run in order
                  // on the thread the COM call arrives on. The string is passed through unchanged,
                  // and it may be null.
-                 this.m_BackupJobBeginDelegate(A_1);
+                 this.m_BackupJobBeginDelegate(JobID);
                  return ;
              }
          }
          
          
-         public void BackupJobEnd(string A_1, int A_2) 
+         public void BackupJobEnd(string JobID, int Status) 
          {
              if ((this.m_BackupJobEndDelegate != null)) {
-                 this.m_BackupJobEndDelegate(A_1, A_2);
+                 this.m_BackupJobEndDelegate(JobID, Status);
                  return ;
              }
          }
@@ -131,10 +131,10 @@ namespace VProSvc {
          /// The argument arrives as an IUnknown pointer and is passed on as a plain object. The
          /// handler has to cast it to a specific interface before it can use it.
          /// </summary>
-         public void DriveCopyBegin([MarshalAs(UnmanagedType.IUnknown)] object A_1) 
+         public void DriveCopyBegin([MarshalAs(UnmanagedType.IUnknown)] object CopyJob) 
          {
              if ((this.m_DriveCopyBeginDelegate != null)) {
-                 this.m_DriveCopyBeginDelegate(A_1);
+                 this.m_DriveCopyBeginDelegate(CopyJob);
                  return ;
              }
          }
@@ -144,10 +144,10 @@ namespace VProSvc {
          /// The object and the int are passed on in the order they arrived. The int is not checked
          /// or converted here.
          /// </summary>
-         public void DriveCopyEnd([MarshalAs(UnmanagedType.IUnknown)] object A_1, int A_2) 
+         public void DriveCopyEnd([MarshalAs(UnmanagedType.IUnknown)] object CopyJob, int Status) 
          {
              if ((this.m_DriveCopyEndDelegate != null)) {
-                 this.m_DriveCopyEndDelegate(A_1, A_2);
+                 this.m_DriveCopyEndDelegate(CopyJob, Status);
                  return ;
              }
          }
@@ -175,10 +175,10 @@ namespace VProSvc {
          /// The object arrives as an IUnknown pointer and is forwarded unchanged. Casting it to a
          /// usable interface is left to the handler.
          /// </summary>
-         public void RestoreBegin([MarshalAs(UnmanagedType.IUnknown)] object A_1) 
+         public void RestoreBegin([MarshalAs(UnmanagedType.IUnknown)] object RestoreJob) 
          {
              if ((this.m_RestoreBeginDelegate != null)) {
-                 this.m_RestoreBeginDelegate(A_1);
+                 this.m_RestoreBeginDelegate(RestoreJob);
                  return ;
              }
          }
@@ -187,10 +187,10 @@ namespace VProSvc {
          /// <summary>
          /// The pair of arguments is forwarded in order, just as in the other End notifications.
          /// </summary>
-         public void RestoreEnd([MarshalAs(UnmanagedType.IUnknown)] object A_1, int A_2) 
+         public void RestoreEnd([MarshalAs(UnmanagedType.IUnknown)] object RestoreJob, int Status) 
          {
              if ((this.m_RestoreEndDelegate != null)) {
-                 this.m_RestoreEndDelegate(A_1, A_2);
+                 this.m_RestoreEndDelegate(RestoreJob, Status);
                  return ;
              }
          }
@@ -218,10 +218,10 @@ namespace VProSvc {
          /// This uses the same IUnknown handling as DriveCopyBegin. The object reaches the handler
          /// exactly as the interop layer wrapped it.
          /// </summary>
-         public void StatusUpdate([MarshalAs(UnmanagedType.IUnknown)] object A_1) 
+         public void StatusUpdate([MarshalAs(UnmanagedType.IUnknown)] object Status) 
          {
              if ((this.m_StatusUpdateDelegate != null)) {
-                 this.m_StatusUpdateDelegate(A_1);
+                 this.m_StatusUpdateDelegate(Status);
                  return ;
              }
          }
@@ -230,28 +230,28 @@ namespace VProSvc {
          /// <summary>
          /// The bool is handed to the handler without any change.
          /// </summary>
-         public void TrayVisibilityChanged(bool A_1) 
+         public void TrayVisibilityChanged(bool Visible) 
          {
              if ((this.m_TrayVisibilityChangedDelegate != null)) {
-                 this.m_TrayVisibilityChangedDelegate(A_1);
+                 this.m_TrayVisibilityChangedDelegate(Visible);
                  return ;
              }
          }
          
          
-         public void BackupJobTriggered(string A_1) 
+         public void BackupJobTriggered(string JobName) 
          {
              if ((this.m_BackupJobTriggeredDelegate != null)) {
-                 this.m_BackupJobTriggeredDelegate(A_1);
+                 this.m_BackupJobTriggeredDelegate(JobName);
                  return ;
              }
          }
          
          
-         public void P2vConvertSystemBegin([MarshalAs(UnmanagedType.IUnknown)] object A_1) 
+         public void P2vConvertSystemBegin([MarshalAs(UnmanagedType.IUnknown)] object ConvertJob) 
          {
              if ((this.m_P2vConvertSystemBeginDelegate != null)) {
-                 this.m_P2vConvertSystemBeginDelegate(A_1);
+                 this.m_P2vConvertSystemBeginDelegate(ConvertJob);
                  return ;
              }
          }
@@ -261,37 +261,37 @@ namespace VProSvc {
          /// This follows the same object-plus-int forwarding pattern as the other End
          /// notifications.
          /// </summary>
-         public void P2vConvertSystemEnd([MarshalAs(UnmanagedType.IUnknown)] object A_1, int A_2) 
+         public void P2vConvertSystemEnd([MarshalAs(UnmanagedType.IUnknown)] object ConvertJob, int Status) 
          {
              if ((this.m_P2vConvertSystemEndDelegate != null)) {
-                 this.m_P2vConvertSystemEndDelegate(A_1, A_2);
+                 this.m_P2vConvertSystemEndDelegate(ConvertJob, Status);
                  return ;
              }
          }
          
          
-         public void VProRebootingToSre(string A_1) 
+         public void VProRebootingToSre(string RestoreJobID) 
          {
              if ((this.m_VProRebootingToSreDelegate != null)) {
-                 this.m_VProRebootingToSreDelegate(A_1);
+                 this.m_VProRebootingToSreDelegate(RestoreJobID);
                  return ;
              }
          }
          
          
-         public void P2vHostServerCopy(string A_1) 
+         public void P2vHostServerCopy(string P2vJobID) 
          {
              if ((this.m_P2vHostServerCopyDelegate != null)) {
-                 this.m_P2vHostServerCopyDelegate(A_1);
+                 this.m_P2vHostServerCopyDelegate(P2vJobID);
                  return ;
              }
          }
          
          
-         public void NotificationHandlerUpdated(string A_1) 
+         public void NotificationHandlerUpdated(string HandlerID) 
          {
              if ((this.m_NotificationHandlerUpdatedDelegate != null)) {
-                 this.m_NotificationHandlerUpdatedDelegate(A_1);
+                 this.m_NotificationHandlerUpdatedDelegate(HandlerID);
                  return ;
              }
          }
@@ -306,10 +306,10 @@ namespace VProSvc {
          }
          
          
-         public void ConsolidateBegin([MarshalAs(UnmanagedType.IUnknown)] object A_1) 
+         public void ConsolidateBegin([MarshalAs(UnmanagedType.IUnknown)] object ConsolidateJob) 
          {
              if ((this.m_ConsolidateBeginDelegate != null)) {
-                 this.m_ConsolidateBeginDelegate(A_1);
+                 this.m_ConsolidateBeginDelegate(ConsolidateJob);
                  return ;
              }
          }
@@ -318,19 +318,19 @@ namespace VProSvc {
          /// <summary>
          /// The object and the int are passed straight through to the attached handler.
          /// </summary>
-         public void ConsolidateEnd([MarshalAs(UnmanagedType.IUnknown)] object A_1, int A_2) 
+         public void ConsolidateEnd([MarshalAs(UnmanagedType.IUnknown)] object ConsolidateJob, int Status) 
          {
              if ((this.m_ConsolidateEndDelegate != null)) {
-                 this.m_ConsolidateEndDelegate(A_1, A_2);
+                 this.m_ConsolidateEndDelegate(ConsolidateJob, Status);
                  return ;
              }
          }
          
          
-         public void P2vConvertVolumeBegin([MarshalAs(UnmanagedType.IUnknown)] object A_1) 
+         public void P2vConvertVolumeBegin([MarshalAs(UnmanagedType.IUnknown)] object ConvertJob) 
          {
              if ((this.m_P2vConvertVolumeBeginDelegate != null)) {
-                 this.m_P2vConvertVolumeBeginDelegate(A_1);
+                 this.m_P2vConvertVolumeBeginDelegate(ConvertJob);
                  return ;
              }
          }
@@ -339,10 +339,10 @@ namespace VProSvc {
          /// <summary>
          /// The object and the int reach the handler in the order the COM caller supplied them.
          /// </summary>
-         public void P2vConvertVolumeEnd([MarshalAs(UnmanagedType.IUnknown)] object A_1, int A_2) 
+         public void P2vConvertVolumeEnd([MarshalAs(UnmanagedType.IUnknown)] object ConvertJob, int Status) 
          {
              if ((this.m_P2vConvertVolumeEndDelegate != null)) {
-                 this.m_P2vConvertVolumeEndDelegate(A_1, A_2);
+                 this.m_P2vConvertVolumeEndDelegate(ConvertJob, Status);
                  return ;
              }
          }
@@ -351,10 +351,10 @@ namespace VProSvc {
          /// <summary>
          /// The flag is passed straight through. When no handler is attached, it is discarded.
          /// </summary>
-         public void TrayOptionsChanged(bool A_1) 
+         public void TrayOptionsChanged(bool TrayOption) 
          {
              if ((this.m_TrayOptionsChangedDelegate != null)) {
-                 this.m_TrayOptionsChangedDelegate(A_1);
+                 this.m_TrayOptionsChangedDelegate(TrayOption);
                  return ;
              }
          }
@@ -364,10 +364,10 @@ namespace VProSvc {
          /// The uint keeps its unsigned range, so values above int.MaxValue reach the handler
          /// without being cast to a signed type.
          /// </summary>
-         public void HistoryChanged(uint A_1, string A_2) 
+         public void HistoryChanged(uint State, string Filename) 
          {
              if ((this.m_HistoryChangedDelegate != null)) {
-                 this.m_HistoryChangedDelegate(A_1, A_2);
+                 this.m_HistoryChangedDelegate(State, Filename);
                  return ;
              }
          }
