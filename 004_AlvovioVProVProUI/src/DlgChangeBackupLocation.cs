@@ -730,7 +730,7 @@ namespace Alvovio.VPro.VProUI
                             // none changed, the dialog asks the user to pick a different location.
                             aryRemainingJobs.Add(ilvi);
 
-                            // 5036, 5078, 5620 - set the quota back to 0 to be in sync with the server
+                            // set the quota back to 0 to be in sync with the server
                             try
                             {
                                 IImageJob2 imageJobObj2 = imageJobObj as IImageJob2;

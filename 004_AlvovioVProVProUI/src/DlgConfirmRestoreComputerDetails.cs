@@ -56,8 +56,8 @@ namespace Alvovio.VPro.VProUI
                 // handle, which is why it runs here and not in the constructor.
                 VProUtils.SendMessage(m_tbSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, list);
                 m_btnOK.Focus();
-                // 497735: set once to deselect, never deselect again
-                // 497735: cannot do this in Constructor or Loaded because that is too early.
+                // set once to deselect, never deselect again
+                // cannot do this in Constructor or Loaded because that is too early.
                 m_tbSummary.SelectionLength = 0;
                 m_Activated = true;
             }

@@ -852,7 +852,6 @@ namespace Alvovio.VPro.VProUI
                                 errFlag = true;
                         }
                     }
-                    //defect: q819536
                     if (errFlag)
                     {
 						AlertDialog.Show( StringTable.GetString( "ERR_DUP_OFFSITE_DESTINATION" ), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error );
@@ -1079,7 +1078,7 @@ namespace Alvovio.VPro.VProUI
         private bool NeedToValidate(VProObj.FolderLocation fLoc)
         {
             bool isValidationNeeded = true;
-            if (fLoc is VProObj.IExternalLocation)                                   // [918546]
+            if (fLoc is VProObj.IExternalLocation)
             {
                 VProObj.IExternalLocation extLoc = fLoc as VProObj.IExternalLocation;
                 string folderPath = extLoc.DisplayPath;

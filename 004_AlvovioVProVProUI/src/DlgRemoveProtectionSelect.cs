@@ -581,7 +581,7 @@ namespace Alvovio.VPro.VProUI
                 m_DeleteButton.Text = StringTable.GetString("BUTTON_REMOVE");
                 m_MyCancelButton.Text = StringTable.GetString("BUTTON_CANCEL");
 
-                // Bug: 1327469 - Resize buttons for 500% fonts
+                // Resize buttons for 500% fonts
                 ButtonAligner btnAligner = new ButtonAligner();
                 btnAligner.AddControl(m_DeleteButton);
                 btnAligner.AddControl(m_MyCancelButton);

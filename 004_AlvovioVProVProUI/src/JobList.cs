@@ -1057,7 +1057,7 @@ namespace Alvovio.VPro.VProUI {
                         if (m_Form != null && m_Form is VProDialog) {
                             ((VProDialog) m_Form).m_bIsTopmostWindow = false;
                         }
-                        // check if the job is being edited by another user before continuing  [807739]
+                        // check if the job is being edited by another user before continuing
                         if (VProUtils.IsJobLockedOrManaged(m_Form, m_Form.Text, m_Connection, item.ImageJob)) {
                             return;
                         }
@@ -1078,7 +1078,7 @@ namespace Alvovio.VPro.VProUI {
                         if (m_Form != null && m_Form is VProDialog) {
                             ((VProDialog) m_Form).m_bIsTopmostWindow = false;
                         }
-                        // check if the job is being edited by another user before continuing  [807739]
+                        // check if the job is being edited by another user before continuing
                         if (VProUtils.IsJobLockedOrManaged(m_Form, m_Form.Text, m_Connection, convItem.ConvertJob)) {
                             return;
                         }
@@ -1129,7 +1129,7 @@ namespace Alvovio.VPro.VProUI {
                     if (m_Form != null && m_Form is VProDialog) {
                         ((VProDialog) m_Form).m_bIsTopmostWindow = false;
                     }
-                    // check if the job is being edited by another user before continuing  [807739]
+                    // check if the job is being edited by another user before continuing
                     if (VProUtils.IsJobLockedOrManaged(m_Form, m_Form.Text, m_Connection, item.ImageJob)) {
                         return;
                     }
@@ -1199,7 +1199,7 @@ namespace Alvovio.VPro.VProUI {
                         parentForm.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                         parentForm.Refresh();
 
-                        // check if the job is being edited by another user before continuing  [807739]
+                        // check if the job is being edited by another user before continuing
                         foreach (string sID in alJobIDs) {
                             if (VProUtils.IsJobLockedOrManaged(parentForm, parentForm.Text, conn, conn.Protector.get_ImageJob(sID))) {
                                 return;
@@ -1253,7 +1253,7 @@ namespace Alvovio.VPro.VProUI {
                         parentForm.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                         parentForm.Refresh();
 
-                        // check if the job is being edited by another user before continuing  [807739]
+                        // check if the job is being edited by another user before continuing
                         foreach (string sID in alJobIDs) {
                             if (VProUtils.IsJobLockedOrManaged(parentForm, parentForm.Text, conn, ((IProtectorAuto6) conn.Protector).GetConversionJob(sID))) {
                                 return;

@@ -421,7 +421,7 @@ namespace Alvovio.VPro.VProUI
         /// </summary>
         private void m_pnlStatusImage_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            //Test method for bug 928151
+            //Test method
             if (e.Button == MouseButtons.Right && IsKeyTriggered())
             {
                 // Test for RapidRestore status fix

@@ -90,7 +90,6 @@ namespace Alvovio.VPro.VProUI
 
 
 		/// <summary>
-		/// Bug Fix : for issue Win-Xml#43.
 		/// To keep track whether the server is of server IS 4 or earlier version of VP10.
 		/// This decides whether to show or not show the ThreatConPage.
 		/// </summary>

@@ -1257,7 +1257,7 @@ namespace Alvovio.VPro.VProUI
 				}
 				// An already validated source carries its encrypted password and SourceValidated
 				// flag into the job, so the password prompt below skips it.
-				if (iRestorePoint.Validated) //1.6.9 b52 //	#1007 Validation occurs a second time
+				if (iRestorePoint.Validated) // otherwise validation occurs a second time
 				{
 					job.EncryptedPassword = iImage.EncryptedPassword;
 					VProObj.IRestoreJob3 ij3 = job as VProObj.IRestoreJob3;

@@ -1,7 +1,7 @@
 namespace Alvovio.VPro.VProUI
 {
     /// <summary>
-    /// This class represents an item in the search method listbox (refer to XP#1725660).
+    /// This class represents an item in the search method listbox.
     /// Class dirived from this one can be added to the listbox to provide an work around of the
     /// 'MeasureItem not virtual method in .Net CF 3.5'.
     /// </summary>

@@ -151,7 +151,7 @@ namespace Alvovio.VPro.VProUI
 		{
 			try
 			{
-				// bug 3057 - requires that the window is shown for the end selection to work
+				// requires that the window is shown for the end selection to work
 				int[] tabStops = {8};
 				// EM_SETTABSTOPS takes the stop count and an array in dialog template units, so
 				// one stop of 8 gives every tab in the summary the same width. It needs the
@@ -210,10 +210,10 @@ namespace Alvovio.VPro.VProUI
 			{
 				Cursor = Cursors.WaitCursor;
 
-                // bug 3552: automatically set the job to Valid if it was created with the summary page
+                // automatically set the job to Valid if it was created with the summary page
                 m_ImageJob.Valid = true;   
 
-				// bug 4066 - should use cached bool instead done in case another job was added
+				// should use cached bool instead done in case another job was added
 					bool bEdit = false;
 					// The job counts as an edit only if the service already holds it. A failed
 					// lookup is treated as a new job, so the lock and managed checks are skipped

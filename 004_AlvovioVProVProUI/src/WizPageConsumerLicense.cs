@@ -248,7 +248,7 @@ namespace Alvovio.VPro.VProUI
 				m_tbVIPSerialPart3.Text = "";
 				m_tbVIPSerialPart4.Text = "";
 
-				// This fixes bug 78661: New Firstrun screen has part 1 of product key missing
+				// This fixes the new Firstrun screen missing part 1 of the product key
 				Size s = (WizParent as Form).Size;
 				// The wizard form is widened by one pixel and then restored. This forces a
 				// relayout so the first key box is drawn.

@@ -145,7 +145,7 @@ namespace Alvovio.VPro.VProUI
                     EnableButtonNext = true;
                 }
 
-                // It is exremely rare for this to be necessary, but it does happen (RM 58436).
+                // It is exremely rare for this to be necessary, but it does happen.
                 if (m_ImageJobContainer.GetCurrentJob() != m_ImageJob)
                 {
                     m_ImageJob = m_ImageJobContainer.GetCurrentJob();
