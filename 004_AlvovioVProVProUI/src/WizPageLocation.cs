@@ -744,7 +744,7 @@ namespace Alvovio.VPro.VProUI
         /// <summary>
         /// Returns true except for an external location whose display path matches the folder shown
         /// when the page was activated (case-insensitive). That location is skipped only if its
-        /// volume cannot be found or reports itself valid.
+        /// volume cannot be found or reports itself not valid (disconnected).
         /// </summary>
         private bool NeedToValidate(VProObj.IImageLocation fLoc)
         {
