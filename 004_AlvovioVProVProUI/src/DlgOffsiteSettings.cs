@@ -1072,8 +1072,8 @@ namespace Alvovio.VPro.VProUI
 
         /// <summary>
         /// Validation is skipped only for an external drive whose display path matches one of the
-        /// folders present when the dialog loaded. Even then it is skipped only if the volume is
-        /// found and reports itself as not valid. Any other location is always validated.
+        /// folders present when the dialog loaded. Even then it is skipped only if the volume
+        /// cannot be found or reports itself as not valid. Any other location is always validated.
         /// </summary>
         private bool NeedToValidate(VProObj.FolderLocation fLoc)
         {
