@@ -315,10 +315,10 @@ namespace Alvovio.VPro.VProUI
             // use the next file name they would write.
             lcConstraints.Filename = ((flNewLocation2 is VProObj.ExternalLocation) ? flNewLocation2.DisplayFilename : flNewLocation2.NextFilename);
             lcConstraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_WRITE;
-            bool bShowProtectionBlankWarning = false;
-            // ValidateLocation may set bShowProtectionBlankWarning. The flag is reset before the
+            bool bCreateFolder = false;
+            // ValidateLocation may set bCreateFolder. The flag is reset before the
             // job-level validation below, so a value set here is never read.
-            if (!ProtectorUtils.ValidateLocation(m_Connection, this, flNewLocation2, lcConstraints, ref bShowProtectionBlankWarning, m_sDefaultFolderPath))
+            if (!ProtectorUtils.ValidateLocation(m_Connection, this, flNewLocation2, lcConstraints, ref bCreateFolder, m_sDefaultFolderPath))
             {
                 this.Cursor = Cursors.Default;
                 return;
@@ -443,10 +443,10 @@ namespace Alvovio.VPro.VProUI
                         iIJ.set_Location(VProUtils.GetVolumeID(v), fl);
                     }
 
-                    bShowProtectionBlankWarning = false;
+                    bCreateFolder = false;
                     // This second validation sees the full job, with every volume and location.
                     // The early check above only saw one location.
-                    if (!UIMainUtils.ValidateBackupDestination(m_Connection, this, ijImageCopy, ref bShowProtectionBlankWarning, m_sDefaultFolderPath, true, true))
+                    if (!UIMainUtils.ValidateBackupDestination(m_Connection, this, ijImageCopy, ref bCreateFolder, m_sDefaultFolderPath, true, true))
                     {
                         this.Cursor = Cursors.Default;
                         return;

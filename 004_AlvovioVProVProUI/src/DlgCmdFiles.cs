@@ -290,7 +290,7 @@ namespace Alvovio.VPro.VProUI
                         if (folderLoc != null && folderPath.Length > 0)
                         {
                             // this validates that the path is writeable, this is error or net-path not found
-                            bool folderExists = false;
+                            bool bCreateFolder = false;
 
                             // this validates that files can be created in the folder for the user logged onto the OS
                             // this is error or net-access denied
@@ -322,7 +322,7 @@ namespace Alvovio.VPro.VProUI
                                     networkLocation.NetworkPassword = netCredentialsControl.Password;
                                 }
                             }
-                            if (!ProtectorUtils.ValidateLocation(m_Connection, this, folderLoc, constr, ref folderExists, null))
+                            if (!ProtectorUtils.ValidateLocation(m_Connection, this, folderLoc, constr, ref bCreateFolder, null))
                             {
                                 // Invalid folder location protector error display
                                 if (isNetworkLocation)

@@ -449,8 +449,8 @@ namespace Alvovio.VPro.VProUI
                             //
                             // Validate the location for this volume
                             //
-                            bool bLocationPreviouslyValidated = false;
-                            bool bRet = ProtectorUtils.ValidateLocation(m_Connection,this, fLoc1, constraints, ref bLocationPreviouslyValidated, null);                           
+                            bool bCreateFolder = false;
+                            bool bRet = ProtectorUtils.ValidateLocation(m_Connection,this, fLoc1, constraints, ref bCreateFolder, null);                           
                             if (!bRet)
                             {
                                 // Validation failure leaves DialogResult as OK, so m_bClose is

@@ -280,7 +280,7 @@ namespace Alvovio.VPro.VProUI
             // only do this stuff when changing backup location etc.
             if (newDefaultLoc != null && strFolderPath.Length > 0)
             {
-                bool bUseFiller = false;
+                bool bCreateFolder = false;
                 LocationConstraints constraints = new LocationConstraints();
                 constraints.Context = eLOCATION_CONTEXT.eLOCATION_CONTEXT_NONE;
 
@@ -297,7 +297,7 @@ namespace Alvovio.VPro.VProUI
                     constraints.Filename = newDefaultLoc.DisplayFilename;
                 }
 
-                if (!ProtectorUtils.ValidateLocation(m_Connection, parentForm, newDefaultLoc, constraints, ref bUseFiller, null))
+                if (!ProtectorUtils.ValidateLocation(m_Connection, parentForm, newDefaultLoc, constraints, ref bCreateFolder, null))
                 {
                     // This is marshalled through Invoke so the edit dialog opens on the control's
                     // UI thread after validation fails.

@@ -413,7 +413,7 @@ namespace Alvovio.VPro.VProUI
                     loc.Path = path;
                 }
 
-                bool abortAction = false;
+                bool bCreateFolder = false;
                 LocationConstraints constraints = new LocationConstraints();
                 constraints.Context = eLOCATION_CONTEXT.eLOCATION_CONTEXT_OTHER;
                 // A new GUID serves as the file spec for each Apply, and the constraint file name
@@ -422,7 +422,7 @@ namespace Alvovio.VPro.VProUI
                 loc.FileSpec = System.Guid.NewGuid().ToString();
                 constraints.Filename = loc is ExternalLocation ? loc.DisplayFilename : loc.NextFilename;
 
-                if (!ProtectorUtils.ValidateLocation(m_Connection, ParentForm, loc, constraints, ref abortAction, null))
+                if (!ProtectorUtils.ValidateLocation(m_Connection, ParentForm, loc, constraints, ref bCreateFolder, null))
                 {
                     m_tbFile.Focus();
                     return false;

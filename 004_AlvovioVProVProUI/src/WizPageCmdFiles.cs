@@ -505,7 +505,7 @@ namespace Alvovio.VPro.VProUI
 
 						if (loc != null && path.Length > 0)
 						{
-							bool success = false;
+							bool bCreateFolder = false;
 							VProObj.LocationConstraints locConstraints = new VProObj.LocationConstraintsClass();
 							locConstraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_NONE;
 
@@ -534,7 +534,7 @@ namespace Alvovio.VPro.VProUI
 								}
 							}
 
-							if (!ProtectorUtils.ValidateLocation(m_Connection, ParentForm, loc, locConstraints, ref success, null))
+							if (!ProtectorUtils.ValidateLocation(m_Connection, ParentForm, loc, locConstraints, ref bCreateFolder, null))
 							{
 								// After a failed check, credential enablement is rebuilt from the
 								// path and focus goes to the user name so it can be corrected.

@@ -506,10 +506,10 @@ namespace Alvovio.VPro.VProUI
                 // credential fields in between.
                 DestinationPath = strPath;
                 destLocation = systemInfo.DestinationLocation as FolderLocation;
-                bool bCancelled = false;
+                bool isValidLocation = false;
                 // ValidateLocation can set m_bCreateFolder through ref, which changes the
                 // constraint context on the next attempt.
-                if (!ProtectorUtils.ValidateLocation(m_Connection, ParentForm, destLocation, constraints, ref m_bCreateFolder, null, "ERR_INSUFFICIENT_SPACE", true, false, ref bCancelled))
+                if (!ProtectorUtils.ValidateLocation(m_Connection, ParentForm, destLocation, constraints, ref m_bCreateFolder, null, "ERR_INSUFFICIENT_SPACE", true, false, ref isValidLocation))
                 {
                     m_cbFolder.Focus();
                     m_cbFolder.SelectAll();
