@@ -386,16 +386,7 @@ namespace Alvovio.VPro.VProUI
                 if( m_bScanning && m_fb != null ) {
                     m_fb.Cancel();
                     try {
-                        ArrayList selectors = new ArrayList();
-                        Array oa = (Array) m_fb.GetSelectors();
-                        foreach( Selector selector in oa ) {
-                            selector.ClearExtensions();
-                            selectors.Add( selector );
-                        }
-                        m_fb.ClearSelectors();
-                        foreach( Selector selector in selectors ) {
-                            m_fb.AddSelector( selector );
-                        }
+                        ClearSelectorExtensions();
                     } catch { }
                     m_bScanning = false;
                 }
@@ -452,6 +443,22 @@ namespace Alvovio.VPro.VProUI
         /// Ends the scan. It stops polling, takes out the added extensions, sorts the list by name
         /// in ascending order, and shows a message for the reason. Any exception here is ignored.
         /// </summary>
+        /// <summary>
+        /// Takes the extensions that the preview added out of the job's selectors again.
+        /// </summary>
+        private void ClearSelectorExtensions() {
+            ArrayList selectors = new ArrayList();
+            Array oa = (Array) m_fb.GetSelectors();
+            foreach( Selector selector in oa ) {
+                selector.ClearExtensions();
+                selectors.Add( selector );
+            }
+            m_fb.ClearSelectors();
+            foreach( Selector selector in selectors ) {
+                m_fb.AddSelector( selector );
+            }
+        }
+
         private void StopTimer( StopStatus sStatus ) {
             try {
                 this.timer1.Stop();
@@ -459,16 +466,7 @@ namespace Alvovio.VPro.VProUI
 
                 // Cleanup backup selectors
                 if( m_bScanning ) {
-                    ArrayList selectors = new ArrayList();
-                    Array oa = (Array) m_fb.GetSelectors();
-                    foreach( Selector selector in oa ) {
-                        selector.ClearExtensions();
-                        selectors.Add( selector );
-                    }
-                    m_fb.ClearSelectors();
-                    foreach( Selector selector in selectors ) {
-                        m_fb.AddSelector( selector );
-                    }
+                    ClearSelectorExtensions();
                 }
                 m_bScanning = false;
 

@@ -51,12 +51,8 @@ namespace Alvovio.VPro.VProUI
         /// </summary>
         /// <param name="vProConn"></param>
         /// <param name="blItem"></param>
-        public DlgOverQuotaRemovePoints( VProConnection vProConn, BackupLocationItem blItem, bool bCleanup )
+        public DlgOverQuotaRemovePoints( VProConnection vProConn, BackupLocationItem blItem, bool bCleanup ) : this()
         {
-            InitializeComponent();
-            LoadGraphics();
-            LoadStrings();
-
             m_Connection = vProConn;
             // m_Protector stays null when no connection is given.
             if( vProConn != null )
@@ -95,13 +91,6 @@ namespace Alvovio.VPro.VProUI
             }
             catch
             {
-            }
-
-            // make storage for the sort flags used for columns
-            SortAscending = new bool[m_listView.Columns.Count];
-            for( int i=0; i < m_listView.Columns.Count; ++i)
-            {
-                SortAscending[i] = true;     // start off with each column ascending
             }
         }
         #endregion

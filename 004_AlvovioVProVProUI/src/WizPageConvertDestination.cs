@@ -1174,6 +1174,21 @@ namespace Alvovio.VPro.VProUI
             }
         }
 
+        /// <summary>
+        /// The host name that DNS gives for the address, or the fallback where DNS has none.
+        /// </summary>
+        private static string GetHostName(IPAddress address, string fallback)
+        {
+            try
+            {
+                return Dns.GetHostEntry(address).HostName;
+            }
+            catch (System.Net.Sockets.SocketException)
+            {
+                return fallback;
+            }
+        }
+
         private void checkBoxOneDiskPerVolume_CheckedChanged(object sender, EventArgs e)
         {
             // Activate sets the flag before calling this method. Events raised while Checked is
@@ -1321,15 +1336,7 @@ namespace Alvovio.VPro.VProUI
                         // is upper-cased, while plain names are lower-cased.
                         if (systemInfo.ComputerName.Contains(".") && IPAddress.TryParse(systemInfo.ComputerName, out address))
                         {
-                            string strHostName = systemInfo.ComputerName;
-                            try
-                            {
-                                strHostName = Dns.GetHostEntry(address).HostName;
-                            }
-                            catch (System.Net.Sockets.SocketException)
-                            {
-                            }
-                            strFileSpec = strHostName.ToUpper() + "_";
+strFileSpec = GetHostName(address, systemInfo.ComputerName).ToUpper() + "_";
                         }
                         else
                         {
@@ -1885,15 +1892,7 @@ namespace Alvovio.VPro.VProUI
                         // before DiskInfo. InitDiskListViewCtrl does this in that order.
                         if (SystemInfo.ComputerName.Contains(".") && IPAddress.TryParse(SystemInfo.ComputerName, out address))
                         {
-                            string strHostName = SystemInfo.ComputerName;
-                            try
-                            {
-                                strHostName = Dns.GetHostEntry(address).HostName;
-                            }
-                            catch (System.Net.Sockets.SocketException)
-                            {
-                            }
-                            strDrives = strHostName.ToUpper() + "_" + strDrives + "_Drive";
+strDrives = GetHostName(address, SystemInfo.ComputerName).ToUpper() + "_" + strDrives + "_Drive";
                         }
                         else
                         {

@@ -41,6 +41,17 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// A daily schedule that started two days ago, so the engine reports its runs as missed.
+        /// </summary>
+        private static VProScheduler.Task MissedDaily()
+        {
+            VProScheduler.Task daily = new VProScheduler.TaskClass();
+            daily.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_DAILY;
+            daily.StartDateTime = DateTime.UtcNow.AddDays(-2);
+            return daily;
+        }
+
+        /// <summary>
         /// Adds a backup of drive C: to D:\My Backups, as the engine keeps it, and has the
         /// connection list it.
         /// </summary>
@@ -470,9 +481,7 @@ namespace VPro.Tests
         public void RunningAMissedBackupMakesARecoveryPoint()
         {
             VProConnection conn = Connect();
-            VProScheduler.Task daily = new VProScheduler.TaskClass();
-            daily.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_DAILY;
-            daily.StartDateTime = DateTime.UtcNow.AddDays(-2);
+            VProScheduler.Task daily = MissedDaily();
             ImageJob job = AddJob(conn, "Missed C", daily);
             IProtectorAuto4 protector4 = (IProtectorAuto4)conn.Protector;
             Assert.True(protector4.MissedBackupVisibility);
@@ -512,9 +521,7 @@ namespace VPro.Tests
         public void RunningOneOfTwoMissedBackupsKeepsTheOtherListed()
         {
             VProConnection conn = Connect();
-            VProScheduler.Task daily = new VProScheduler.TaskClass();
-            daily.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_DAILY;
-            daily.StartDateTime = DateTime.UtcNow.AddDays(-2);
+            VProScheduler.Task daily = MissedDaily();
             AddJob(conn, "Missed C", daily);
             AddJob(conn, "Missed C again", daily);
 

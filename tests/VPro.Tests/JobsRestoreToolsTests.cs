@@ -215,6 +215,15 @@ namespace VPro.Tests
             return page;
         }
 
+        /// <summary>
+        /// The C: row of the Drives tab of a new Advanced page.
+        /// </summary>
+        private static DriveItem DriveC(VProConnection conn)
+        {
+            AdvPageDrives drivesPage = (AdvPageDrives)Field(Advanced(conn), "volPage");
+            return Find<ListView>(drivesPage, "m_listItems").Items.Cast<DriveItem>().First(i => i.Text.Contains("C:"));
+        }
+
         private static bool AskedToActivate(string alert)
         {
             return alert.Contains(StringTable.GetString("MSG_WOULD_YOU_ACTIVATE_NOW"));
@@ -730,8 +739,7 @@ namespace VPro.Tests
             string next = null;
             new Ui().Run(delegate
             {
-                AdvPageDrives drivesPage = (AdvPageDrives)Field(Advanced(conn), "volPage");
-                next = Find<ListView>(drivesPage, "m_listItems").Items.Cast<DriveItem>().First(i => i.Text.Contains("C:")).NextBackup;
+                next = DriveC(conn).NextBackup;
             });
             Assert.Equal(new DateTimeString(job.IncrementalTask.NextRunTime.ToLocalTime()).DateString, next);
         }
@@ -752,8 +760,7 @@ namespace VPro.Tests
             string next = null;
             new Ui().Run(delegate
             {
-                AdvPageDrives drivesPage = (AdvPageDrives)Field(Advanced(conn), "volPage");
-                DriveItem drive = Find<ListView>(drivesPage, "m_listItems").Items.Cast<DriveItem>().First(i => i.Text.Contains("C:"));
+                DriveItem drive = DriveC(conn);
                 drive.NextBackupDate = DateTime.UtcNow.AddHours(-1);
                 next = drive.NextBackup;
             });

@@ -120,15 +120,12 @@ namespace VPro.Tests
                         if (connected && nav != null && nav.Items.Count >= 4 && !advancedAsked)
                         {
                             advancedAsked = true;
-                            MenuStrip menu = Find<MenuStrip>(form);
-                            foreach (ToolStripItem top in menu.Items)
-                                if (top is ToolStripMenuItem)
-                                    foreach (ToolStripItem item in ((ToolStripMenuItem)top).DropDownItems)
-                                        if (item.Text == StringTable.GetString("LABEL_SHOW_ADVANCED_PAGE") && !((ToolStripMenuItem)item).Checked)
-                                        {
-                                            item.PerformClick();
-                                            return;
-                                        }
+                            ToolStripMenuItem showAdvanced = ShowAdvancedPageItem(form);
+                            if (showAdvanced != null && !showAdvanced.Checked)
+                            {
+                                showAdvanced.PerformClick();
+                                return;
+                            }
                         }
                         if ((advancedAsked && nav.Items.Count == 5) || DateTime.Now > deadline)
                         {
