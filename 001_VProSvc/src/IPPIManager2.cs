@@ -6,9 +6,10 @@ namespace VProSvc
 {
     /// <summary>
     /// Slot order must match the native vtable because this is an IUnknown-based COM interface. The
-    /// members of IPPIManager take the first slots, and this interface's members follow in the
-    /// order declared here. Inserting, removing or reordering any member, accessor included, shifts
-    /// every later slot and makes calls land in the wrong native method.
+    /// runtime does not take slots from IPPIManager: this interface's slots follow IUnknown's in
+    /// the order its members are declared here, which is why the members it shares with
+    /// IPPIManager are declared again. Inserting, removing or reordering any member, accessor
+    /// included, shifts every later slot and makes calls land in the wrong native method.
     /// </summary>
     [ComImport]
     [Guid("85314205-758E-40F3-8FB9-EC08906DF322")]
