@@ -9,8 +9,10 @@ namespace VPro.Tests
     using System.Windows.Forms;
     using Alvovio.Resources;
     using Alvovio.UI.Forms;
+    using Alvovio.UI.Wizards;
     using Alvovio.VPro.VProConsole;
     using Alvovio.VPro.VProUI;
+    using Alvovio.VPro.VProUI.WizardCreate;
     using VProAuto;
     using VProObj;
     using VProStandIn;
@@ -417,6 +419,58 @@ namespace VPro.Tests
             AssertAskedToActivate(asked);
             Assert.Empty(EngineState.Current.Images);
             Assert.Empty(EngineState.Current.Events);
+        }
+
+        /// <summary>
+        /// The related-drives page that follows the drives page of the backup wizards: Next with a
+        /// drive tracked by another job, one the engine does not hold, says so naming that job's ID
+        /// and keeps the wizard on the page.
+        /// </summary>
+        [Fact]
+        public void RelatedDriveTrackedByAnUnknownJobKeepsTheWizardOnItsPage()
+        {
+            VProConnection conn = Connect();
+            Volume related = conn.Volumes[1];
+            related.TrackingJob = "{NO-SUCH-JOB}";
+            ImageJob job = new ImageJobClass();
+            job.IncrementalSupport = true;
+            job.Volumes = new object[] { conn.Volumes[0].ID };
+            WizPageVolumeRelationships.RelatedVolumes = new List<Volume> { related };
+            WizPageVolumeRelationships.AllVolTags = new List<string>();
+            WizPageVolumeRelationships page = null;
+            string said = null;
+            bool stayed = false;
+            int stage = 0;
+            Run(delegate
+                {
+                    page = new WizPageVolumeRelationships(null, conn, job);
+                    ClassicWizard wizard = new ClassicWizard();
+                    wizard.WizardPages = new RandomAccessOrWizardBasePage[] { page, new ClassicWizardPage() };
+                    return wizard;
+                },
+                delegate (Form wizard, int tick)
+                {
+                    AlertDialog alert = OpenForm<AlertDialog>();
+                    if (stage == 0)
+                    {
+                        ClickButton(wizard, "btnNext");
+                        stage = 1;
+                    }
+                    else if (stage == 1 && alert != null)
+                    {
+                        said = alert.Controls.Find("lblMessage", true)[0].Text;
+                        ClickButton(alert, "btnOK");
+                        stage = 2;
+                    }
+                    else if (stage == 2 && alert == null)
+                    {
+                        stayed = page.Visible;
+                        return true;
+                    }
+                    return false;
+                });
+            Assert.Equal(StringTable.Format("ERR_VOLUME_ALREADY_TRACKED", VProUtils.GetVolumeDisplayText(related), "{NO-SUCH-JOB}"), said);
+            Assert.True(stayed);
         }
 
         /// <summary>

@@ -369,9 +369,8 @@ using Alvovio.UI.Forms;
                     string trackedByJob = vi.Volume.TrackingJob;
                     if (m_ImageJob.IncrementalSupport && !string.IsNullOrEmpty(trackedByJob) && trackedByJob != m_ImageJob.ID)
                     {
-                        // If the lookup throws, job stays null, and reading job.DisplayName for
-                        // the message throws too; the outer catch then shows the generic volume
-                        // error and the page still advances.
+                        // If the lookup throws or finds no job, the message names the tracking
+                        // job by its ID.
                         VProObj.ImageJob job = null;
                         try
                         {
@@ -383,7 +382,7 @@ using Alvovio.UI.Forms;
                         }
 
                         AlertDialog.Show(StringTable.Format("ERR_VOLUME_ALREADY_TRACKED",
-                                                              VProUtils.GetVolumeDisplayText(vi.Volume), job.DisplayName),
+                                                              VProUtils.GetVolumeDisplayText(vi.Volume), job != null ? job.DisplayName : trackedByJob),
                                                               ParentForm.Text,
                                                               System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                      
@@ -422,10 +421,11 @@ using Alvovio.UI.Forms;
                 Result VolPropError = new Result("ERR_VOLUME_PROPERTIES");
 
                 VProUtils.ShowErrorMessage(Handle, ParentForm.Text, VolPropError, exception.Message, VProUtils.MessageFlags.Error);
+                return false;
             }
 
-            // Runs even when an exception was caught above, so an error still moves the wizard
-            // past this page.
+            // Reached only when the job's volumes were updated; an error above keeps the wizard on
+            // this page.
             WizParent.SkipPage(this.Name);
             return true;
         }
