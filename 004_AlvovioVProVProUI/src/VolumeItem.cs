@@ -270,10 +270,16 @@ namespace Alvovio.VPro.VProUI
                             ulong used2 = info2.Volume.Size - info2.Volume.FreeSpace;
                             rval = used1.CompareTo(used2);
                             break;
+                        case VolumeItem.COLUMN_LAST:
+                            // The last image's time, not its date text; a volume with no image
+                            // sorts before any that has one.
+                            IImage last1 = info1.Volume.LastImage;
+                            IImage last2 = info2.Volume.LastImage;
+                            rval = (last1 == null ? DateTime.MinValue : last1.Timestamp).CompareTo(last2 == null ? DateTime.MinValue : last2.Timestamp);
+                            break;
                         default:
                             // Any other column is compared by its text with the culture-aware
-                            // String.CompareTo. This is why dates are ordered by their display
-                            // string rather than by time.
+                            // String.CompareTo.
                             rval = info1.SubItems[Column].Text.CompareTo(info2.SubItems[Column].Text);
                             break;
                     }
