@@ -423,15 +423,24 @@ namespace VPro.Tests
 
         /// <summary>
         /// The related-drives page that follows the drives page of the backup wizards: Next with a
-        /// drive tracked by another job, one the engine does not hold, says so naming that job's ID
-        /// and keeps the wizard on the page.
+        /// drive tracked by another job says so, naming that job, or its ID when the engine does not
+        /// hold it, and keeps the wizard on the page.
         /// </summary>
-        [Fact]
-        public void RelatedDriveTrackedByAnUnknownJobKeepsTheWizardOnItsPage()
+        [Theory]
+        [InlineData("Other job")]
+        [InlineData(null)]
+        public void RelatedDriveTrackedByAnotherJobKeepsTheWizardOnItsPage(string otherJobName)
         {
             VProConnection conn = Connect();
             Volume related = conn.Volumes[1];
             related.TrackingJob = "{NO-SUCH-JOB}";
+            if (otherJobName != null)
+            {
+                ImageJob other = new ImageJobClass();
+                other.DisplayName = otherJobName;
+                conn.Protector.AddImageJob(other);
+                related.TrackingJob = other.ID;
+            }
             ImageJob job = new ImageJobClass();
             job.IncrementalSupport = true;
             job.Volumes = new object[] { conn.Volumes[0].ID };
@@ -469,7 +478,7 @@ namespace VPro.Tests
                     }
                     return false;
                 });
-            Assert.Equal(StringTable.Format("ERR_VOLUME_ALREADY_TRACKED", VProUtils.GetVolumeDisplayText(related), "{NO-SUCH-JOB}"), said);
+            Assert.Equal(StringTable.Format("ERR_VOLUME_ALREADY_TRACKED", VProUtils.GetVolumeDisplayText(related), otherJobName ?? related.TrackingJob), said);
             Assert.True(stayed);
         }
 

@@ -185,6 +185,7 @@ using Alvovio.UI.Forms;
         public WizPageVolumeRelationships(IImgJobContainer imgJobContainer, VProConnection connection, VProObj.ImageJob ij)
         {
             m_Connection = connection;
+            m_Protector = connection.Protector;
             m_ImageJob = ij;
             m_ImageJobContainer = imgJobContainer;
             InitializeComponent();
