@@ -558,13 +558,13 @@ namespace Alvovio.VPro.VProUI
 			    // Set the type of image we are going to add.
 			    // For the new type user interface, base interval has been removed.  We will set the image type
 			    // to eIMAGE_TYPE_FORMTED (i.e. the image is formed after the even base image) if the specify details
-			    // checkbox is unchecked and the current image type is not a base image or secondary image.
+			    // checkbox is unchecked, a schedule is chosen and the current image type is not a base image or secondary image.
                 if (m_ImageJob.Type != VProSvc.eIMAGE_TYPE.IMAGE_FOR_LROVER && m_ImageJob.Type != VProSvc.eIMAGE_TYPE.IMAGE_FULL)
                 {
                     // Only images that are neither base nor secondary switch type: with details
-                    // checked they become incremental, without details they become formed after
-                    // the base, which ties them to the base interval.
-                    m_Type = (m_ckbxDetails.Checked ? VProSvc.eIMAGE_TYPE.IMAGE_BASE : VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT);
+                    // checked or with no schedule they become incremental, without details they
+                    // become formed after the base, which ties them to the base interval.
+                    m_Type = (m_ckbxDetails.Checked || baseTask == null ? VProSvc.eIMAGE_TYPE.IMAGE_BASE : VProSvc.eIMAGE_TYPE.IMAGE_INCREMENT);
                 }
 
                 // If enterprise (which would be case if IProtectorTask2 is implemented), set distribute strategy minutes

@@ -406,6 +406,28 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// J4: the base-only schedule editor (as EditSchedule opens it for a drive's job), on an
+        /// incremental job set to "no schedule" with details unchecked, saves the job unscheduled.
+        /// </summary>
+        [Fact]
+        public void ScheduleEditorSavesNoScheduleWithoutDetails()
+        {
+            VProConnection conn = Connect();
+            VProScheduler.Task weekly = new VProScheduler.TaskClass();
+            weekly.RepeatInterval = VProScheduler.eINTERVAL.eINTERVAL_WEEKLY;
+            ImageJob job = AddJob(conn, "Drive C", weekly);
+            using (RADSchedule dlg = new RADSchedule(conn, job, true, true, false))
+            {
+                dlg.m_basePage.RADPageSchedBase_Load(null, EventArgs.Empty);
+                dlg.m_basePage.m_cbxBase.SelectedIndex = 0;
+                dlg.m_basePage.m_ckbxDetails.Checked = false;
+                Assert.True(dlg.m_basePage.Apply());
+                Assert.True(dlg.Apply());
+            }
+            Assert.Null(EngineState.Current.FindImageJob(job.ID).Task);
+        }
+
+        /// <summary>
         /// J9: the one-time backup wizard (as Tasks>One Time Backup and -CreateWizard open it) asks
         /// to activate when it loads and, answered No, closes without making a recovery point.
         /// </summary>
