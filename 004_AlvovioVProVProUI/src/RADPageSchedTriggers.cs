@@ -545,8 +545,8 @@ namespace Alvovio.VPro.VProUI
 
 		/// <summary>
 		/// Writes the monitors built by Apply into the job and does nothing if Apply has not built
-		/// them. Only the first push button or ThreatCon monitor already on the job is carried
-		/// over, because these have no checkbox on this page.
+		/// them. Every push button or ThreatCon monitor already on the job is carried over,
+		/// because these have no checkbox on this page.
 		/// </summary>
 		public void SetDetails()
 		{
@@ -561,7 +561,6 @@ namespace Alvovio.VPro.VProUI
 							o is EventMonitors.ThreatConMonitor)
 						{
 							m_alMonitors.Add(o);
-							break;
 						}
 					}
 				}

@@ -428,6 +428,28 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// J4: the schedule editor keeps both the push-button and the ThreatCon monitor of a job
+        /// when only its triggers page was opened (no one-touch drive here, so no devices page).
+        /// </summary>
+        [Fact]
+        public void ScheduleEditorKeepsPushButtonAndThreatConMonitors()
+        {
+            VProConnection conn = Connect();
+            ImageJob job = AddJob(conn, "Drive C", null);
+            job.EventMonitors = new object[] { new EventMonitors.PushButtonBackupMonitorClass(), new EventMonitors.ThreatConMonitorClass() };
+            using (RADSchedule dlg = new RADSchedule(conn, job, true, false, false))
+            {
+                RADPageSchedTriggers triggers = Field<RADPageSchedTriggers>(dlg, "m_triggerPage");
+                triggers.GetType().GetMethod("RADPageSchedTriggers_Load", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(triggers, new object[] { null, EventArgs.Empty });
+                Assert.True(triggers.Apply());
+                Assert.True(dlg.Apply());
+            }
+            object[] kept = (object[])EngineState.Current.FindImageJob(job.ID).EventMonitors;
+            Assert.Contains(kept, m => m is EventMonitors.PushButtonBackupMonitor);
+            Assert.Contains(kept, m => m is EventMonitors.ThreatConMonitor);
+        }
+
+        /// <summary>
         /// J9: the one-time backup wizard (as Tasks>One Time Backup and -CreateWizard open it) asks
         /// to activate when it loads and, answered No, closes without making a recovery point.
         /// </summary>
