@@ -208,17 +208,13 @@ namespace Alvovio.VPro.VProUI
             try
             {
                 IProtectorAuto4 iPro4 = (IProtectorAuto4)m_Protector;
-                // A failure here resets the visibility and message boxes as well, overwriting
-                // whatever the first block read.
+                // A failure here affects only the tray-options box, which then defaults to
+                // unchecked.
                 m_chkBoxTrayOptions.Checked = iPro4.GetTrayOptions(VProSvc.eTRAY_OPTIONS.TRAY_TOASTER_QUESTIONS);
             }
             catch
             {
-                m_chkBoxTrayVisibility.Visible = false;
                 m_chkBoxTrayOptions.Checked = false;
-                m_chkBoxTrayVisibility.Checked = true;
-                m_chkBoxShowStatusMessages.Checked = true;
-                m_chkBoxShowErrorMessages.Checked = true;
             }
 
             // Every sub-option follows the visibility box, including when that box is hidden and

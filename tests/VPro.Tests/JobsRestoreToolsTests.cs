@@ -873,6 +873,31 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// J22: Options' tray page keeps the icon and message settings it read when the tray
+        /// option that follows them cannot be read.
+        /// </summary>
+        [Fact]
+        public void TrayPageKeepsItsSettingsWhenTheTrayOptionCannotBeRead()
+        {
+            VProConnection conn = Connect();
+            ((IProtectorAuto2)conn.Protector).TrayVisibility = false;
+            ((IProtectorAuto2)conn.Protector).FilterMessages = 1;
+            EngineState.Current.SetOption("TrayOption1", "unreadable");
+            RunOnUiThread(delegate ()
+            {
+                using (Form host = new Form())
+                {
+                    RADPageOptionsTray page = new RADPageOptionsTray(conn);
+                    host.Controls.Add(page);
+                    host.Show();
+                    Assert.Equal(new[] { false, false, true, false }, new[] { "m_chkBoxTrayVisibility", "m_chkBoxShowStatusMessages", "m_chkBoxShowErrorMessages", "m_chkBoxTrayOptions" }
+                        .Select(name => Find<CheckBox>(page, name).Checked).ToArray());
+                    host.Close();
+                }
+            });
+        }
+
+        /// <summary>
         /// J26 and J27: Cancel asks first and cancels without an error; Rescan disks rescans.
         /// </summary>
         [Fact]
