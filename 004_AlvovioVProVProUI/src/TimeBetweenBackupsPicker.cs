@@ -302,10 +302,10 @@ namespace Alvovio.VPro.VProUI
 				lastBackupRunTime = startTime;
 				if (numberBackupsRunPerDay > 1)
 				{
-					// The gap is interval times count, so 08:00 with 1 hour and 3 backups gives
-					// 11:00. Minutes carry into the hour; if the hour sum goes out of range, the
-					// DateTime constructor throws and the start time is kept.
-					TimeSpan backgap = new TimeSpan(timeBetweenBackups.Ticks * numberBackupsRunPerDay);
+					// The gap is interval times one less than the count, so 08:00 with 1 hour and
+					// 3 backups gives 10:00. Minutes carry into the hour; if the hour sum goes out of
+					// range, the DateTime constructor throws and the start time is kept.
+					TimeSpan backgap = new TimeSpan(timeBetweenBackups.Ticks * (numberBackupsRunPerDay - 1));
 					lastBackupRunTime = new DateTime(startTime.Year, startTime.Month, startTime.Day,
 						(startTime.Hour + backgap.Hours + (startTime.Minute + backgap.Minutes) / 60), ((startTime.Minute + backgap.Minutes) % 60), 0);
 				}

@@ -94,6 +94,30 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// The daily schedule shows the last backup of the day: from 08:00, three backups an hour
+        /// apart run at 08:00, 09:00 and 10:00.
+        /// </summary>
+        [Fact]
+        public void DailyScheduleShowsTheLastOfThreeHourlyBackups()
+        {
+            RunOnUiThread(delegate ()
+            {
+                using (Form host = new Form())
+                {
+                    UCtrlDailyBackupSchedule schedule = new UCtrlDailyBackupSchedule();
+                    host.Controls.Add(schedule);
+                    host.Show();
+                    schedule.StartTime = DateTime.Today.AddHours(8);
+                    Find<ComboBox>(schedule, "comboBox").SelectedIndex = 3; // 1 hour
+                    Find<NumericUpDown>(schedule, "numberBackupsPerDayPicker").Value = 3;
+                    Assert.Equal(DateTime.Today.AddHours(10), schedule.LastBackupTime);
+                    Assert.Contains(DateTime.Today.AddHours(10).ToShortTimeString(), Find<Label>(schedule, "lastBackupOfDayLabel").Text);
+                    host.Close();
+                }
+            });
+        }
+
+        /// <summary>
         /// Recover My Computer's picker selects the newest recovery point, reports the selection
         /// and lets the recovery go on with it.
         /// </summary>
