@@ -143,7 +143,7 @@ namespace Alvovio.VPro.VProUI {
 		/// Edit an extension in the extension list
 		/// </summary>
 		private void EditExtension() {
-			ListViewItem selectedItem = m_lvExtensions.SelectedItems[0];
+			ListViewItem selectedItem = m_lvExtensions.SelectedItems.Count > 0 ? m_lvExtensions.SelectedItems[0] : null;
 			if(selectedItem != null) {
 				selectedItem.BeginEdit();
 			}

@@ -519,6 +519,27 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// J34: a double-click on the file type dialog's extension list (as the dialog viewer
+        /// opens it) with no extension selected edits nothing and fails nothing.
+        /// </summary>
+        [Fact]
+        public void FileTypeDoubleClickWithNothingSelectedEditsNothing()
+        {
+            RunOnUiThread(delegate ()
+            {
+                using (DlgFileFolderEditFileType dlg = new DlgFileFolderEditFileType(null))
+                {
+                    dlg.Show();
+                    ListView list = Find<ListView>(dlg, "m_lvExtensions");
+                    typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(list, new object[] { EventArgs.Empty });
+                    Assert.Empty(list.SelectedItems);
+                    dlg.Close();
+                }
+            });
+        }
+
+        /// <summary>
         /// J34: the dialog viewer opens the screen picked in its list (here the licence wizard)
         /// on the connection it was given.
         /// </summary>
