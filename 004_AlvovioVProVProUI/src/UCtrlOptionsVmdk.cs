@@ -185,7 +185,7 @@ namespace Alvovio.VPro.VProUI
         #endregion
 
         System.Globalization.CultureInfo cultureInfo = new System.Globalization.CultureInfo("en-US");
-        bool m_bIsEnglishCulture = true;
+        bool m_bIsEnglishCulture = System.Threading.Thread.CurrentThread.CurrentUICulture.Name == "en-US";
 		
         #region constructor / destructor
 
@@ -574,12 +574,9 @@ namespace Alvovio.VPro.VProUI
 				VProObj.IP2vSystemInfo2	systemInfo2 = m_systemInfo as VProObj.IP2vSystemInfo2;
 				VProObj.IVmdkDiskOptions vmdDiskOptions  = systemInfo2.Options as VProObj.IVmdkDiskOptions;
 
-				if (vmdDiskOptions.TargetProduct == VProObj.eVMDK_TARGET_OPTIONS.VMDK_TARGET_ESX)
-				{
-					// The flag is only ever set to true, so it stays set for the life of the
-					// control.
-					m_bIsEsx2 = true;
-				}
+				// Set from the target product on every activation, so a target changed on an
+				// earlier page is followed.
+				m_bIsEsx2 = vmdDiskOptions.TargetProduct == VProObj.eVMDK_TARGET_OPTIONS.VMDK_TARGET_ESX;
 			}
 
 			if (m_bIsEnglishCulture && !m_bIsEsx2)

@@ -576,6 +576,68 @@ namespace VPro.Tests
         }
 
         /// <summary>
+        /// Whether the conversion wizard's options page shows the upload location, under the given
+        /// UI culture, for each ESX version picked in turn on the first page (index into its
+        /// combo: 0 ESX 2.0, 2 ESXi), going back to the first page between them. The source and
+        /// destination pages are left out: the destination's host check fails on the stand-in's
+        /// expired host, and the source page's Next would show the destination again.
+        /// </summary>
+        private static List<bool> ConvertOptionsUploadShown(string culture, params int[] esxVersions)
+        {
+            VProConnection conn = Connect();
+            AddBackedUpJob(conn, 1);
+            List<bool> shown = new List<bool>();
+            Ui ui = new Ui();
+            ui.Answer<WizardConvert>(delegate (WizardConvert wizard)
+            {
+                Control welcome = wizard.GetWizPage(WizardConvert.PageType.WelcomePage);
+                Control options = wizard.GetWizPage(WizardConvert.PageType.OptionsPage);
+                wizard.ShowPage(WizardConvert.PageType.SourcePage, false);
+                wizard.ShowPage(WizardConvert.PageType.DestinationPage, false);
+                Find<RadioButton>(welcome, "m_rbEsxServer").Checked = true;
+                foreach (int version in esxVersions)
+                {
+                    for (int i = 0; i < 4 && !welcome.Visible; i++)
+                        Find<Button>(wizard, "btnBack").PerformClick();
+                    Find<ComboBox>(welcome, "m_cbxEsxVersion").SelectedIndex = version;
+                    for (int i = 0; i < 4 && !options.Visible; i++)
+                    {
+                        Find<Button>(wizard, "btnNext").PerformClick();
+                        Pump(400);
+                    }
+                    shown.Add(options.Visible && Find<TextBox>(options, "tbUploadLocation").Visible);
+                }
+                wizard.Close();
+            });
+            ui.Run(delegate
+            {
+                Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(culture);
+                ToolsPane(conn).m_llConvert_Clicked(null, null);
+            });
+            return shown;
+        }
+
+        /// <summary>
+        /// J20: the upload location that the options page shows for an ESX 2.0 target is hidden
+        /// again once the user goes back and picks ESXi.
+        /// </summary>
+        [Fact]
+        public void ConvertOptionsHideTheUploadLocationWhenTheTargetIsNoLongerEsx2()
+        {
+            Assert.Equal(new List<bool> { true, false }, ConvertOptionsUploadShown("en-US", 0, 2));
+        }
+
+        /// <summary>
+        /// J20: under a UI culture other than en-US the options page shows the upload location for
+        /// an ESXi target too.
+        /// </summary>
+        [Fact]
+        public void ConvertOptionsShowTheUploadLocationUnderANonEnglishCulture()
+        {
+            Assert.Equal(new List<bool> { true }, ConvertOptionsUploadShown("de-DE", 2));
+        }
+
+        /// <summary>
         /// J21: Tools "Copy hard drive" copies C: to D: through the wizard (after the overwrite
         /// question), and the engine records the copy.
         /// </summary>
