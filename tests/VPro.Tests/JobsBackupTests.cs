@@ -491,37 +491,15 @@ namespace VPro.Tests
             WizPageVolumeRelationships.RelatedVolumes = new List<Volume> { related };
             WizPageVolumeRelationships.AllVolTags = new List<string>();
             WizPageVolumeRelationships page = null;
-            string said = null;
             bool stayed = false;
-            int stage = 0;
-            Run(delegate
+            string said = AlertOnClick(delegate
                 {
                     page = new WizPageVolumeRelationships(null, conn, job);
                     ClassicWizard wizard = new ClassicWizard();
                     wizard.WizardPages = new RandomAccessOrWizardBasePage[] { page, new ClassicWizardPage() };
                     return wizard;
                 },
-                delegate (Form wizard, int tick)
-                {
-                    AlertDialog alert = OpenForm<AlertDialog>();
-                    if (stage == 0)
-                    {
-                        ClickButton(wizard, "btnNext");
-                        stage = 1;
-                    }
-                    else if (stage == 1 && alert != null)
-                    {
-                        said = alert.Controls.Find("lblMessage", true)[0].Text;
-                        ClickButton(alert, "btnOK");
-                        stage = 2;
-                    }
-                    else if (stage == 2 && alert == null)
-                    {
-                        stayed = page.Visible;
-                        return true;
-                    }
-                    return false;
-                });
+                delegate { }, "btnNext", delegate { stayed = page.Visible; });
             Assert.Equal(StringTable.Format("ERR_VOLUME_ALREADY_TRACKED", VProUtils.GetVolumeDisplayText(related), otherJobName ?? related.TrackingJob), said);
             Assert.True(stayed);
         }
@@ -663,16 +641,26 @@ namespace VPro.Tests
         /// </summary>
         private static string OkInAdvancedOptions(ImageJob job, IProtectorAuto protector, Action<Form> fill)
         {
+            return AlertOnClick(delegate { return new DlgAdvOptions(job, protector, false); }, fill, "btnOk", null);
+        }
+
+        /// <summary>
+        /// Shows the screen that create makes, calls fill, clicks the button and returns the text
+        /// of the alert that shows; once the alert is closed, calls after (where not null) with the
+        /// screen and closes it.
+        /// </summary>
+        private static string AlertOnClick(Func<Form> create, Action<Form> fill, string button, Action<Form> after)
+        {
             string said = null;
             int stage = 0;
-            Run(delegate { return new DlgAdvOptions(job, protector, false); },
-                delegate (Form dlg, int tick)
+            Run(create,
+                delegate (Form screen, int tick)
                 {
                     AlertDialog alert = OpenForm<AlertDialog>();
                     if (stage == 0)
                     {
-                        fill(dlg);
-                        ClickButton(dlg, "btnOk");
+                        fill(screen);
+                        ClickButton(screen, button);
                         stage = 1;
                     }
                     else if (stage == 1 && alert != null)
@@ -683,6 +671,8 @@ namespace VPro.Tests
                     }
                     else if (stage == 2 && alert == null)
                     {
+                        if (after != null)
+                            after(screen);
                         return true;
                     }
                     return false;
