@@ -132,6 +132,42 @@ namespace VPro.Tests
             Assert.Equal(5, rows);
         }
 
+        /// <summary>
+        /// The Network options page's firewall box: with no firewall object to read (no COM under
+        /// Mono), ticking it asks whether to start the firewall; closing that question unticks it.
+        /// </summary>
+        [Fact]
+        public void TickingFirewallAsksToStartTheFirewall()
+        {
+            string asked = null;
+            bool ticked = true;
+            RunOnUiThread(delegate ()
+            {
+                WizardModifiableSrd wizard = new WizardModifiableSrd(WizardModifiableSrd.ModifiableSrdMode.CreateSrd, Path.GetTempPath(), new SreApiWrapper());
+                WizPageModifiableSrdNetworkOptions page = wizard.WizardPages.OfType<WizPageModifiableSrdNetworkOptions>().First();
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                timer.Interval = 300;
+                timer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (f is AlertDialog && f.Visible)
+                        {
+                            asked = Text(f);
+                            f.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                CheckBox firewall = Find<CheckBox>(page, "m_cbFirewall");
+                firewall.Checked = true;
+                timer.Stop();
+                ticked = firewall.Checked;
+            });
+            Assert.Contains(Alvovio.Resources.StringTable.GetString("UIM_QUES_START_FIREWALL"), asked);
+            Assert.False(ticked);
+        }
+
         private static string Text(Control parent)
         {
             string text = parent.Text;
