@@ -206,12 +206,8 @@ namespace Alvovio.VPro.VProUI
 		{
 			if (IsLocalComputer)
 				return new ProtectorAutoClass();
-			// Mono has no COM: creating a class by its CLSID there aborts the runtime instead of
-			// throwing, so the remote computer counts as unreachable, as it would without DCOM.
-			if (Type.GetType("Mono.Runtime") != null)
-				throw new System.Runtime.InteropServices.COMException(m_sComputerName);
 			Type type = Type.GetTypeFromCLSID(typeof(ProtectorAutoClass).GUID, m_sComputerName, true);
-			return (IProtectorAuto)Activator.CreateInstance(type);
+			return (IProtectorAuto)VProUtils.CreateComObject(type);
 		}
 
 		private void Connect()

@@ -75,6 +75,18 @@ namespace Alvovio.VPro.VProUI
 			return IntPtr.Zero;
 		}
 
+		/// <summary>
+		/// Creates the COM class of a type got from its CLSID. Mono has no COM: creating one there
+		/// aborts the runtime instead of throwing, so it throws a COMException, as where the object
+		/// cannot be created.
+		/// </summary>
+		public static object CreateComObject(Type type)
+		{
+			if (Type.GetType("Mono.Runtime") != null)
+				throw new COMException(type.FullName);
+			return Activator.CreateInstance(type);
+		}
+
 		#region Errors
 		public static void ShowErrorMessage(IntPtr hWnd, string title, Result result, string details)
 		{

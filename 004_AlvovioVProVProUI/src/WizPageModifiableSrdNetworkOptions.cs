@@ -416,12 +416,8 @@ namespace Alvovio.VPro.VProUI
 		private bool GetFirewallSettingsFromWindows()
 		{
 			string clsString = "{304CE942-6E39-40D8-943A-B913C40C9CD4}";//CLSID corresponding to NetFwMgr class
-			// Mono has no COM: creating a class by its CLSID there aborts the runtime instead of
-			// throwing, so the firewall counts as not reachable, as when the object cannot be created.
-			if (Type.GetType("Mono.Runtime") != null)
-				throw new System.Runtime.InteropServices.COMException(clsString);
 			Type typeFromClsid = Type.GetTypeFromCLSID(new Guid(clsString));
-			INetFwMgr fwMgr = Activator.CreateInstance(typeFromClsid) as INetFwMgr;
+			INetFwMgr fwMgr = VProUtils.CreateComObject(typeFromClsid) as INetFwMgr;
 			// This throws if the COM object cannot be created or queried. Every caller handles
 			// that as "service not running".
 			return fwMgr.LocalPolicy.CurrentProfile.FirewallEnabled;
